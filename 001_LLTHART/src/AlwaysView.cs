@@ -369,9 +369,9 @@ namespace LLTHART
                             // The write-protection switch is mirrored into its dummy item so that
                             // views bound to the dummy stay in step.
                             case "ElettronicServices_swWriteProtection":
-                                DTGOutcome writeLockSwitch = _dtgItems.GetItemCurrentValue("ElettronicServices_swWriteProtection", true);
+                                object writeLockSwitch = _dtgItems.GetItemCurrentValue("ElettronicServices_swWriteProtection", true);
                                 GeneralCodes result = _dtgItems.PutItemValue("Dummy_ElettronicServices_swWriteProtection", writeLockSwitch);
-                                DTGOutcome dummy_value = _dtgItems.GetItemCurrentValue("Dummy_ElettronicServices_swWriteProtection", false);
+                                object dummy_value = _dtgItems.GetItemCurrentValue("Dummy_ElettronicServices_swWriteProtection", false);
                                 break;
                             // A zero access level is not written back to the device item, but it
                             // is still cached and still raises OnHartAccessLevelChanged.
@@ -383,7 +383,7 @@ namespace LLTHART
                                 if (OnHartAccessLevelChanged != null) OnHartAccessLevelChanged(this, new System.EventArgs());
                                 break;
                             case "Mapper_Sensor_Type":
-                                DTGOutcome tempSenType = _dtgItems.GetItemCurrentValue("Mapper_Sensor_Type", true);
+                                object tempSenType = _dtgItems.GetItemCurrentValue("Mapper_Sensor_Type", true);
                                 GeneralCodes err = _dtgItems.PutItemValue("Dummy_Mapper_Sensor_Type", tempSenType);
                                 int dummy_senType = Convert.ToInt32(_dtgItems.GetItemCurrentValue("Dummy_Mapper_Sensor_Type", true));
                                 break;
@@ -1596,7 +1596,7 @@ namespace LLTHART
                 DTGSequence tmpSeq = _objSequenceManager.RegisterSequence("Upload", 0);
                 tmpSeq.SequenceStateChanged += new System.EventHandler<SequenceStateEventArgs>(this.OnReadSequenceStateChanged);
 
-                DTGSequence objDownloadSeq = _objSequenceManager.RegisterSequence("Download", 0);
+                DTGSequence objDownloadSeq = _objDownloadSeq = _objSequenceManager.RegisterSequence("Download", 0);
                 objDownloadSeq.SequenceStateChanged += new System.EventHandler<SequenceStateEventArgs>(this.OnWriteSequenceStateChanged);
 
                 DTGSequence seqIdentifyUpload = _objSequenceManager.RegisterSequence("Identify_Upload", 0);
@@ -2602,17 +2602,17 @@ namespace LLTHART
         #endregion
         private void seqMgr_OnSimulationReadComplete(object sender, CustomEventArgs e)
         {
-            SimulationReadSequenceComplete(e.GetSequenceName);
+            SimulationReadSequenceComplete(e.Object);
         }
 
         private void seqMgr_OnServiceLevelReadComplete(object sender, CustomEventArgs e)
         {
-            ServiceLevelReadSequenceComplete(e.GetSequenceName);
+            ServiceLevelReadSequenceComplete(e.Object);
         }
 
         private void seqMgr_OnCalibrationReadComplete(object sender, CustomEventArgs e)
         {
-            CalibrationReadSequenceComplete(e.GetSequenceName);
+            CalibrationReadSequenceComplete(e.Object);
         }
 
         private void SimulationReadSequenceComplete(string seqName)

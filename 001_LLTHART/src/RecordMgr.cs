@@ -365,10 +365,9 @@ namespace LLTHART
                     strMeassage = _strResponseCode + intrespCode + "\n" + _strCommand + intCommand + "\n"
                                   + _strCommunicationErr + "," + _strResponseMessage;
 
-                    // Masking with 64 can only give 0 or 64. A zero result is reported as success
-                    // with the "error not identified" text, and 64 as an error with the parity
-                    // text.
-                    switch (intrespCode & 64)
+                    // The low seven bits name the communication error. None set is reported as
+                    // success with the "error not identified" text; more than one gives no text.
+                    switch (intrespCode & 0x7F)
                     {
                         case 0:
                             strMeassage += _strErrorNotIdentified;

@@ -1,0 +1,354 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.Globalization;
+using System.Reflection;
+using System.Windows.Forms;
+using Syncfusion.Windows.Forms.Chart;
+
+namespace DRAVEVIO.DTM500.Library
+{
+    /// <summary>
+    /// The user curve (linearization table) control: a grid with one row per point, a chart of the
+    /// curve and a toolbar to read the curve from the device, write it to the device and print the
+    /// grid. ClsDtgUserCurveNew binds it to the items. Cells hold text of ObjCurrentCultureInfo.
+    /// </summary>
+    public class BralaNor : UserControl, IRegUnregister
+    {
+        private const string ClassName = "BralaNor";
+
+        internal static readonly DTGDebuggerHelper ObjDebugger = DTGDebuggerHelper.GetInstance;
+
+        /// <summary>
+        /// Item base names; ClsDtgUserCurveNew appends "_NN" per row. It keeps row names in arrays
+        /// of 21, so the row count must not exceed 21.
+        /// </summary>
+        internal readonly int IntMaxNoOfRows = 20;
+        internal readonly string StrObjectNamePointCount = "Linearizationpoint_PointCount";
+        internal readonly string StrObjectNameX = LLTHART.Constants.SvdLinearizationInputvalue;
+        internal readonly string StrObjectNameY = LLTHART.Constants.SvdLinearizationOutputvalue;
+        internal readonly string StrObjectValidity = LLTHART.Constants.SvdLinearizationValidvalue;
+        internal readonly string ObjectNameX = LLTHART.Constants.SvdLinearizationInputvalue;
+        internal readonly string ObjectNameY = LLTHART.Constants.SvdLinearizationOutputvalue;
+
+        internal CultureInfo ObjCurrentCultureInfo = CultureInfo.CurrentCulture;
+        internal ConnectStates EnmConnectStatus;
+        internal SV4USER EnmUserLevels;
+        internal bool BlnReadInProgress;
+        internal bool BlnWriteInProgress;
+
+        internal ChartControl chartControl1 = new ChartControl();
+        private readonly DataGridView _grid = new DataGridView();
+        private readonly ToolStripButton _btnRead, _btnWrite, _btnPrint;
+        private ClsDtgUserCurveNew _userCurve;
+        /// <summary>
+        /// Set while the control itself fills cells, so that only user edits are written back.
+        /// </summary>
+        private bool _blnShowing;
+
+        public BralaNor()
+        {
+            _btnRead = new ToolStripButton(Constants.ToolbarRead, null, ReadClick, Constants.ToolbarRead);
+            _btnWrite = new ToolStripButton(Constants.ToolbarWrite, null, WriteClick, Constants.ToolbarWrite);
+            _btnPrint = new ToolStripButton(Constants.ToolbarPrint, null, PrintClick, Constants.ToolbarPrint);
+            ToolStrip toolStrip = new ToolStrip(_btnRead, _btnWrite, _btnPrint);
+            // Sorting would move rows away from their items.
+            _grid.Columns.Add(Constants.DtgusercurveXValue, Constants.DtgusercurveXValue);
+            _grid.Columns.Add(Constants.DtgusercurveYValue, Constants.DtgusercurveYValue);
+            foreach (DataGridViewColumn column in _grid.Columns)
+                column.SortMode = DataGridViewColumnSortMode.NotSortable;
+            _grid.Dock = DockStyle.Left;
+            _grid.Width = Constants.CtrlWidth * 2 / 5;
+            _grid.CellValueChanged += GridCellValueChanged;
+            _grid.UserDeletedRow += delegate { StoreRows(); ShowCurve(); };
+            chartControl1.Dock = DockStyle.Fill;
+            Controls.AddRange(new Control[] { chartControl1, _grid, toolStrip });
+            Size = new Size(Constants.CtrlWidth, Constants.CtrlHeight);
+            UpdateItemsOnUserLevelAndConnectStatus();
+        }
+
+        internal float YMaxValue
+        {
+            get { return chartControl1.YMax; }
+            set { chartControl1.YMax = value; }
+        }
+
+        internal float YMinValue
+        {
+            get { return chartControl1.YMin; }
+            set { chartControl1.YMin = value; }
+        }
+
+        /// <summary>
+        /// Number of points: the grid rows without the row for new entries.
+        /// </summary>
+        private int PointCount
+        {
+            get { return _grid.NewRowIndex < 0 ? _grid.RowCount : _grid.NewRowIndex; }
+        }
+
+        /// <summary>
+        /// ClsDtgUserCurveNew keeps the view handle the manager gave it private and offers no
+        /// accessor, so it is read by reflection.
+        /// </summary>
+        private int ViewHandle
+        {
+            get { return (int)typeof(ClsDtgUserCurveNew).GetField("_intViewHandle", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_userCurve); }
+        }
+
+        /// <summary>
+        /// Read and write need a connection; an operator may not edit the curve.
+        /// </summary>
+        internal void UpdateItemsOnUserLevelAndConnectStatus()
+        {
+            if (InvokeRequired)
+            {
+                Invoke((MethodInvoker)UpdateItemsOnUserLevelAndConnectStatus);
+                return;
+            }
+            _grid.ReadOnly = EnmUserLevels == SV4USER.SV4USER_OPERATOR;
+            _btnRead.Enabled = EnmConnectStatus == ConnectStates.Connected;
+            _btnWrite.Enabled = _btnRead.Enabled && !_grid.ReadOnly;
+        }
+
+        /// <summary>
+        /// The Set methods take invariant item text and grow the grid to the row, so that a read
+        /// can fill rows beyond the current points; DisplayUserCurve then fixes the row count.
+        /// </summary>
+        internal void SetUserCurveX(int index, string value)
+        {
+            SetCell(0, index, value);
+        }
+
+        internal void SetUserCurveY(int index, string value)
+        {
+            SetCell(1, index, value);
+        }
+
+        internal void SetValidity(int index, string value)
+        {
+            AddRows(index + 1);
+            MarkRow(index, value == "1" || string.Equals(value, bool.TrueString, StringComparison.OrdinalIgnoreCase));
+        }
+
+        /// <summary>
+        /// Shows the points (points[0] X, points[1] Y): one row each, then the curve.
+        /// </summary>
+        internal void DisplayUserCurve(double[][] points)
+        {
+            int count = points[(int)Points.X].Length;
+            _blnShowing = true;
+            while (PointCount > count)
+                _grid.Rows.RemoveAt(count);
+            AddRows(count);
+            for (int row = 0; row < count; row++)
+            {
+                _grid[0, row].Value = points[(int)Points.X][row].ToString(ObjCurrentCultureInfo);
+                _grid[1, row].Value = points[(int)Points.Y][row].ToString(ObjCurrentCultureInfo);
+            }
+            _blnShowing = false;
+            ShowCurve();
+        }
+
+        private void SetCell(int column, int row, string value)
+        {
+            double number;
+            if (!double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out number))
+                return;
+            AddRows(row + 1);
+            _blnShowing = true;
+            _grid[column, row].Value = number.ToString(ObjCurrentCultureInfo);
+            _blnShowing = false;
+            ShowCurve();
+        }
+
+        private void AddRows(int count)
+        {
+            while (PointCount < count)
+                _grid.Rows.Add();
+        }
+
+        private void MarkRow(int row, bool valid)
+        {
+            _grid.Rows[row].DefaultCellStyle.ForeColor = valid ? SystemColors.WindowText : SystemColors.GrayText;
+        }
+
+        private bool TryGetCell(int column, int row, out double value)
+        {
+            return double.TryParse(Convert.ToString(_grid[column, row].Value), NumberStyles.Float | NumberStyles.AllowThousands, ObjCurrentCultureInfo, out value);
+        }
+
+        /// <summary>
+        /// The cell as invariant text, or null when it holds no number.
+        /// </summary>
+        private string CellValue(int column, int row)
+        {
+            double value;
+            return TryGetCell(column, row, out value) ? value.ToString("R", CultureInfo.InvariantCulture) : null;
+        }
+
+        private bool IsValid(int row)
+        {
+            return CellValue(0, row) != null && CellValue(1, row) != null;
+        }
+
+        /// <summary>
+        /// Draws the rows that hold two numbers, in row order, and allows a new row while there is
+        /// room for one.
+        /// </summary>
+        private void ShowCurve()
+        {
+            List<double> listX = new List<double>(), listY = new List<double>();
+            double x, y;
+            for (int row = 0; row < PointCount; row++)
+            {
+                if (TryGetCell(0, row, out x) && TryGetCell(1, row, out y))
+                {
+                    listX.Add(x);
+                    listY.Add(y);
+                }
+            }
+            chartControl1.Points = new double[][] { listX.ToArray(), listY.ToArray() };
+            chartControl1.Invalidate();
+            _grid.AllowUserToAddRows = PointCount < IntMaxNoOfRows;
+        }
+
+        /// <summary>
+        /// A user edit puts the cell into its item (X as culture text, Y as invariant text, as
+        /// ClsDtgUserCurveNew expects), then the row's validity and the point count.
+        /// </summary>
+        private void GridCellValueChanged(object sender, DataGridViewCellEventArgs e)
+        {
+            if (_blnShowing || _userCurve == null || e.RowIndex < 0)
+                return;
+            string value = CellValue(e.ColumnIndex, e.RowIndex);
+            if (value != null && e.ColumnIndex == 0)
+                _userCurve.SetItemValueX(e.RowIndex, Convert.ToString(_grid[0, e.RowIndex].Value));
+            else if (value != null)
+                _userCurve.SetItemValueY(e.RowIndex, value);
+            bool valid = IsValid(e.RowIndex);
+            MarkRow(e.RowIndex, valid);
+            _userCurve.SetItemValueValidityPoint(e.RowIndex, valid);
+            _userCurve.SetActualNoOfPoints(PointCount);
+            ShowCurve();
+        }
+
+        /// <summary>
+        /// Puts every row, its validity and the point count into the items (rows move up when one
+        /// is deleted).
+        /// </summary>
+        private void StoreRows()
+        {
+            int count = PointCount;
+            for (int row = 0; row < count; row++)
+            {
+                _userCurve.UpdateAppletItem(row, CellValue(0, row), CellValue(1, row));
+                _userCurve.SetItemValueValidityPoint(row, IsValid(row));
+            }
+            _userCurve.UpdatePointCount(count);
+        }
+
+        /// <summary>
+        /// Reads the view's items from the device; the notifications fill the rows while
+        /// BlnReadInProgress is set. The point count then decides how many rows stay.
+        /// </summary>
+        private void ReadClick(object sender, EventArgs e)
+        {
+            BlnReadInProgress = true;
+            if (_userCurve.ObjAppletManager.fncReadPage(ViewHandle) != GeneralCodes.OK)
+                ObjDebugger.DTGTraceMessage(ClassName, Severity.Error, "fncReadPage failed");
+            _userCurve.LoadPointsFromAppletItems();
+        }
+
+        private void WriteClick(object sender, EventArgs e)
+        {
+            BlnWriteInProgress = true;
+            StoreRows();
+            if (_userCurve.ObjAppletManager.fncWritePage(ViewHandle) != GeneralCodes.OK)
+                ObjDebugger.DTGTraceMessage(ClassName, Severity.Error, "fncWritePage failed");
+            BlnWriteInProgress = false;
+        }
+
+        /// <summary>
+        /// Prints the grid on the default printer. Inside this namespace the name BralaNor is this
+        /// class, hence global:: for the namespace of PrintGridDocument.
+        /// </summary>
+        private void PrintClick(object sender, EventArgs e)
+        {
+            try
+            {
+                new global::BralaNor.PrintGridDocument(_grid).Print();
+            }
+            catch (InvalidPrinterException ex)
+            {
+                ObjDebugger.DTGTraceMessage(ClassName, Severity.Error, ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// The value of a numeric item as invariant text, or the fallback when it cannot be read.
+        /// </summary>
+        private double ItemValue(string itemName, double fallback)
+        {
+            int handle;
+            string text = null;
+            double value;
+            IAppletItemManager manager = _userCurve.ObjAppletManager;
+            if (manager.GetItemHandle(itemName, out handle) == GeneralCodes.OK && manager.fncGetAsString(handle, ref text, false) == GeneralCodes.OK
+                && double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out value))
+                return value;
+            return fallback;
+        }
+
+        #region IRegUnregister members
+        bool IRegUnregister.CommitParameterChange()
+        {
+            return true;
+        }
+        DataState IRegUnregister.ControlDataChanged()
+        {
+            return DataState.NotApplicable;
+        }
+        bool IRegUnregister.DiscardParameterChange()
+        {
+            return true;
+        }
+        bool IRegUnregister.RefreshResourceString()
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// Registers the items, then takes what ClsDtgUserCurveNew only learns from later changes:
+        /// connection, user level and output range. Then shows the stored curve.
+        /// </summary>
+        GeneralCodes IRegUnregister.Register(IAppletItemManager clsAppletItemManager, IResource resource)
+        {
+            _userCurve = new ClsDtgUserCurveNew();
+            _userCurve.ObjUserCurve = this;
+            GeneralCodes generalCodes = _userCurve.RegisterControlItem(clsAppletItemManager);
+            if (generalCodes != GeneralCodes.OK)
+                return generalCodes;
+            EnmConnectStatus = (ConnectStates)(int)ItemValue("&&private&&Connect", 0);
+            EnmUserLevels = (SV4USER)(int)ItemValue("&&private&&UserLevel", 0);
+            YMinValue = (float)ItemValue(Constants.DtgusercurveLinearizationConfigOutputMin, YMinValue);
+            YMaxValue = (float)ItemValue(Constants.DtgusercurveLinearizationConfigOutputMax, YMaxValue);
+            UpdateItemsOnUserLevelAndConnectStatus();
+            if (resource != null)
+            {
+                _btnRead.Text = resource.GetTextFromResource(Constants.DtgusercurveRead);
+                _btnWrite.Text = resource.GetTextFromResource(Constants.DtgusercurveWrite);
+                _btnPrint.Text = resource.GetTextFromResource(Constants.DtgusercurvePrint);
+            }
+            _userCurve.LoadPointsFromAppletItems();
+            return generalCodes;
+        }
+
+        GeneralCodes IRegUnregister.UnRegister()
+        {
+            return _userCurve.UnRegisterControlItem();
+        }
+        #endregion
+    }
+}

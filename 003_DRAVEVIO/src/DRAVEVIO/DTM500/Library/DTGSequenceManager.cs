@@ -1,0 +1,79 @@
+using System;
+using System.Collections.Generic;
+
+namespace DRAVEVIO.DTM500.Library
+{
+    /// <summary>
+    /// The sequences one view registered. A sequence is an item whose value is its state.
+    /// </summary>
+    public class DTGSequenceManager
+    {
+        private readonly Dictionary<string, DTGSequence> _sequences = new Dictionary<string, DTGSequence>();
+        private readonly DTGSVItems _items;
+
+        public DTGSequenceManager(DTGSVItems items)
+        {
+            _items = items;
+        }
+
+        /// <summary>
+        /// A name registered again gives the same sequence, so its handlers add up.
+        /// </summary>
+        public DTGSequence RegisterSequence(string sequenceName, int group)
+        {
+            DTGSequence sequence = GetSequenceByIdentifier(sequenceName);
+            if ((object)sequence != null)
+                return sequence;
+            if (_items.Register(DataTypeId.T_INTEGER, sequenceName, false, group, DTGSVItemType.enmSequence) == null)
+                return null;
+            sequence = new DTGSequence(sequenceName, _items);
+            _sequences[sequenceName] = sequence;
+            return sequence;
+        }
+
+        public DTGSequence GetSequenceByIdentifier(string sequenceName)
+        {
+            DTGSequence sequence;
+            return sequenceName != null && _sequences.TryGetValue(sequenceName, out sequence) ? sequence : null;
+        }
+    }
+
+    public class DTGSequence
+    {
+        private readonly DTGSVItems _items;
+
+        internal DTGSequence(string identifier, DTGSVItems items)
+        {
+            Identifier = identifier;
+            _items = items;
+        }
+
+        public event EventHandler<SequenceStateEventArgs> SequenceStateChanged;
+
+        public string Identifier { get; private set; }
+
+        /// <summary>
+        /// Start runs the sequence again unless it is running; Cancel ends it after the current
+        /// record.
+        /// </summary>
+        public void DOAction(Sequence action)
+        {
+            AppletItemManager manager = (AppletItemManager)_items.AppletItemManager;
+            if (action == Sequence.Start)
+                manager.StartAgain(Identifier);
+            else if (action == Sequence.Cancel)
+                manager.Cancel(Identifier);
+        }
+
+        public GeneralCodes Adjust()
+        {
+            return _items.StartAdjust(Identifier);
+        }
+
+        public void RaiseEvent(string itemName, object value, int stateInfo, bool shadow)
+        {
+            if (SequenceStateChanged != null)
+                SequenceStateChanged(this, new SequenceStateEventArgs((Sequence)Convert.ToInt32(value)));
+        }
+    }
+}

@@ -1,0 +1,100 @@
+// Stand-in for the HART level transmitter: it keeps its parameter values in a data file, executes
+// the commands it knows on them and answers with HART response codes from its own rules.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using DRAVEVIO.DTM500.Library;
+
+namespace Device
+{
+    /// <summary>
+    /// The data file holds one line a command ("command|number|read" or "write") and one line a
+    /// parameter ("name|value" or "name|value|min|max"); a write is saved back to it.
+    /// </summary>
+    public partial class HartDevice : IHartDevice, IDDManager
+    {
+        public const int NotImplemented = 64;
+        public const int WriteProtected = 7;
+        public const int TooLarge = 3;
+        public const int TooSmall = 4;
+        public const int TooFewDataBytes = 5;
+        private const string WriteProtection = "ElettronicServices_swWriteProtection";
+
+        private readonly List<string> _lines;
+        private readonly Dictionary<int, bool> _commands = new Dictionary<int, bool>();
+
+        public HartDevice(string dataFile)
+        {
+            DataFile = Path.GetFullPath(dataFile);
+            _lines = File.ReadAllLines(DataFile).ToList();
+            foreach (string[] parts in _lines.Select(line => line.Split('|')).Where(parts => parts[0] == "command"))
+                _commands[int.Parse(parts[1], CultureInfo.InvariantCulture)] = parts[2] == "write";
+        }
+
+        public string DataFile { get; private set; }
+
+        /// <summary>
+        /// The parameter's value as text, or null when the device has no such parameter.
+        /// </summary>
+        public string this[string name]
+        {
+            get
+            {
+                int index = IndexOf(name);
+                return index < 0 ? null : _lines[index].Split('|')[1];
+            }
+            set
+            {
+                string[] parts = _lines[IndexOf(name)].Split('|');
+                parts[1] = value;
+                _lines[IndexOf(name)] = string.Join("|", parts);
+            }
+        }
+
+        private int IndexOf(string name)
+        {
+            return _lines.FindIndex(line => line.StartsWith(name + "|", StringComparison.Ordinal) && !line.StartsWith("command|", StringComparison.Ordinal));
+        }
+
+        /// <summary>
+        /// A command the device does not know, or not in that direction, is not implemented. A
+        /// write is refused while the write protection is on, when a value is missing, or when a
+        /// value is outside the parameter's limits; else every value is stored.
+        /// </summary>
+        public int[] Execute(int command, bool write, IDictionary<string, object> values)
+        {
+            bool knownWrite;
+            if (!_commands.TryGetValue(command, out knownWrite) || knownWrite != write)
+                return new[] { command, NotImplemented, 0 };
+            if (!write)
+            {
+                foreach (string name in values.Keys.ToArray())
+                    values[name] = this[name];
+                return new[] { command, 0, 0 };
+            }
+            if (this[WriteProtection] != "0")
+                return new[] { command, WriteProtected, 0 };
+            foreach (KeyValuePair<string, object> pair in values)
+            {
+                int index = IndexOf(pair.Key);
+                if (pair.Value == null || index < 0)
+                    return new[] { command, TooFewDataBytes, 0 };
+                string[] parts = _lines[index].Split('|');
+                if (parts.Length == 4)
+                {
+                    double value = Convert.ToDouble(pair.Value, CultureInfo.InvariantCulture);
+                    if (value > double.Parse(parts[3], CultureInfo.InvariantCulture))
+                        return new[] { command, TooLarge, 0 };
+                    if (value < double.Parse(parts[2], CultureInfo.InvariantCulture))
+                        return new[] { command, TooSmall, 0 };
+                }
+            }
+            foreach (KeyValuePair<string, object> pair in values)
+                this[pair.Key] = Convert.ToString(pair.Value, CultureInfo.InvariantCulture);
+            File.WriteAllLines(DataFile, _lines);
+            return new[] { command, 0, 0 };
+        }
+    }
+}
