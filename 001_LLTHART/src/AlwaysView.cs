@@ -357,6 +357,7 @@ namespace LLTHART
                                 // classification really differs from the cached value, so repeated
                                 // notifications with the same value are ignored.
                                 CurrentLinClassification = Convert.ToInt32(_dtgItems.GetItemCurrentValue("LVLMeasurement_Lin_Classification", true));
+                                objSvItem.RaiseEvent(objValue, lStateInfo, bShadowValue);
                                 if (_intClassificationType != CurrentLinClassification)
                                 {
                                     _intClassificationType = CurrentLinClassification;
@@ -1104,7 +1105,7 @@ namespace LLTHART
                 _objCurrentCulture = new System.Globalization.CultureInfo(_intCountrycode);
                 if (OnCultureChanged != null)
                 {
-                    OnCultureChanged += new System.EventHandler<CultureArgsEventArgs>(this.CultureChanged);
+                    OnCultureChanged(this, new CultureArgsEventArgs(_intCountrycode));
                 }
             }
         }
@@ -1902,10 +1903,6 @@ namespace LLTHART
                     case Sequence.Inactive:
                         // An Inactive that arrives without a preceding Active or NoMessage still
                         // passes through to the callback.
-                        if (!blnWriteActive)
-                        {
-                            break;
-                        }
                         if (blnWriteActive == true && !_blnAdjustActive)
                         {
                             blnWriteActive = false;
@@ -2351,7 +2348,7 @@ namespace LLTHART
             bool blnSuccess = true;
             try
             {
-                StatusInfo = new StatusInformation[6];
+                StatusInfo = new StatusInformation[7];
                 int arrayIndex = 0;
 
                 _blnStartConnectSeq = false;
@@ -2502,7 +2499,7 @@ namespace LLTHART
 
         /// <summary>
         /// Validates every parameter in the dataset. The status entries fill up only for failures,
-        /// so a dataset with more than 20 failing items throws IndexOutOfRangeException, which is
+        /// so a dataset with more than 21 failing items throws IndexOutOfRangeException, which is
         /// not caught here. Each failure appears as one entry at its own index.
         /// </summary>
         bool IDTMStartAlwaysCallback.VerifyDatasetandUpdateforSingleDataAccess(ref DatasetItem[] Dataset, ref StatusInformation[] StatusInfo, SingleDataAccessType Type)
@@ -2519,7 +2516,7 @@ namespace LLTHART
                 bool blnSuccess = true;
                 bool returnFlag;
                 int arrayIndex = 0;
-                StatusInfo = new StatusInformation[20];
+                StatusInfo = new StatusInformation[21];
 
                 foreach (DatasetItem Dobject in Dataset)
                 {
@@ -2960,19 +2957,15 @@ namespace LLTHART
             return errorCode;
         }
 
-        /// <summary>
-        /// The subscriber passed in is ignored. Adding or removing always registers the view's own
-        /// CultureChanged handler, which raises the event again to the real subscribers.
-        /// </summary>
         event System.EventHandler<CultureArgsEventArgs> IAlwaysView.OnCultureChanged
         {
             add
             {
-                this.OnCultureChanged += new EventHandler<CultureArgsEventArgs>(this.CultureChanged);
+                this.OnCultureChanged += value;
             }
             remove
             {
-                this.OnCultureChanged -= new EventHandler<CultureArgsEventArgs>(this.CultureChanged);
+                this.OnCultureChanged -= value;
             }
         }
 

@@ -910,6 +910,12 @@ namespace LLTHART
         {
             // Any failed registration makes the result false, but the rest are still attempted.
             Boolean bStatus = true;
+            dtgItems.Register(DataTypeId.T_STRING, "descriptor", false, DTGSVItemType.dtgCmdOnlyParameter);
+            dtgItems.Register(DataTypeId.T_STRING, "&&private_PM&&Descriptor", false, DTGSVItemType.dtgCmdOnlyParameter);
+            dtgItems.Register(DataTypeId.T_STRING, "&&private_PM&&LongTagName", false, DTGSVItemType.dtgCmdOnlyParameter);
+            dtgItems.Register(DataTypeId.T_INTEGER, "Hart_univCmdRev", true, DTGSVItemType.dtgCmdOnlyParameter);
+            dtgItems.Register(DataTypeId.T_INTEGER, "Mapper_PV_RangeUnit", true, DTGSVItemType.dtgCmdOnlyParameter);
+            dtgItems.Register(DataTypeId.T_BOOLEAN, "&&private_Fdt&&Locked", false, DTGSVItemType.dtgCmdOnlyParameter);
 
             if (null == dtgItems.Register(DataTypeId.T_INTEGER,
                     "svUnit", false, DTGSVItemType.dtgCmdOnlyParameter))
@@ -1275,12 +1281,12 @@ namespace LLTHART
         public static string GetOrderIndexBasedOnKeyandReturnNewKey(string strPresentKey)
         {
             char[] delimiterChars = { '_' };
-            // Only the text before the first underscore is matched. A key with no underscore is
-            // matched whole.
+            // Only the text before the first underscore is matched, and for a Mapper key the text
+            // before the second one, such as "Mapper_PV". A key with no underscore is matched whole.
             string[] keyList = strPresentKey.Split(delimiterChars);
             int KeyFormatOrderIndex = -1;
 
-            switch (keyList[0])
+            switch (keyList[0] == "Mapper" && keyList.Length > 1 ? keyList[0] + "_" + keyList[1] : keyList[0])
             {
                 case "Mapper_PV":
                     {

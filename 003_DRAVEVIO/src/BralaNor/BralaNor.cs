@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.Globalization;
-using System.Reflection;
 using System.Windows.Forms;
 using Syncfusion.Windows.Forms.Chart;
 
@@ -21,10 +20,10 @@ namespace DRAVEVIO.DTM500.Library
         internal static readonly DTGDebuggerHelper ObjDebugger = DTGDebuggerHelper.GetInstance;
 
         /// <summary>
-        /// Item base names; ClsDtgUserCurveNew appends "_NN" per row. It keeps row names in arrays
-        /// of 21, so the row count must not exceed 21.
+        /// ClsDtgUserCurveNew keeps row names in arrays of 21, so there may be 21 rows at most.
         /// </summary>
         internal readonly int IntMaxNoOfRows = 20;
+        // Item base names; ClsDtgUserCurveNew appends "_NN" per row.
         internal readonly string StrObjectNamePointCount = "Linearizationpoint_PointCount";
         internal readonly string StrObjectNameX = LLTHART.Constants.SvdLinearizationInputvalue;
         internal readonly string StrObjectNameY = LLTHART.Constants.SvdLinearizationOutputvalue;
@@ -52,16 +51,19 @@ namespace DRAVEVIO.DTM500.Library
             _btnRead = new ToolStripButton(Constants.ToolbarRead, null, ReadClick, Constants.ToolbarRead);
             _btnWrite = new ToolStripButton(Constants.ToolbarWrite, null, WriteClick, Constants.ToolbarWrite);
             _btnPrint = new ToolStripButton(Constants.ToolbarPrint, null, PrintClick, Constants.ToolbarPrint);
-            ToolStrip toolStrip = new ToolStrip(_btnRead, _btnWrite, _btnPrint);
-            // Sorting would move rows away from their items.
+            // Mono does not show items given to the ToolStrip constructor.
+            ToolStrip toolStrip = new ToolStrip();
+            toolStrip.Items.AddRange(new ToolStripItem[] { _btnRead, _btnWrite, _btnPrint });
             _grid.Columns.Add(Constants.DtgusercurveXValue, Constants.DtgusercurveXValue);
             _grid.Columns.Add(Constants.DtgusercurveYValue, Constants.DtgusercurveYValue);
+            // Sorting would move rows away from their items.
             foreach (DataGridViewColumn column in _grid.Columns)
                 column.SortMode = DataGridViewColumnSortMode.NotSortable;
+            _grid.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
             _grid.Dock = DockStyle.Left;
             _grid.Width = Constants.CtrlWidth * 2 / 5;
             _grid.CellValueChanged += GridCellValueChanged;
-            _grid.UserDeletedRow += delegate { StoreRows(); ShowCurve(); };
+            _grid.RowsRemoved += GridRowsRemoved;
             chartControl1.Dock = DockStyle.Fill;
             Controls.AddRange(new Control[] { chartControl1, _grid, toolStrip });
             Size = new Size(Constants.CtrlWidth, Constants.CtrlHeight);
@@ -86,15 +88,6 @@ namespace DRAVEVIO.DTM500.Library
         private int PointCount
         {
             get { return _grid.NewRowIndex < 0 ? _grid.RowCount : _grid.NewRowIndex; }
-        }
-
-        /// <summary>
-        /// ClsDtgUserCurveNew keeps the view handle the manager gave it private and offers no
-        /// accessor, so it is read by reflection.
-        /// </summary>
-        private int ViewHandle
-        {
-            get { return (int)typeof(ClsDtgUserCurveNew).GetField("_intViewHandle", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_userCurve); }
         }
 
         /// <summary>
@@ -128,7 +121,9 @@ namespace DRAVEVIO.DTM500.Library
 
         internal void SetValidity(int index, string value)
         {
+            _blnShowing = true;
             AddRows(index + 1);
+            _blnShowing = false;
             MarkRow(index, value == "1" || string.Equals(value, bool.TrueString, StringComparison.OrdinalIgnoreCase));
         }
 
@@ -156,8 +151,8 @@ namespace DRAVEVIO.DTM500.Library
             double number;
             if (!double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out number))
                 return;
-            AddRows(row + 1);
             _blnShowing = true;
+            AddRows(row + 1);
             _grid[column, row].Value = number.ToString(ObjCurrentCultureInfo);
             _blnShowing = false;
             ShowCurve();
@@ -211,7 +206,9 @@ namespace DRAVEVIO.DTM500.Library
             }
             chartControl1.Points = new double[][] { listX.ToArray(), listY.ToArray() };
             chartControl1.Invalidate();
+            _blnShowing = true;
             _grid.AllowUserToAddRows = PointCount < IntMaxNoOfRows;
+            _blnShowing = false;
         }
 
         /// <summary>
@@ -235,16 +232,30 @@ namespace DRAVEVIO.DTM500.Library
         }
 
         /// <summary>
-        /// Puts every row, its validity and the point count into the items (rows move up when one
-        /// is deleted).
+        /// The rows below a deleted one move up, so all rows are stored again. Mono also removes
+        /// the rows when the grid is disposed; that must not reach the items.
+        /// </summary>
+        private void GridRowsRemoved(object sender, DataGridViewRowsRemovedEventArgs e)
+        {
+            if (!_blnShowing && !Disposing && _userCurve != null)
+            {
+                StoreRows();
+                ShowCurve();
+            }
+        }
+
+        /// <summary>
+        /// Puts every row, its validity and the point count into the items.
         /// </summary>
         private void StoreRows()
         {
             int count = PointCount;
             for (int row = 0; row < count; row++)
             {
+                bool valid = IsValid(row);
                 _userCurve.UpdateAppletItem(row, CellValue(0, row), CellValue(1, row));
-                _userCurve.SetItemValueValidityPoint(row, IsValid(row));
+                _userCurve.SetItemValueValidityPoint(row, valid);
+                MarkRow(row, valid);
             }
             _userCurve.UpdatePointCount(count);
         }
@@ -256,7 +267,7 @@ namespace DRAVEVIO.DTM500.Library
         private void ReadClick(object sender, EventArgs e)
         {
             BlnReadInProgress = true;
-            if (_userCurve.ObjAppletManager.fncReadPage(ViewHandle) != GeneralCodes.OK)
+            if (_userCurve.ObjAppletManager.fncReadPage(_userCurve) != GeneralCodes.OK)
                 ObjDebugger.DTGTraceMessage(ClassName, Severity.Error, "fncReadPage failed");
             _userCurve.LoadPointsFromAppletItems();
         }
@@ -265,20 +276,34 @@ namespace DRAVEVIO.DTM500.Library
         {
             BlnWriteInProgress = true;
             StoreRows();
-            if (_userCurve.ObjAppletManager.fncWritePage(ViewHandle) != GeneralCodes.OK)
+            if (_userCurve.ObjAppletManager.fncWritePage(_userCurve) != GeneralCodes.OK)
                 ObjDebugger.DTGTraceMessage(ClassName, Severity.Error, "fncWritePage failed");
             BlnWriteInProgress = false;
         }
 
         /// <summary>
-        /// Prints the grid on the default printer. Inside this namespace the name BralaNor is this
-        /// class, hence global:: for the namespace of PrintGridDocument.
+        /// Prints the grid on the default printer. Mono drops text that is drawn into a rectangle
+        /// on a printer, as PrintGridDocument draws it, so its pages are drawn into images first
+        /// and the images are printed. Inside this namespace the name BralaNor is this class,
+        /// hence global:: for the namespace of PrintGridDocument.
         /// </summary>
         private void PrintClick(object sender, EventArgs e)
         {
+            PrintDocument gridDocument = new global::BralaNor.PrintGridDocument(_grid);
+            PreviewPrintController preview = new PreviewPrintController();
+            gridDocument.PrintController = preview;
+            PrintDocument imageDocument = new PrintDocument();
+            int page = 0;
+            imageDocument.PrintPage += delegate(object s, PrintPageEventArgs args)
+            {
+                PreviewPageInfo[] pages = preview.GetPreviewPageInfo();
+                args.Graphics.DrawImage(pages[page].Image, args.PageBounds);
+                args.HasMorePages = ++page < pages.Length;
+            };
             try
             {
-                new global::BralaNor.PrintGridDocument(_grid).Print();
+                gridDocument.Print();
+                imageDocument.Print();
             }
             catch (InvalidPrinterException ex)
             {
@@ -287,7 +312,8 @@ namespace DRAVEVIO.DTM500.Library
         }
 
         /// <summary>
-        /// The value of a numeric item as invariant text, or the fallback when it cannot be read.
+        /// The value of a numeric item (read as invariant text), or the fallback when it cannot be
+        /// read.
         /// </summary>
         private double ItemValue(string itemName, double fallback)
         {

@@ -54,10 +54,11 @@ namespace DRAVEVIO.DTM500.Library
         private readonly Dictionary<int, IView> _views = new Dictionary<int, IView>();
         private readonly Dictionary<string, Record> _records = new Dictionary<string, Record>();
         private readonly Dictionary<string, List<string>> _sequences = new Dictionary<string, List<string>>();
-        private readonly List<string> _running = new List<string>();
+        private readonly List<string> _queue = new List<string>();
         private readonly IHartDevice _device;
         private readonly string _dataBaseFile;
         private int _lastViewHandle;
+        private string _running;
         private bool _cancelRequest;
 
         /// <summary>
@@ -69,7 +70,7 @@ namespace DRAVEVIO.DTM500.Library
             _device = device;
             _dataBaseFile = dataBaseFile;
             XmlDocument configuration = new XmlDocument();
-            configuration.Load(Path.Combine(Path.GetDirectoryName(typeof(AppletItemManager).Assembly.Location), ConfigurationFile));
+            configuration.Load(Path.Combine(Dlg.Folder, ConfigurationFile));
             foreach (XmlElement element in configuration.SelectNodes("//Item"))
             {
                 Item item = Define(element.GetAttribute("Name"), TypeOf(element.GetAttribute("Type")));
@@ -99,8 +100,9 @@ namespace DRAVEVIO.DTM500.Library
                 List<ObserveObjects> observeObjects;
                 ddManager.GetObserveObjects(out observeObjects);
                 foreach (ObserveObjects observeObject in observeObjects)
-                    foreach (string name in observeObject.objDictObserveObjects.Values)
-                        Define(name, null);
+                    foreach (KeyValuePair<string, string> key in observeObject.objDictObserveObjects)
+                        if (key.Key.StartsWith("ObjectName", StringComparison.Ordinal) && key.Key != "ObjectNameDisplay")
+                            Define(key.Value, null);
             }
             if (File.Exists(_dataBaseFile))
             {
@@ -186,11 +188,14 @@ namespace DRAVEVIO.DTM500.Library
             return System.Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
         }
 
+        /// <summary>
+        /// The value as text of the current culture, the one a view shows.
+        /// </summary>
         private static string ToText(object value)
         {
             if (value is float)
-                return ((float)value).ToString("R", CultureInfo.InvariantCulture);
-            return System.Convert.ToString(value, CultureInfo.InvariantCulture) ?? string.Empty;
+                return ((float)value).ToString("R", CultureInfo.CurrentCulture);
+            return System.Convert.ToString(value, CultureInfo.CurrentCulture) ?? string.Empty;
         }
 
         internal object GetValue(string itemName, bool shadow)
@@ -456,10 +461,10 @@ namespace DRAVEVIO.DTM500.Library
         /// Reads the view's items from the device through the read records that hold them, takes
         /// what was read into the current values and sets the operation state to 14.
         /// </summary>
-        public GeneralCodes fncReadPage(int viewHandle)
+        public GeneralCodes fncReadPage(IView view)
         {
             PutValue(OperationStateItem, 0);
-            List<Item> viewItems = _handles.Where(item => item.Views.Any(r => r.View == viewHandle)).ToList();
+            List<Item> viewItems = ItemsOf(view);
             GeneralCodes result = ExecutePage(viewItems, false);
             foreach (Item item in viewItems)
                 if (item.Shadow != null)
@@ -471,9 +476,15 @@ namespace DRAVEVIO.DTM500.Library
         /// <summary>
         /// Writes the view's items to the device through the write records that hold them.
         /// </summary>
-        public GeneralCodes fncWritePage(int viewHandle)
+        public GeneralCodes fncWritePage(IView view)
         {
-            return ExecutePage(_handles.Where(item => item.Views.Any(r => r.View == viewHandle)).ToList(), true);
+            return ExecutePage(ItemsOf(view), true);
+        }
+
+        private List<Item> ItemsOf(IView view)
+        {
+            List<int> viewHandles = _views.Where(pair => pair.Value == view).Select(pair => pair.Key).ToList();
+            return _handles.Where(item => item.Views.Any(r => viewHandles.Contains(r.View))).ToList();
         }
 
         private GeneralCodes ExecutePage(List<Item> viewItems, bool write)
@@ -505,24 +516,42 @@ namespace DRAVEVIO.DTM500.Library
         }
 
         /// <summary>
-        /// Runs a sequence: state Active, each record on the device, then Inactive. A start is
-        /// refused while another sequence runs; a forced start is not. A sequence ends early when
-        /// a record ends in error or the sequence is cancelled. A finished read sets the operation
-        /// state to 14.
+        /// Runs a sequence: state Start (listeners learn which sequence runs), Active, each record
+        /// on the device, then Inactive. A start is
+        /// refused while another sequence runs; a forced start then waits until the running one
+        /// has ended and runs after it. A sequence ends early when a record ends in error or the
+        /// sequence is cancelled. A finished read sets the operation state to 14.
         /// </summary>
         internal GeneralCodes RunSequence(string sequenceName, bool force)
         {
-            List<string> recordNames;
-            if (sequenceName == null || !_sequences.TryGetValue(sequenceName, out recordNames) || (_running.Count > 0 && !force))
+            if (sequenceName == null || !_sequences.ContainsKey(sequenceName) || (_running != null && !force))
                 return GeneralCodes.DTG_ERROR;
-            bool outerCancelRequest = _cancelRequest;
+            if (_running != null)
+            {
+                if (!_queue.Contains(sequenceName))
+                    _queue.Add(sequenceName);
+                return GeneralCodes.OK;
+            }
+            Run(sequenceName);
+            while (_queue.Count > 0)
+            {
+                string next = _queue[0];
+                _queue.RemoveAt(0);
+                Run(next);
+            }
+            return GeneralCodes.OK;
+        }
+
+        private void Run(string sequenceName)
+        {
+            _running = sequenceName;
             _cancelRequest = false;
-            _running.Add(sequenceName);
             bool read = false;
             try
             {
+                SetState(sequenceName, (int)Sequence.Start);
                 SetState(sequenceName, (int)Sequence.Active);
-                foreach (string recordName in recordNames.ToArray())
+                foreach (string recordName in _sequences[sequenceName].ToArray())
                 {
                     Record record;
                     if (_cancelRequest || !_records.TryGetValue(recordName, out record))
@@ -531,30 +560,29 @@ namespace DRAVEVIO.DTM500.Library
                     if (!ExecuteRecord(record))
                         break;
                 }
+                if (read)
+                    PutValue(OperationStateItem, OperationStateReadPage);
+                SetState(sequenceName, (int)Sequence.Inactive);
             }
             finally
             {
-                _running.Remove(sequenceName);
-                _cancelRequest = outerCancelRequest;
+                _running = null;
             }
-            if (read)
-                PutValue(OperationStateItem, OperationStateReadPage);
-            SetState(sequenceName, (int)Sequence.Inactive);
-            return GeneralCodes.OK;
         }
 
         /// <summary>
-        /// Runs the sequence again when it is not running.
+        /// Runs the sequence again unless it is the one running.
         /// </summary>
         internal void StartAgain(string sequenceName)
         {
-            if (!_running.Contains(sequenceName))
+            if (_running != sequenceName)
                 RunSequence(sequenceName, true);
         }
 
         internal void Cancel(string sequenceName)
         {
-            if (_running.Count > 0 && _running[_running.Count - 1] == sequenceName)
+            _queue.Remove(sequenceName);
+            if (_running == sequenceName)
                 _cancelRequest = true;
         }
 

@@ -30,7 +30,8 @@ namespace DRAVEVIO.DTM500.Library
 
         /// <summary>
         /// Registers the view on the item with the group as user data. An item that has no type
-        /// yet takes the one of the data type.
+        /// yet takes the one of the data type. An item registered again keeps its handlers and
+        /// takes the new shadow flag.
         /// </summary>
         public DTGSVItem Register(DataTypeId dataType, string itemName, bool shadow, int group, DTGSVItemType itemType)
         {
@@ -38,8 +39,10 @@ namespace DRAVEVIO.DTM500.Library
             if (AppletItemManager.fncRegisterViewAtAppletItem(itemName, shadow, ViewHandle, ref itemHandle, group, 0) != GeneralCodes.OK)
                 return null;
             _manager.DefineItem(itemName, TypeOf(dataType));
-            DTGSVItem item = new DTGSVItem(itemName, itemHandle, itemType, shadow);
-            _items[itemName] = item;
+            DTGSVItem item = GetItemByName(itemName);
+            if ((object)item == null)
+                _items[itemName] = item = new DTGSVItem(itemName, itemHandle, itemType, shadow);
+            item.Shadow = shadow;
             return item;
         }
 
@@ -153,7 +156,7 @@ namespace DRAVEVIO.DTM500.Library
 
         public int ItemHandle { get; private set; }
 
-        public bool Shadow { get; private set; }
+        public bool Shadow { get; internal set; }
 
         public void RaiseEvent(object value, int stateInfo, bool shadow)
         {

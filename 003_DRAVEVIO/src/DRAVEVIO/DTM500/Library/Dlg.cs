@@ -28,7 +28,15 @@ namespace DRAVEVIO.DTM500.Library
         /// </summary>
         public string GetInstallationRoot
         {
-            get { return Path.GetDirectoryName(typeof(Dlg).Assembly.Location) + "\\"; }
+            get { return Folder + "\\"; }
+        }
+
+        /// <summary>
+        /// The folder the library was loaded from, also when it runs from a shadow copy.
+        /// </summary>
+        internal static string Folder
+        {
+            get { return Path.GetDirectoryName(new System.Uri(typeof(Dlg).Assembly.CodeBase).LocalPath); }
         }
 
         public DialogResult DTGMessageBox(string text, MessageBoxButtons buttons, MessageBoxIcon icon, MessageBoxDefaultButton defaultButton, int options, string caption, string helpFile, int helpId)

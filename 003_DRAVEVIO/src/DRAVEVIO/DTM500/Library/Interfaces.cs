@@ -99,8 +99,8 @@ namespace DRAVEVIO.DTM500.Library
         GeneralCodes fncPutUIntValue(int itemHandle, double value);
         GeneralCodes fncPutStringValue(int itemHandle, string value);
         GeneralCodes fncSaveParameterToDataBase(int itemHandle);
-        GeneralCodes fncReadPage(int viewHandle);
-        GeneralCodes fncWritePage(int viewHandle);
+        GeneralCodes fncReadPage(IView view);
+        GeneralCodes fncWritePage(IView view);
         ISequence GetISequenceInstance { get; }
         IDDManager DDManagInst { get; }
     }

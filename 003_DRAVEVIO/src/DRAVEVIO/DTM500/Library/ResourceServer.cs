@@ -20,7 +20,7 @@ namespace DRAVEVIO.DTM500.Library
             if (_texts != null)
                 return;
             _texts = new Dictionary<string, string>();
-            string file = Path.Combine(Path.GetDirectoryName(typeof(ResourceServer).Assembly.Location), ResourceFile);
+            string file = Path.Combine(Dlg.Folder, ResourceFile);
             foreach (string line in File.ReadAllLines(file))
             {
                 int separator = line.IndexOf('=');

@@ -45,7 +45,7 @@ namespace DRAVEVIO.DTM500.Library
 
         #region Item access
         /// <summary>
-        /// The invariant text of a bound item's value; null when the item is not bound.
+        /// The text of a bound item's value; null when the item is not bound.
         /// </summary>
         protected string Read(string name)
         {
@@ -55,15 +55,13 @@ namespace DRAVEVIO.DTM500.Library
         }
 
         /// <summary>
-        /// The value of a bound item as a number. A name that is not bound is read as the number
-        /// itself, in the current culture (the analog gauge gets its min and max so); else NaN.
+        /// The value of a bound item as a number. Else the name is read as the number itself, in
+        /// the current culture (the analog gauge gets its min and max so); else NaN.
         /// </summary>
         protected double Number(string name)
         {
-            double value;
-            string text = Read(name);
-            return text != null ? Parse(text)
-                : double.TryParse(name, NumberStyles.Float, CultureInfo.CurrentCulture, out value) ? value : double.NaN;
+            double value = Parse(Read(name)), number;
+            return double.IsNaN(value) && double.TryParse(name, NumberStyles.Float, CultureInfo.CurrentCulture, out number) ? number : value;
         }
 
         /// <summary>
@@ -94,17 +92,16 @@ namespace DRAVEVIO.DTM500.Library
         }
 
         /// <summary>
-        /// Invariant text as a number; NaN when it is none.
+        /// Text of the current culture as a number; NaN when it is none.
         /// </summary>
         protected static double Parse(string text)
         {
             double value;
-            return double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out value) ? value : double.NaN;
+            return double.TryParse(text, NumberStyles.Float, CultureInfo.CurrentCulture, out value) ? value : double.NaN;
         }
 
         /// <summary>
-        /// Invariant text of a number shown with the given decimals in the current culture; other
-        /// text as it is.
+        /// Text of a number shown with the given decimals; other text as it is.
         /// </summary>
         protected static string Format(string text, int precision)
         {

@@ -1,0 +1,159 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace DRAVEVIO.DTM500.Library
+{
+    /// <summary>
+    /// A label, a text field and a unit, side by side. The field shows the value of an item
+    /// (ObjectNameText) with SetPrecision decimals and the unit the text of the unit item
+    /// (ObjectNameUnit), read at Register and every CycleTimeText seconds while enabled.
+    /// </summary>
+    public class DTGLabelTextUnit : DTGItemControl
+    {
+        private readonly Label _label = new Label { Height = 20 };
+        private readonly TextBox _text = new TextBox { ReadOnly = true };
+        private readonly Label _unit = new Label { Height = 20 };
+
+        public DTGLabelTextUnit()
+        {
+            Controls.AddRange(new Control[] { _label, _text, _unit });
+        }
+
+        #region Public properties
+        public HorizontalAlignment TextAlign
+        {
+            get { return _text.TextAlign; }
+            set { _text.TextAlign = value; }
+        }
+
+        public int LeftText
+        {
+            get { return _text.Left; }
+            set { _text.Left = value; }
+        }
+
+        public int TextWidth
+        {
+            get { return _text.Width; }
+            set { _text.Width = value; }
+        }
+
+        public Color BackColorControl
+        {
+            get { return _text.BackColor; }
+            set { _text.BackColor = value; }
+        }
+
+        public string CaptionLabel
+        {
+            get { return _label.Text; }
+            set { _label.Text = value; }
+        }
+
+        public string CaptionUnit
+        {
+            get { return _unit.Text; }
+            set { _unit.Text = value; }
+        }
+
+        public ContentAlignment AlignmentLabel
+        {
+            get { return _label.TextAlign; }
+            set { _label.TextAlign = value; }
+        }
+
+        public ContentAlignment AlignmentUnit
+        {
+            get { return _unit.TextAlign; }
+            set { _unit.TextAlign = value; }
+        }
+
+        public int LeftLabel
+        {
+            get { return _label.Left; }
+            set { _label.Left = value; }
+        }
+
+        public int WidthLabel
+        {
+            get { return _label.Width; }
+            set { _label.Width = value; }
+        }
+
+        public bool VisibleLabel
+        {
+            get { return _label.Visible; }
+            set { _label.Visible = value; }
+        }
+
+        public int LeftUnit
+        {
+            get { return _unit.Left; }
+            set { _unit.Left = value; }
+        }
+
+        public int WidthUnit
+        {
+            get { return _unit.Width; }
+            set { _unit.Width = value; }
+        }
+
+        public bool VisibleUnit
+        {
+            get { return _unit.Visible; }
+            set { _unit.Visible = value; }
+        }
+
+        public string ObjectNameText { get; set; }
+        public string ObjectNameUnit { get; set; }
+
+        /// <summary>
+        /// Seconds between two readings of the items.
+        /// </summary>
+        public short CycleTimeText { get; set; }
+        public short SetPrecision { get; set; }
+        public short CycleTimeUnit { get; set; }
+        public bool AcceptsReturn { get; set; }
+        public AutoCompleteMode AutoCompleteMode { get; set; }
+        public AutoCompleteSource AutoCompleteSource { get; set; }
+        public CharacterCasing CharacterCasing { get; set; }
+        public bool HideSelection { get; set; }
+        public string LabelTextId { get; set; }
+        public string[] Lines { get; set; }
+        public int MaxLength { get; set; }
+        public string MaxLimt { get; set; }
+        public string MinLimt { get; set; }
+        public bool Multiline { get; set; }
+        public string ObjectNameDispVal { get; set; }
+        public char PasswordChar { get; set; }
+        public bool ReadOnly { get; set; }
+        public bool RegisterStatusText { get; set; }
+        public bool RegisterStatusUnit { get; set; }
+        public ScrollBars ScrollBars { get; set; }
+        public ParameterIcon SetIcon { get; set; }
+        public bool ShowIcon { get; set; }
+        public bool SuppressResize { get; set; }
+        public Image ToolTipIcon { get; set; }
+        public string ToolTipText { get; set; }
+        public string UnitTextId { get; set; }
+        public bool UseSystemPasswordChar { get; set; }
+        public bool WordWrap { get; set; }
+        #endregion
+
+        protected override string[] ItemNames
+        {
+            get { return new[] { ObjectNameText, ObjectNameUnit }; }
+        }
+
+        protected override int CycleSeconds
+        {
+            get { return CycleTimeText; }
+        }
+
+        protected override void ShowValues()
+        {
+            _text.Text = Format(Read(ObjectNameText), SetPrecision);
+            _unit.Text = UnitOf(ObjectNameUnit) ?? _unit.Text;
+        }
+    }
+}

@@ -1,0 +1,130 @@
+using System.Collections.Generic;
+using System.Windows.Forms;
+using DRAVEVIO.DTM500.Library;
+using LLTHART;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// How RecordMgr interprets the device's replies while a sequence runs.
+    /// </summary>
+    public class RecordTests
+    {
+        [Fact]
+        public void AWriteProtectedDeviceAsksAndAbortEndsTheSequence()
+        {
+            using (Dtm dtm = new Dtm())
+            {
+                List<AbortSeqEventArgs> aborts = new List<AbortSeqEventArgs>();
+                dtm.Always.OnAbortSequence += (s, e) => aborts.Add(e);
+                dtm.Device["ElettronicServices_swWriteProtection"] = "1";
+                dtm.Set("Hart_deviceMessage", "CHANGED");
+                dtm.Set("TAG", "CHANGED");
+                dtm.Answers.Enqueue(DialogResult.Abort);
+                dtm.View.Do(OnlineParameterizeRequest.Download, null, null);
+                Assert.Single(dtm.Dialogs);
+                Assert.Contains("In Write Protect Mode", dtm.Dialogs[0]);
+                Assert.Contains("17", dtm.Dialogs[0]);
+                Assert.Equal(2, aborts.Count);
+                Assert.Equal("LLT-1", dtm.Device["TAG"]);
+            }
+        }
+
+        [Fact]
+        public void RetryRunsTheRecordAgainAndIgnoreGoesOn()
+        {
+            using (Dtm dtm = new Dtm())
+            {
+                dtm.Device["ElettronicServices_swWriteProtection"] = "1";
+                dtm.Set("TAG", "CHANGED");
+                dtm.Answers.Enqueue(DialogResult.Retry);
+                dtm.Answers.Enqueue(DialogResult.Ignore);
+                dtm.Answers.Enqueue(DialogResult.Abort);
+                dtm.Always.StartSequence("Identify_Download", false);
+                Assert.Equal(3, dtm.Dialogs.Count);
+                Assert.Contains("Command: 17", dtm.Dialogs[1]);
+                Assert.Contains("Command: 18", dtm.Dialogs[2]);
+            }
+        }
+
+        [Fact]
+        public void ABusyDeviceIsAskedAgainThreeTimesThenGivenUp()
+        {
+            ScriptedDevice device = new ScriptedDevice(32, 32, 32, 32);
+            using (Dtm dtm = new Dtm(device: device))
+            {
+                dtm.Always.StartSequence("Seq_Write_Lin_State", false);
+                Assert.Equal(new[] { 131, 131, 131, 131 }, device.Commands);
+                Assert.Empty(dtm.Dialogs);
+            }
+        }
+
+        [Fact]
+        public void AccessRestrictedAbortsAndAnInvalidPasswordSaysSo()
+        {
+            using (Dtm dtm = new Dtm(device: new ScriptedDevice(16, 2)))
+            {
+                List<AbortSeqEventArgs> aborts = new List<AbortSeqEventArgs>();
+                dtm.Always.OnAbortSequence += (s, e) => aborts.Add(e);
+                dtm.Answers.Enqueue(DialogResult.Ignore);
+                dtm.Answers.Enqueue(DialogResult.Ignore);
+                dtm.Always.StartSequence("Seq_Write_Service_Lvl", false);
+                Assert.Contains("Access Restricted Please login as Service", dtm.Dialogs[0]);
+                Assert.Equal(2, aborts.Count);
+                Assert.Equal("Seq_Write_Service_Lvl", aborts[0].SequenceName);
+                Assert.Equal(16, aborts[0].ResponseCode);
+
+                dtm.Always.StartSequence("Seq_Log_In_Access_Lvl", false);
+                Assert.Contains("Invalid Password", dtm.Dialogs[1]);
+                Assert.Equal(2, aborts.Count);
+            }
+        }
+
+        [Fact]
+        public void TheSelfTestResultIsReported()
+        {
+            using (Dtm dtm = new Dtm(device: new ScriptedDevice(6)))
+            {
+                List<string> results = new List<string>();
+                dtm.Always.OnSelfTestSequenceComplete += (s, e) => results.Add(e.Object);
+                dtm.Always.StartSequence("Seq_Self_Test", false);
+                Assert.Equal(new[] { "Field device has malfunctioned due to a hardware error or failure" }, results);
+            }
+        }
+
+        [Theory]
+        [InlineData(0xC0, "Parity Error")]
+        [InlineData(0x88, "CheckSum Error")]
+        public void ACommunicationErrorNamesItsBit(int code, string text)
+        {
+            using (Dtm dtm = new Dtm(device: new ScriptedDevice(code)))
+            {
+                dtm.Always.StartSequence("Seq_Write_Lin_State", false);
+                Assert.Contains(text, Assert.Single(dtm.Dialogs));
+            }
+        }
+
+        [Fact]
+        public void SuppressedRepliesShowNoDialog()
+        {
+            using (Dtm dtm = new Dtm(device: new ScriptedDevice(80, 0x80)))
+            {
+                dtm.Always.StartSequence("SIM_UPLOAD_1", false);
+                dtm.Always.StartSequence("Seq_Write_Lin_State", false);
+                Assert.Empty(dtm.Dialogs);
+            }
+        }
+
+        [Fact]
+        public void ResponseCodeTextsComeFromTheResponseCodeFile()
+        {
+            using (Dtm dtm = new Dtm())
+            {
+                Assert.Equal("Command Not Implemented", dtm.Always.ResCodeReader.GetDescription(48, 64));
+                Assert.Equal(string.Empty, dtm.Always.ResCodeReader.GetDescription(48, 99));
+                Assert.Equal(string.Empty, dtm.Always.ResCodeReader.GetDescription(9999, 7));
+            }
+        }
+    }
+}

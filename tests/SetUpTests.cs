@@ -1,0 +1,66 @@
+using DRAVEVIO.DTM500.Library;
+using LLTHART;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The frame registers AlwaysView at the applet item manager and connects.
+    /// </summary>
+    public class SetUpTests
+    {
+        [Fact]
+        public void RegistrationSetsUpMenusItemsResponseCodesAndRecords()
+        {
+            using (Dtm dtm = new Dtm(connect: false))
+            {
+                Assert.Same(dtm.View, Helper.AlwaysView);
+                Assert.Equal("1", dtm.Get("&&Menu_State&&Disconnect"));
+                Assert.Equal("3", dtm.Get("&&Menu_State&&Identification"));
+                Assert.Equal("2", dtm.Get("&&Menu_State&&EasySetupDeviceType"));
+                Assert.Equal("In Write Protect Mode", dtm.Always.ResCodeReader.GetDescription(18, 7));
+                Assert.False(dtm.Always.IsConnected);
+                Assert.Equal(GeneralCodes.DTG_ERROR, dtm.Always.StartSequence("Upload", false));
+            }
+        }
+
+        [Fact]
+        public void ConnectRegistersSequencesAndEnablesTheConnectionMenus()
+        {
+            using (Dtm dtm = new Dtm())
+            {
+                Assert.True(dtm.Always.IsConnected);
+                Assert.True(dtm.Always.IsCommunicationSet());
+                Assert.Equal("3", dtm.Get("&&Menu_State&&Disconnect"));
+                Assert.Equal(GeneralCodes.DTG_SUCCESS, dtm.Always.StartSequence("Upload", false));
+                Assert.Equal("LLT-1", dtm.Get("TAG"));
+
+                dtm.Set("&&private&&Connect", "0");
+                Assert.False(dtm.Always.IsConnected);
+                Assert.Equal("1", dtm.Get("&&Menu_State&&Disconnect"));
+            }
+        }
+
+        [Fact]
+        public void TagChangeIsMirroredIntoThePrivateTagName()
+        {
+            using (Dtm dtm = new Dtm())
+            {
+                dtm.Set("TAG", "NEW-TAG");
+                Assert.Equal("NEW-TAG", dtm.Get("&&private_PM&&TagName"));
+            }
+        }
+
+        [Fact]
+        public void NamesTheManagerDoesNotKnowAreRefused()
+        {
+            using (Dtm dtm = new Dtm())
+            {
+                int handle;
+                Assert.Equal(GeneralCodes.DTG_ERROR, dtm.Manager.GetItemHandle("NoSuchItem", out handle));
+                Assert.Equal(GeneralCodes.DTG_ERROR, dtm.Manager.fncPutValueAsString(9999, "1"));
+                Assert.Equal(GeneralCodes.DTG_ERROR, dtm.Set("damping", "not a number"));
+            }
+        }
+    }
+}
