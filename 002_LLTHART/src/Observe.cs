@@ -270,7 +270,7 @@ namespace LLTHART
             // by GetCurrentSettingsValues yield no blank items. "#1%2#0%3##" gives ["1%2", "0%3"].
             string[] arrSettings = _strObjectData.Split(paramSeperator, StringSplitOptions.RemoveEmptyEntries);
             for (int i = 0; i < arrSettings.Length; i++)
-                if (arrSettings[i].StartsWith("\0\0")) arrSettings[i] = string.Empty;
+                if (arrSettings[i].StartsWith("\0\0", StringComparison.Ordinal)) arrSettings[i] = string.Empty;
             if (pnlParamSelect.Controls.Count != 0)
             {
                 foreach (Control ctrl in pnlParamSelect.Controls)

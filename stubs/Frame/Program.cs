@@ -3,6 +3,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using DRAVEVIO.DTM500.Library;
 using LLTHART;
 
@@ -12,6 +13,7 @@ namespace Frame
     {
         private static AppletItemManager _manager;
         private static AlwaysView _view;
+        private static DatasetItem[] _singleDataset;
 
         /// <summary>
         /// Options: --device FILE (the device's data file), --database FILE (values kept for the
@@ -56,6 +58,8 @@ namespace Frame
                 return;
             IUploadDownloadHandlingByDriver driver = _view;
             IAlwaysView alwaysView = _view;
+            IDTMStartAlwaysCallback callback = _view;
+            StatusInformation[] statusInfo = null;
             switch (words[0])
             {
                 case "connect":
@@ -84,10 +88,84 @@ namespace Frame
                         _manager.fncGetAsString(handle, ref value, false);
                     Console.WriteLine(value ?? "unknown item");
                     break;
+                case "fetch":
+                    DatasetItem[] dataset = null;
+                    Console.WriteLine(callback.FetchDatasetforDiagnosisComparison(ref dataset));
+                    Print(dataset);
+                    break;
+                case "compare":
+                    DatasetComparisonStatusFlag comparison = DatasetComparisonStatusFlag.DatasetIdentical;
+                    Console.WriteLine(callback.CompareOnlineDiagnosisDataset(ref comparison, ref statusInfo) + " " + comparison);
+                    Print(statusInfo);
+                    break;
+                case "status":
+                    DeviceStatusFlag status = DeviceStatusFlag.DeviceError;
+                    Console.WriteLine(callback.GetOnlineDeviceStatus(ref status, ref statusInfo) + " " + status);
+                    Print(statusInfo);
+                    break;
+                case "verify":
+                    Console.WriteLine(callback.VerifyDataset());
+                    break;
+                case "single":
+                    SingleDataAccessType type = (SingleDataAccessType)Enum.Parse(typeof(SingleDataAccessType), words[2]);
+                    if (words[1] == "fetch")
+                        Console.WriteLine(callback.FetchDatasetforSingleDataAccess(ref _singleDataset, type));
+                    else
+                        Console.WriteLine(callback.VerifyDatasetandUpdateforSingleDataAccess(ref _singleDataset, ref statusInfo, type));
+                    Print(_singleDataset);
+                    Print(statusInfo);
+                    break;
+                case "observe":
+                    Observe observe = new Observe { ObjectNameObserve = "ObserveSettings", Dock = DockStyle.Fill };
+                    observe.Init(_manager, _view);
+                    ((IRegUnregister)observe).Register(_manager, _view);
+                    Show(observe, words);
+                    ((IRegUnregister)observe).UnRegister();
+                    break;
+                case "curve":
+                case "print":
+                    DRAVEVIO.DTM500.Library.BralaNor curve = new DRAVEVIO.DTM500.Library.BralaNor { Dock = DockStyle.Fill };
+                    ((IRegUnregister)curve).Register(_manager, _view);
+                    if (words[0] == "print")
+                        curve.Controls.OfType<ToolStrip>().Single().Items["Print"].PerformClick();
+                    else
+                        Show(curve, words);
+                    ((IRegUnregister)curve).UnRegister();
+                    break;
                 default:
                     Console.WriteLine("unknown command: " + words[0]);
                     break;
             }
+        }
+
+        /// <summary>
+        /// Shows the view in a window for the seconds the command gives, or until it is closed.
+        /// </summary>
+        private static void Show(Control view, string[] words)
+        {
+            using (Form form = new Form { Text = view.GetType().Name, Width = 720, Height = 560 })
+            {
+                form.Controls.Add(view);
+                if (words.Length > 1)
+                {
+                    Timer timer = new Timer { Interval = int.Parse(words[1]) * 1000 };
+                    timer.Tick += (sender, e) => form.Close();
+                    timer.Start();
+                }
+                Application.Run(form);
+            }
+        }
+
+        private static void Print(DatasetItem[] dataset)
+        {
+            foreach (DatasetItem item in dataset ?? new DatasetItem[0])
+                Console.WriteLine("  " + item.Parameter + " = " + item.Value);
+        }
+
+        private static void Print(StatusInformation[] statusInfo)
+        {
+            foreach (StatusInformation info in (statusInfo ?? new StatusInformation[0]).Where(info => info.name != null))
+                Console.WriteLine("  " + info.index + " " + info.name + ": " + info.description);
         }
 
         private static GeneralCodes Put(string itemName, string value)

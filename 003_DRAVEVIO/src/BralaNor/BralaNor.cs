@@ -87,7 +87,7 @@ namespace DRAVEVIO.DTM500.Library
         /// </summary>
         private int PointCount
         {
-            get { return _grid.NewRowIndex < 0 ? _grid.RowCount : _grid.NewRowIndex; }
+            get { return _grid.AllowUserToAddRows ? _grid.RowCount - 1 : _grid.RowCount; }
         }
 
         /// <summary>
@@ -312,8 +312,7 @@ namespace DRAVEVIO.DTM500.Library
         }
 
         /// <summary>
-        /// The value of a numeric item (read as invariant text), or the fallback when it cannot be
-        /// read.
+        /// The value of a numeric item, or the fallback when it cannot be read.
         /// </summary>
         private double ItemValue(string itemName, double fallback)
         {
@@ -322,7 +321,7 @@ namespace DRAVEVIO.DTM500.Library
             double value;
             IAppletItemManager manager = _userCurve.ObjAppletManager;
             if (manager.GetItemHandle(itemName, out handle) == GeneralCodes.OK && manager.fncGetAsString(handle, ref text, false) == GeneralCodes.OK
-                && double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out value))
+                && double.TryParse(text, NumberStyles.Float, CultureInfo.CurrentCulture, out value))
                 return value;
             return fallback;
         }

@@ -273,11 +273,18 @@ namespace DRAVEVIO.DTM500.Library
 
         #region IAppletItemManager
 
+        /// <summary>
+        /// Gives the view a handle and its manager reference; then the view learns the values of
+        /// the items it registered there.
+        /// </summary>
         public GeneralCodes fncRegisterView(IView view)
         {
-            _lastViewHandle++;
-            _views[_lastViewHandle] = view;
-            view.SetAppletItemManagRef(_lastViewHandle, this);
+            int viewHandle = ++_lastViewHandle;
+            _views[viewHandle] = view;
+            view.SetAppletItemManagRef(viewHandle, this);
+            foreach (Item item in _handles.Where(item => item.Value != null).ToArray())
+                foreach (Registration registration in item.Views.Where(r => r.View == viewHandle).ToArray())
+                    view.NotifyChanged(item.Handle, false, 0, registration.UserData);
             return GeneralCodes.OK;
         }
 

@@ -1,0 +1,147 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using DRAVEVIO.DTM500.Library;
+using LLTHART;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The observe view: its list from the device description, its rows and its monitor charts.
+    /// </summary>
+    public class ObserveTests
+    {
+        [Fact]
+        public void InitListsTheObserveObjectsInTheirOrderAndTheFilteredInitKeepsItsSubset()
+        {
+            using (Dtm dtm = new Dtm())
+            {
+                Observe observe = Open(dtm);
+                Assert.Equal(new[] { "Level", "Primary Value", "Output Current", "Temperature" }, Find<DTGLblCmbUnit>(observe).Select(row => row.CaptionLabel));
+                Assert.Equal(78, Find<GroupBox>(observe).First().Height);
+
+                Observe filtered = new Observe();
+                filtered.Init(dtm.Manager, dtm.View, new[] { new ObserveObject_struct { DisplaySVDObject = "Mapper_PV", ValueSVDObject = "Mapper_PV" } });
+                ((IRegUnregister)filtered).Register(dtm.Manager, dtm.View);
+                Assert.Equal(new[] { "Primary Value" }, Find<DTGLblCmbUnit>(filtered).Select(row => row.CaptionLabel));
+                Assert.Equal(52, Find<GroupBox>(filtered).First().Height);
+            }
+        }
+
+        [Fact]
+        public void EachRowShowsTheLiveValueWithItsUnit()
+        {
+            using (Dtm dtm = new Dtm())
+            {
+                dtm.Upload();
+                Observe observe = Open(dtm);
+                DTGLabelTextUnit level = Find<DTGLabelTextUnit>(observe).First();
+                Assert.Contains("4.250", Find<TextBox>(level).Single().Text);
+                Assert.Contains("m", string.Join(" ", Find<Label>(level).Select(label => label.Text)));
+                Assert.Equal(4, Find<DTGCheckBox>(observe).Count);
+            }
+        }
+
+        [Fact]
+        public void CheckedRowsGetTheChartOfTheirGraphType()
+        {
+            using (Dtm dtm = new Dtm())
+            {
+                dtm.Upload();
+                Select(dtm, 1, 2);
+                Select(dtm, 2, 1);
+                Select(dtm, 4, 3);
+                Observe observe = Open(dtm);
+                Assert.Equal(new[] { typeof(DTGAnalog), typeof(DTGBarGraph), typeof(DTGDigital) }, Charts().Select(chart => chart.GetType()).OrderBy(type => type.Name));
+
+                List<DTGLblCmbUnit> graphTypes = Find<DTGLblCmbUnit>(observe);
+                graphTypes[1].SelectedIndex = 3;
+                Assert.Equal(3, Charts().Count);
+                Assert.Equal(2, Charts().OfType<DTGDigital>().Count());
+                Find<DTGCheckBox>(observe)[3].Checked = false;
+                Assert.Equal(2, Charts().Count);
+                Assert.Equal("0", dtm.Get("Observe_Enable_4"));
+            }
+        }
+
+        [Fact]
+        public void TheSelectionIsSavedAndRestoredUnlessDefaultsAreAsked()
+        {
+            using (Dtm dtm = new Dtm())
+            {
+                Select(dtm, 2, 3);
+                Observe observe = Open(dtm);
+                ((IRegUnregister)observe).UnRegister();
+                Assert.Equal("#0%0#1%3#0%0#0%0##", dtm.Get("ObserveSettings"));
+                dtm.Set("Observe_Enable_2", "0");
+
+                Assert.True(Find<DTGCheckBox>(Open(dtm))[1].Checked);
+                dtm.Set("Observe_Enable_2", "0");
+                dtm.Set("&&private&&UseDefaultSettings", "1");
+                Assert.False(Find<DTGCheckBox>(Open(dtm))[1].Checked);
+            }
+        }
+
+        [Fact]
+        public void TheViewKeepsItsMinimumWidthAndTheMonitorFillsTheRest()
+        {
+            using (Dtm dtm = new Dtm())
+            {
+                Observe observe = Open(dtm);
+                observe.Size = new System.Drawing.Size(500, 600);
+                Assert.Equal(626, observe.Width);
+                Assert.Equal(600 - 78 - 20, Find<GroupBox>(observe)[1].Height);
+            }
+        }
+
+        [Fact]
+        public void UnregisterStopsTheRowsAndTheRedrawnCharts()
+        {
+            using (Dtm dtm = new Dtm())
+            {
+                dtm.Upload();
+                Select(dtm, 1, 1);
+                Observe observe = Open(dtm);
+                Find<DTGLblCmbUnit>(observe)[0].SelectedIndex = 3;
+                Assert.Single(Find<DTGDigital>(observe));
+                ((IRegUnregister)observe).UnRegister();
+                Assert.Empty(Find<DTGDigital>(observe));
+                Find<DTGCheckBox>(observe)[0].Checked = false;
+                Assert.Equal("1", dtm.Get("Observe_Enable_1"));
+            }
+        }
+
+        private static Observe Open(Dtm dtm)
+        {
+            MethodHelper.ObjDictObservePanelLayoutVisibility.Clear();
+            Observe observe = new Observe { ObjectNameObserve = "ObserveSettings" };
+            observe.Init(dtm.Manager, dtm.View);
+            Assert.Equal(GeneralCodes.OK, ((IRegUnregister)observe).Register(dtm.Manager, dtm.View));
+            return observe;
+        }
+
+        private static void Select(Dtm dtm, int row, int graphType)
+        {
+            dtm.Set("Observe_Enable_" + row, "1");
+            dtm.Set("Observe_GraphType_" + row, graphType.ToString());
+        }
+
+        private static List<Control> Charts()
+        {
+            return MethodHelper.ObjDictObservePanelLayoutVisibility.Values.ToList();
+        }
+
+        internal static List<T> Find<T>(Control root) where T : Control
+        {
+            List<T> found = new List<T>();
+            foreach (Control control in root.Controls)
+            {
+                if (control is T)
+                    found.Add((T)control);
+                found.AddRange(Find<T>(control));
+            }
+            return found;
+        }
+    }
+}
