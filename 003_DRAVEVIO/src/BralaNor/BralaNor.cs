@@ -63,7 +63,8 @@ namespace DRAVEVIO.DTM500.Library
             _grid.Dock = DockStyle.Left;
             _grid.Width = Constants.CtrlWidth * 2 / 5;
             _grid.CellValueChanged += GridCellValueChanged;
-            _grid.RowsRemoved += GridRowsRemoved;
+            // Rows are not deleted; the point count follows the filled rows.
+            _grid.AllowUserToDeleteRows = false;
             chartControl1.Dock = DockStyle.Fill;
             Controls.AddRange(new Control[] { chartControl1, _grid, toolStrip });
             Size = new Size(Constants.CtrlWidth, Constants.CtrlHeight);
@@ -229,19 +230,6 @@ namespace DRAVEVIO.DTM500.Library
             _userCurve.SetItemValueValidityPoint(e.RowIndex, valid);
             _userCurve.SetActualNoOfPoints(PointCount);
             ShowCurve();
-        }
-
-        /// <summary>
-        /// The rows below a deleted one move up, so all rows are stored again. Mono also removes
-        /// the rows when the grid is disposed; that must not reach the items.
-        /// </summary>
-        private void GridRowsRemoved(object sender, DataGridViewRowsRemovedEventArgs e)
-        {
-            if (!_blnShowing && !Disposing && _userCurve != null)
-            {
-                StoreRows();
-                ShowCurve();
-            }
         }
 
         /// <summary>

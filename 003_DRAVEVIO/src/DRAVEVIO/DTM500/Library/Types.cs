@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Tests")]
+
 namespace DRAVEVIO.DTM500.Library
 {
     /// <summary>
