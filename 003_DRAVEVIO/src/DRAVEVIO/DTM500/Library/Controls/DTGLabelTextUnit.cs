@@ -8,11 +8,9 @@ namespace DRAVEVIO.DTM500.Library
     /// (ObjectNameText) with SetPrecision decimals and the unit the text of the unit item
     /// (ObjectNameUnit), read at Register and every CycleTimeText seconds while enabled.
     /// </summary>
-    public class DTGLabelTextUnit : DTGItemControl
+    public class DTGLabelTextUnit : DTGLabelUnitControl
     {
-        private readonly Label _label = new Label { Height = 20 };
         private readonly TextBox _text = new TextBox { ReadOnly = true };
-        private readonly Label _unit = new Label { Height = 20 };
 
         public DTGLabelTextUnit()
         {
@@ -42,66 +40,6 @@ namespace DRAVEVIO.DTM500.Library
         {
             get { return _text.BackColor; }
             set { _text.BackColor = value; }
-        }
-
-        public string CaptionLabel
-        {
-            get { return _label.Text; }
-            set { _label.Text = value; }
-        }
-
-        public string CaptionUnit
-        {
-            get { return _unit.Text; }
-            set { _unit.Text = value; }
-        }
-
-        public ContentAlignment AlignmentLabel
-        {
-            get { return _label.TextAlign; }
-            set { _label.TextAlign = value; }
-        }
-
-        public ContentAlignment AlignmentUnit
-        {
-            get { return _unit.TextAlign; }
-            set { _unit.TextAlign = value; }
-        }
-
-        public int LeftLabel
-        {
-            get { return _label.Left; }
-            set { _label.Left = value; }
-        }
-
-        public int WidthLabel
-        {
-            get { return _label.Width; }
-            set { _label.Width = value; }
-        }
-
-        public bool VisibleLabel
-        {
-            get { return _label.Visible; }
-            set { _label.Visible = value; }
-        }
-
-        public int LeftUnit
-        {
-            get { return _unit.Left; }
-            set { _unit.Left = value; }
-        }
-
-        public int WidthUnit
-        {
-            get { return _unit.Width; }
-            set { _unit.Width = value; }
-        }
-
-        public bool VisibleUnit
-        {
-            get { return _unit.Visible; }
-            set { _unit.Visible = value; }
         }
 
         public string ObjectNameText { get; set; }

@@ -10,16 +10,14 @@ namespace DRAVEVIO.DTM500.Library
     /// (and every CycleTimeCombo seconds when that is set) and writes it when the selection
     /// changes. The unit shows the unit item (ObjectNameUnit), when one is given.
     /// </summary>
-    public class DTGLblCmbUnit : DTGItemControl
+    public class DTGLblCmbUnit : DTGLabelUnitControl
     {
         /// <summary>
         /// Resource ids of the entries after the first, empty one (none): values 1, 2 and 3.
         /// </summary>
         private static readonly string[] GraphTypes = { "BARGRAPH", "ANALOG", "DIGITAL" };
 
-        private readonly Label _label = new Label { Height = 21 };
         private readonly ComboBox _combo = new ComboBox();
-        private readonly Label _unit = new Label { Height = 21 };
         private bool _blnLoading;
 
         public event EventHandler SelectedIndexChanged;
@@ -43,48 +41,6 @@ namespace DRAVEVIO.DTM500.Library
         {
             get { return _combo.SelectedIndex; }
             set { _combo.SelectedIndex = value; }
-        }
-
-        public string CaptionLabel
-        {
-            get { return _label.Text; }
-            set { _label.Text = value; }
-        }
-
-        public string CaptionUnit
-        {
-            get { return _unit.Text; }
-            set { _unit.Text = value; }
-        }
-
-        public ContentAlignment AlignmentLabel
-        {
-            get { return _label.TextAlign; }
-            set { _label.TextAlign = value; }
-        }
-
-        public ContentAlignment AlignmentUnit
-        {
-            get { return _unit.TextAlign; }
-            set { _unit.TextAlign = value; }
-        }
-
-        public int LeftLabel
-        {
-            get { return _label.Left; }
-            set { _label.Left = value; }
-        }
-
-        public int WidthLabel
-        {
-            get { return _label.Width; }
-            set { _label.Width = value; }
-        }
-
-        public bool VisibleLabel
-        {
-            get { return _label.Visible; }
-            set { _label.Visible = value; }
         }
 
         public int LeftCombo
@@ -115,24 +71,6 @@ namespace DRAVEVIO.DTM500.Library
         {
             get { return _combo.BackColor; }
             set { _combo.BackColor = value; }
-        }
-
-        public int LeftUnit
-        {
-            get { return _unit.Left; }
-            set { _unit.Left = value; }
-        }
-
-        public int WidthUnit
-        {
-            get { return _unit.Width; }
-            set { _unit.Width = value; }
-        }
-
-        public bool VisibleUnit
-        {
-            get { return _unit.Visible; }
-            set { _unit.Visible = value; }
         }
 
         public string ObjectNameCombo { get; set; }
