@@ -299,21 +299,6 @@ namespace DRAVEVIO.DTM500.Library
             }
         }
 
-        /// <summary>
-        /// The value of a numeric item, or the fallback when it cannot be read.
-        /// </summary>
-        private double ItemValue(string itemName, double fallback)
-        {
-            int handle;
-            string text = null;
-            double value;
-            IAppletItemManager manager = _userCurve.ObjAppletManager;
-            if (manager.GetItemHandle(itemName, out handle) == GeneralCodes.OK && manager.fncGetAsString(handle, ref text, false) == GeneralCodes.OK
-                && double.TryParse(text, NumberStyles.Float, CultureInfo.CurrentCulture, out value))
-                return value;
-            return fallback;
-        }
-
         #region IRegUnregister members
         bool IRegUnregister.CommitParameterChange()
         {
@@ -333,8 +318,8 @@ namespace DRAVEVIO.DTM500.Library
         }
 
         /// <summary>
-        /// Registers the items, then takes what ClsDtgUserCurveNew only learns from later changes:
-        /// connection, user level and output range. Then shows the stored curve.
+        /// Registers the items, which brings connection, user level and output range, then shows
+        /// the stored curve.
         /// </summary>
         GeneralCodes IRegUnregister.Register(IAppletItemManager clsAppletItemManager, IResource resource)
         {
@@ -343,11 +328,6 @@ namespace DRAVEVIO.DTM500.Library
             GeneralCodes generalCodes = _userCurve.RegisterControlItem(clsAppletItemManager);
             if (generalCodes != GeneralCodes.OK)
                 return generalCodes;
-            EnmConnectStatus = (ConnectStates)(int)ItemValue("&&private&&Connect", 0);
-            EnmUserLevels = (SV4USER)(int)ItemValue("&&private&&UserLevel", 0);
-            YMinValue = (float)ItemValue(Constants.DtgusercurveLinearizationConfigOutputMin, YMinValue);
-            YMaxValue = (float)ItemValue(Constants.DtgusercurveLinearizationConfigOutputMax, YMaxValue);
-            UpdateItemsOnUserLevelAndConnectStatus();
             if (resource != null)
             {
                 _btnRead.Text = resource.GetTextFromResource(Constants.DtgusercurveRead);
