@@ -55,10 +55,12 @@ namespace Tests
                 Observe observe = Open(dtm);
                 Assert.Equal(new[] { typeof(DTGAnalog), typeof(DTGBarGraph), typeof(DTGDigital) }, Charts().Select(chart => chart.GetType()).OrderBy(type => type.Name));
 
+                observe.SetStatusType((int)enmStatusType.Observe);
                 List<DTGLblCmbUnit> graphTypes = Find<DTGLblCmbUnit>(observe);
                 graphTypes[1].SelectedIndex = 3;
                 Assert.Equal(3, Charts().Count);
                 Assert.Equal(2, Charts().OfType<DTGDigital>().Count());
+                Assert.Contains(Charts().OfType<DTGDigital>(), chart => chart.StatusType == enmStatusType.Observe);
                 Find<DTGCheckBox>(observe)[3].Checked = false;
                 Assert.Equal(2, Charts().Count);
                 Assert.Equal("0", dtm.Get("Observe_Enable_4"));
