@@ -267,13 +267,15 @@ namespace LLTHART
                     errorMsg = _strResponseCode + intResCode +
                                "\n" + _strCommand + intCmd + "\n" + _strCommunicationErr + "," + _strResponseMessage;
 
-                    // The low seven bits name the communication error.
-                    switch (intResCode & 0x7F)
+                    // Masking with 0x40 leaves only 0x00 or 0x40, so the cases 0x01 to 0x20 and
+                    // the default are never reached from this switch.
+                    switch (intResCode & 0x40)
                     {
                         // Error Not Identified
                         case 0x00:
                             {
-                                // Reached for 0x80 alone.
+                                // Reached for any code of 128 or more with bit 0x40 clear, for
+                                // example 0x80 or 0x90.
                                 errorMsg = errorMsg + _strErrorNotIdentified;
                                 recordState = RecordState.DTG_READED;
                                 break;

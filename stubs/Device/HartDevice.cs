@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
-using System.Linq;
 using DRAVEVIO.DTM500.Library;
 
 namespace Device
@@ -22,15 +21,19 @@ namespace Device
         public const int TooFewDataBytes = 5;
         private const string WriteProtection = "ElettronicServices_swWriteProtection";
 
-        private readonly List<string> _lines;
-        private readonly Dictionary<int, bool> _commands = new Dictionary<int, bool>();
+        private readonly List<string> _objLines;
+        private readonly Dictionary<int, bool> _objCommands = new Dictionary<int, bool>();
 
         public HartDevice(string dataFile)
         {
             DataFile = Path.GetFullPath(dataFile);
-            _lines = File.ReadAllLines(DataFile).ToList();
-            foreach (string[] parts in _lines.Select(line => line.Split('|')).Where(parts => parts[0] == "command"))
-                _commands[int.Parse(parts[1], CultureInfo.InvariantCulture)] = parts[2] == "write";
+            _objLines = new List<string>(File.ReadAllLines(DataFile));
+            foreach (string line in _objLines)
+            {
+                string[] parts = line.Split('|');
+                if (parts[0] == "command")
+                    _objCommands[int.Parse(parts[1], CultureInfo.InvariantCulture)] = parts[2] == "write";
+            }
         }
 
         public string DataFile { get; private set; }
@@ -43,19 +46,22 @@ namespace Device
             get
             {
                 int index = IndexOf(name);
-                return index < 0 ? null : _lines[index].Split('|')[1];
+                return index < 0 ? null : _objLines[index].Split('|')[1];
             }
             set
             {
-                string[] parts = _lines[IndexOf(name)].Split('|');
+                string[] parts = _objLines[IndexOf(name)].Split('|');
                 parts[1] = value;
-                _lines[IndexOf(name)] = string.Join("|", parts);
+                _objLines[IndexOf(name)] = string.Join("|", parts);
             }
         }
 
         private int IndexOf(string name)
         {
-            return _lines.FindIndex(line => line.StartsWith(name + "|", StringComparison.Ordinal) && !line.StartsWith("command|", StringComparison.Ordinal));
+            for (int index = 0; index < _objLines.Count; index++)
+                if (_objLines[index].StartsWith(name + "|", StringComparison.Ordinal) && !_objLines[index].StartsWith("command|", StringComparison.Ordinal))
+                    return index;
+            return -1;
         }
 
         /// <summary>
@@ -66,11 +72,11 @@ namespace Device
         public int[] Execute(int command, bool write, IDictionary<string, object> values)
         {
             bool knownWrite;
-            if (!_commands.TryGetValue(command, out knownWrite) || knownWrite != write)
+            if (!_objCommands.TryGetValue(command, out knownWrite) || knownWrite != write)
                 return new[] { command, NotImplemented, 0 };
             if (!write)
             {
-                foreach (string name in values.Keys.ToArray())
+                foreach (string name in new List<string>(values.Keys))
                     values[name] = this[name];
                 return new[] { command, 0, 0 };
             }
@@ -81,7 +87,7 @@ namespace Device
                 int index = IndexOf(pair.Key);
                 if (pair.Value == null || index < 0)
                     return new[] { command, TooFewDataBytes, 0 };
-                string[] parts = _lines[index].Split('|');
+                string[] parts = _objLines[index].Split('|');
                 if (parts.Length == 4)
                 {
                     double value = Convert.ToDouble(pair.Value, CultureInfo.InvariantCulture);
@@ -93,7 +99,7 @@ namespace Device
             }
             foreach (KeyValuePair<string, object> pair in values)
                 this[pair.Key] = Convert.ToString(pair.Value, CultureInfo.InvariantCulture);
-            File.WriteAllLines(DataFile, _lines);
+            File.WriteAllLines(DataFile, _objLines);
             return new[] { command, 0, 0 };
         }
     }

@@ -2,7 +2,6 @@
 // the device stand-in, registers AlwaysView and takes typed commands from standard input.
 using System;
 using System.IO;
-using System.Linq;
 using System.Windows.Forms;
 using DRAVEVIO.DTM500.Library;
 using LLTHART;
@@ -11,9 +10,9 @@ namespace Frame
 {
     public static class Program
     {
-        private static AppletItemManager _manager;
-        private static AlwaysView _view;
-        private static DatasetItem[] _singleDataset;
+        private static AppletItemManager _objManager;
+        private static AlwaysView _objView;
+        private static DatasetItem[] _arrSingleDataset;
 
         /// <summary>
         /// Options: --device FILE (the device's data file), --database FILE (values kept for the
@@ -25,10 +24,10 @@ namespace Frame
             string folder = Path.GetDirectoryName(typeof(Program).Assembly.Location);
             string deviceFile = Option(args, "--device", Path.Combine(folder, "device.txt"));
             string dataBaseFile = Option(args, "--database", Path.Combine(folder, "dataset.txt"));
-            _manager = new AppletItemManager(new Device.HartDevice(deviceFile), dataBaseFile);
-            _view = new AlwaysView();
-            _manager.fncRegisterView(_view);
-            ((IDTMStartAlwaysCallback)_view).Initialize(new FrameCallback());
+            _objManager = new AppletItemManager(new Device.HartDevice(deviceFile), dataBaseFile);
+            _objView = new AlwaysView();
+            _objManager.fncRegisterView(_objView);
+            ((IDTMStartAlwaysCallback)_objView).Initialize(new FrameCallback());
             Console.WriteLine("DTM started; type commands, 'quit' to end.");
             string line;
             while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
@@ -42,7 +41,7 @@ namespace Frame
                     Console.WriteLine("error: " + ex.Message);
                 }
             }
-            _view.Dispose();
+            _objView.Dispose();
             return 0;
         }
 
@@ -56,9 +55,9 @@ namespace Frame
         {
             if (words.Length == 0)
                 return;
-            IUploadDownloadHandlingByDriver driver = _view;
-            IAlwaysView alwaysView = _view;
-            IDTMStartAlwaysCallback callback = _view;
+            IUploadDownloadHandlingByDriver driver = _objView;
+            IAlwaysView alwaysView = _objView;
+            IDTMStartAlwaysCallback callback = _objView;
             StatusInformation[] statusInfo = null;
             switch (words[0])
             {
@@ -84,8 +83,8 @@ namespace Frame
                 case "get":
                     int handle;
                     string value = null;
-                    if (_manager.GetItemHandle(words[1], out handle) == GeneralCodes.OK)
-                        _manager.fncGetAsString(handle, ref value, false);
+                    if (_objManager.GetItemHandle(words[1], out handle) == GeneralCodes.OK)
+                        _objManager.fncGetAsString(handle, ref value, false);
                     Console.WriteLine(value ?? "unknown item");
                     break;
                 case "fetch":
@@ -109,25 +108,25 @@ namespace Frame
                 case "single":
                     SingleDataAccessType type = (SingleDataAccessType)Enum.Parse(typeof(SingleDataAccessType), words[2]);
                     if (words[1] == "fetch")
-                        Console.WriteLine(callback.FetchDatasetforSingleDataAccess(ref _singleDataset, type));
+                        Console.WriteLine(callback.FetchDatasetforSingleDataAccess(ref _arrSingleDataset, type));
                     else
-                        Console.WriteLine(callback.VerifyDatasetandUpdateforSingleDataAccess(ref _singleDataset, ref statusInfo, type));
-                    Print(_singleDataset);
+                        Console.WriteLine(callback.VerifyDatasetandUpdateforSingleDataAccess(ref _arrSingleDataset, ref statusInfo, type));
+                    Print(_arrSingleDataset);
                     Print(statusInfo);
                     break;
                 case "observe":
                     Observe observe = new Observe { ObjectNameObserve = "ObserveSettings", Dock = DockStyle.Fill };
-                    observe.Init(_manager, _view);
-                    ((IRegUnregister)observe).Register(_manager, _view);
+                    observe.Init(_objManager, _objView);
+                    ((IRegUnregister)observe).Register(_objManager, _objView);
                     Show(observe, words);
                     ((IRegUnregister)observe).UnRegister();
                     break;
                 case "curve":
                 case "print":
                     DRAVEVIO.DTM500.Library.BralaNor curve = new DRAVEVIO.DTM500.Library.BralaNor { Dock = DockStyle.Fill };
-                    ((IRegUnregister)curve).Register(_manager, _view);
+                    ((IRegUnregister)curve).Register(_objManager, _objView);
                     if (words[0] == "print")
-                        curve.Controls.OfType<ToolStrip>().Single().Items["Print"].PerformClick();
+                        ToolStripOf(curve).Items["Print"].PerformClick();
                     else
                         Show(curve, words);
                     ((IRegUnregister)curve).UnRegister();
@@ -156,6 +155,17 @@ namespace Frame
             }
         }
 
+        /// <summary>
+        /// The only tool strip among the control's children; none or more than one is an error.
+        /// </summary>
+        private static ToolStrip ToolStripOf(Control control)
+        {
+            foreach (Control child in control.Controls)
+                if (child is ToolStrip)
+                    return (ToolStrip)child;
+            return null;
+        }
+
         private static void Print(DatasetItem[] dataset)
         {
             foreach (DatasetItem item in dataset ?? new DatasetItem[0])
@@ -164,15 +174,16 @@ namespace Frame
 
         private static void Print(StatusInformation[] statusInfo)
         {
-            foreach (StatusInformation info in (statusInfo ?? new StatusInformation[0]).Where(info => info.name != null))
-                Console.WriteLine("  " + info.index + " " + info.name + ": " + info.description);
+            foreach (StatusInformation info in statusInfo ?? new StatusInformation[0])
+                if (info.name != null)
+                    Console.WriteLine("  " + info.index + " " + info.name + ": " + info.description);
         }
 
         private static GeneralCodes Put(string itemName, string value)
         {
             int handle;
-            GeneralCodes result = _manager.GetItemHandle(itemName, out handle);
-            return result == GeneralCodes.OK ? _manager.fncPutValueAsString(handle, value) : result;
+            GeneralCodes result = _objManager.GetItemHandle(itemName, out handle);
+            return result == GeneralCodes.OK ? _objManager.fncPutValueAsString(handle, value) : result;
         }
 
         /// <summary>
@@ -188,7 +199,7 @@ namespace Frame
             public bool NormalSequenceRequest(string requestId, string sequenceName)
             {
                 Console.WriteLine("sequence request " + requestId + ": " + sequenceName);
-                return ((IAlwaysView)_view).StartSequence(sequenceName, false) == GeneralCodes.DTG_SUCCESS;
+                return ((IAlwaysView)_objView).StartSequence(sequenceName, false) == GeneralCodes.DTG_SUCCESS;
             }
 
             public void ReleaseStartAlwaysViewRef()

@@ -1,6 +1,5 @@
 // Stand-in for the third-party chart control (paid licence, not served): only what BralaNor calls.
 using System.Drawing;
-using System.Linq;
 using System.Windows.Forms;
 
 namespace Syncfusion.Windows.Forms.Chart
@@ -36,11 +35,23 @@ namespace Syncfusion.Windows.Forms.Chart
             double[] x = Points[0], y = Points[1];
             if (x.Length == 0)
                 return;
-            double xMin = x.Min(), xSpan = x.Max() - xMin, ySpan = YMax - YMin;
+            // NaN as in Enumerable.Min and Max: the minimum is NaN when any value is, the
+            // maximum only when all are.
+            double xMin = x[0], xMax = x[0];
+            for (int i = 1; i < x.Length; i++)
+            {
+                if (x[i] < xMin || double.IsNaN(x[i]))
+                    xMin = x[i];
+                if (x[i] > xMax || double.IsNaN(xMax))
+                    xMax = x[i];
+            }
+            double xSpan = xMax - xMin, ySpan = YMax - YMin;
             graphics.DrawString(xMin.ToString(), Font, Brushes.Black, area.Left, area.Bottom + 5);
             graphics.DrawString((xMin + xSpan).ToString(), Font, Brushes.Black, area.Right - 40, area.Bottom + 5);
-            PointF[] line = x.Select((value, i) => new PointF(area.Left + (float)(xSpan > 0 ? (value - xMin) / xSpan : 0) * area.Width,
-                area.Bottom - (float)(ySpan > 0 ? (y[i] - YMin) / ySpan : 0) * area.Height)).ToArray();
+            PointF[] line = new PointF[x.Length];
+            for (int i = 0; i < x.Length; i++)
+                line[i] = new PointF(area.Left + (float)(xSpan > 0 ? (x[i] - xMin) / xSpan : 0) * area.Width,
+                    area.Bottom - (float)(ySpan > 0 ? (y[i] - YMin) / ySpan : 0) * area.Height);
             graphics.SetClip(Rectangle.Inflate(area, 3, 3));
             foreach (PointF point in line)
                 graphics.FillRectangle(Brushes.Blue, point.X - 2, point.Y - 2, 5, 5);

@@ -20,7 +20,7 @@ namespace DRAVEVIO.DTM500.Library
         internal static readonly DTGDebuggerHelper ObjDebugger = DTGDebuggerHelper.GetInstance;
 
         /// <summary>
-        /// ClsDtgUserCurveNew keeps row names in arrays of 21, so there may be 21 rows at most.
+        /// ClsDtgUserCurveNew keeps row names in arrays of 21; there may be 20 rows at most.
         /// </summary>
         internal readonly int IntMaxNoOfRows = 20;
         // Item base names; ClsDtgUserCurveNew appends "_NN" per row.
@@ -38,9 +38,9 @@ namespace DRAVEVIO.DTM500.Library
         internal bool BlnWriteInProgress;
 
         internal ChartControl chartControl1 = new ChartControl();
-        private readonly DataGridView _grid = new DataGridView();
+        private readonly DataGridView _objGrid = new DataGridView();
         private readonly ToolStripButton _btnRead, _btnWrite, _btnPrint;
-        private ClsDtgUserCurveNew _userCurve;
+        private ClsDtgUserCurveNew _objUserCurve;
         /// <summary>
         /// Set while the control itself fills cells, so that only user edits are written back.
         /// </summary>
@@ -54,19 +54,19 @@ namespace DRAVEVIO.DTM500.Library
             // Mono does not show items given to the ToolStrip constructor.
             ToolStrip toolStrip = new ToolStrip();
             toolStrip.Items.AddRange(new ToolStripItem[] { _btnRead, _btnWrite, _btnPrint });
-            _grid.Columns.Add(Constants.DtgusercurveXValue, Constants.DtgusercurveXValue);
-            _grid.Columns.Add(Constants.DtgusercurveYValue, Constants.DtgusercurveYValue);
+            _objGrid.Columns.Add(Constants.DtgusercurveXValue, Constants.DtgusercurveXValue);
+            _objGrid.Columns.Add(Constants.DtgusercurveYValue, Constants.DtgusercurveYValue);
             // Sorting would move rows away from their items.
-            foreach (DataGridViewColumn column in _grid.Columns)
+            foreach (DataGridViewColumn column in _objGrid.Columns)
                 column.SortMode = DataGridViewColumnSortMode.NotSortable;
-            _grid.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
-            _grid.Dock = DockStyle.Left;
-            _grid.Width = Constants.CtrlWidth * 2 / 5;
-            _grid.CellValueChanged += GridCellValueChanged;
+            _objGrid.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
+            _objGrid.Dock = DockStyle.Left;
+            _objGrid.Width = Constants.CtrlWidth * 2 / 5;
+            _objGrid.CellValueChanged += GridCellValueChanged;
             // Rows are not deleted; the point count follows the filled rows.
-            _grid.AllowUserToDeleteRows = false;
+            _objGrid.AllowUserToDeleteRows = false;
             chartControl1.Dock = DockStyle.Fill;
-            Controls.AddRange(new Control[] { chartControl1, _grid, toolStrip });
+            Controls.AddRange(new Control[] { chartControl1, _objGrid, toolStrip });
             Size = new Size(Constants.CtrlWidth, Constants.CtrlHeight);
             UpdateItemsOnUserLevelAndConnectStatus();
         }
@@ -88,7 +88,7 @@ namespace DRAVEVIO.DTM500.Library
         /// </summary>
         private int PointCount
         {
-            get { return _grid.AllowUserToAddRows ? _grid.RowCount - 1 : _grid.RowCount; }
+            get { return _objGrid.AllowUserToAddRows ? _objGrid.RowCount - 1 : _objGrid.RowCount; }
         }
 
         /// <summary>
@@ -101,9 +101,9 @@ namespace DRAVEVIO.DTM500.Library
                 Invoke((MethodInvoker)UpdateItemsOnUserLevelAndConnectStatus);
                 return;
             }
-            _grid.ReadOnly = EnmUserLevels == SV4USER.SV4USER_OPERATOR;
+            _objGrid.ReadOnly = EnmUserLevels == SV4USER.SV4USER_OPERATOR;
             _btnRead.Enabled = EnmConnectStatus == ConnectStates.Connected;
-            _btnWrite.Enabled = _btnRead.Enabled && !_grid.ReadOnly;
+            _btnWrite.Enabled = _btnRead.Enabled && !_objGrid.ReadOnly;
         }
 
         /// <summary>
@@ -136,12 +136,12 @@ namespace DRAVEVIO.DTM500.Library
             int count = points[(int)Points.X].Length;
             _blnShowing = true;
             while (PointCount > count)
-                _grid.Rows.RemoveAt(count);
+                _objGrid.Rows.RemoveAt(count);
             AddRows(count);
             for (int row = 0; row < count; row++)
             {
-                _grid[0, row].Value = points[(int)Points.X][row].ToString(ObjCurrentCultureInfo);
-                _grid[1, row].Value = points[(int)Points.Y][row].ToString(ObjCurrentCultureInfo);
+                _objGrid[0, row].Value = points[(int)Points.X][row].ToString(ObjCurrentCultureInfo);
+                _objGrid[1, row].Value = points[(int)Points.Y][row].ToString(ObjCurrentCultureInfo);
             }
             _blnShowing = false;
             ShowCurve();
@@ -154,7 +154,7 @@ namespace DRAVEVIO.DTM500.Library
                 return;
             _blnShowing = true;
             AddRows(row + 1);
-            _grid[column, row].Value = number.ToString(ObjCurrentCultureInfo);
+            _objGrid[column, row].Value = number.ToString(ObjCurrentCultureInfo);
             _blnShowing = false;
             ShowCurve();
         }
@@ -162,17 +162,17 @@ namespace DRAVEVIO.DTM500.Library
         private void AddRows(int count)
         {
             while (PointCount < count)
-                _grid.Rows.Add();
+                _objGrid.Rows.Add();
         }
 
         private void MarkRow(int row, bool valid)
         {
-            _grid.Rows[row].DefaultCellStyle.ForeColor = valid ? SystemColors.WindowText : SystemColors.GrayText;
+            _objGrid.Rows[row].DefaultCellStyle.ForeColor = valid ? SystemColors.WindowText : SystemColors.GrayText;
         }
 
         private bool TryGetCell(int column, int row, out double value)
         {
-            return double.TryParse(Convert.ToString(_grid[column, row].Value), NumberStyles.Float | NumberStyles.AllowThousands, ObjCurrentCultureInfo, out value);
+            return double.TryParse(Convert.ToString(_objGrid[column, row].Value), NumberStyles.Float | NumberStyles.AllowThousands, ObjCurrentCultureInfo, out value);
         }
 
         /// <summary>
@@ -208,7 +208,7 @@ namespace DRAVEVIO.DTM500.Library
             chartControl1.Points = new double[][] { listX.ToArray(), listY.ToArray() };
             chartControl1.Invalidate();
             _blnShowing = true;
-            _grid.AllowUserToAddRows = PointCount < IntMaxNoOfRows;
+            _objGrid.AllowUserToAddRows = PointCount < IntMaxNoOfRows;
             _blnShowing = false;
         }
 
@@ -218,17 +218,17 @@ namespace DRAVEVIO.DTM500.Library
         /// </summary>
         private void GridCellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
-            if (_blnShowing || _userCurve == null || e.RowIndex < 0)
+            if (_blnShowing || _objUserCurve == null || e.RowIndex < 0)
                 return;
             string value = CellValue(e.ColumnIndex, e.RowIndex);
             if (value != null && e.ColumnIndex == 0)
-                _userCurve.SetItemValueX(e.RowIndex, Convert.ToString(_grid[0, e.RowIndex].Value));
+                _objUserCurve.SetItemValueX(e.RowIndex, Convert.ToString(_objGrid[0, e.RowIndex].Value));
             else if (value != null)
-                _userCurve.SetItemValueY(e.RowIndex, value);
+                _objUserCurve.SetItemValueY(e.RowIndex, value);
             bool valid = IsValid(e.RowIndex);
             MarkRow(e.RowIndex, valid);
-            _userCurve.SetItemValueValidityPoint(e.RowIndex, valid);
-            _userCurve.SetActualNoOfPoints(PointCount);
+            _objUserCurve.SetItemValueValidityPoint(e.RowIndex, valid);
+            _objUserCurve.SetActualNoOfPoints(PointCount);
             ShowCurve();
         }
 
@@ -241,11 +241,11 @@ namespace DRAVEVIO.DTM500.Library
             for (int row = 0; row < count; row++)
             {
                 bool valid = IsValid(row);
-                _userCurve.UpdateAppletItem(row, CellValue(0, row), CellValue(1, row));
-                _userCurve.SetItemValueValidityPoint(row, valid);
+                _objUserCurve.UpdateAppletItem(row, CellValue(0, row), CellValue(1, row));
+                _objUserCurve.SetItemValueValidityPoint(row, valid);
                 MarkRow(row, valid);
             }
-            _userCurve.UpdatePointCount(count);
+            _objUserCurve.UpdatePointCount(count);
         }
 
         /// <summary>
@@ -255,16 +255,16 @@ namespace DRAVEVIO.DTM500.Library
         private void ReadClick(object sender, EventArgs e)
         {
             BlnReadInProgress = true;
-            if (_userCurve.ObjAppletManager.fncReadPage(_userCurve) != GeneralCodes.OK)
+            if (_objUserCurve.ObjAppletManager.fncReadPage(_objUserCurve) != GeneralCodes.OK)
                 ObjDebugger.DTGTraceMessage(ClassName, Severity.Error, "fncReadPage failed");
-            _userCurve.LoadPointsFromAppletItems();
+            _objUserCurve.LoadPointsFromAppletItems();
         }
 
         private void WriteClick(object sender, EventArgs e)
         {
             BlnWriteInProgress = true;
             StoreRows();
-            if (_userCurve.ObjAppletManager.fncWritePage(_userCurve) != GeneralCodes.OK)
+            if (_objUserCurve.ObjAppletManager.fncWritePage(_objUserCurve) != GeneralCodes.OK)
                 ObjDebugger.DTGTraceMessage(ClassName, Severity.Error, "fncWritePage failed");
             BlnWriteInProgress = false;
         }
@@ -277,7 +277,7 @@ namespace DRAVEVIO.DTM500.Library
         /// </summary>
         private void PrintClick(object sender, EventArgs e)
         {
-            PrintDocument gridDocument = new global::BralaNor.PrintGridDocument(_grid);
+            PrintDocument gridDocument = new global::BralaNor.PrintGridDocument(_objGrid);
             PreviewPrintController preview = new PreviewPrintController();
             gridDocument.PrintController = preview;
             PrintDocument imageDocument = new PrintDocument();
@@ -323,9 +323,9 @@ namespace DRAVEVIO.DTM500.Library
         /// </summary>
         GeneralCodes IRegUnregister.Register(IAppletItemManager clsAppletItemManager, IResource resource)
         {
-            _userCurve = new ClsDtgUserCurveNew();
-            _userCurve.ObjUserCurve = this;
-            GeneralCodes generalCodes = _userCurve.RegisterControlItem(clsAppletItemManager);
+            _objUserCurve = new ClsDtgUserCurveNew();
+            _objUserCurve.ObjUserCurve = this;
+            GeneralCodes generalCodes = _objUserCurve.RegisterControlItem(clsAppletItemManager);
             if (generalCodes != GeneralCodes.OK)
                 return generalCodes;
             if (resource != null)
@@ -334,13 +334,13 @@ namespace DRAVEVIO.DTM500.Library
                 _btnWrite.Text = resource.GetTextFromResource(Constants.DtgusercurveWrite);
                 _btnPrint.Text = resource.GetTextFromResource(Constants.DtgusercurvePrint);
             }
-            _userCurve.LoadPointsFromAppletItems();
+            _objUserCurve.LoadPointsFromAppletItems();
             return generalCodes;
         }
 
         GeneralCodes IRegUnregister.UnRegister()
         {
-            return _userCurve.UnRegisterControlItem();
+            return _objUserCurve.UnRegisterControlItem();
         }
         #endregion
     }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
-using System.Linq;
 using System.Xml;
 
 namespace DRAVEVIO.DTM500.Library
@@ -49,17 +48,17 @@ namespace DRAVEVIO.DTM500.Library
             public RecordState Action;
         }
 
-        private readonly Dictionary<string, Item> _items = new Dictionary<string, Item>();
-        private readonly List<Item> _handles = new List<Item>();
-        private readonly Dictionary<int, IView> _views = new Dictionary<int, IView>();
-        private readonly Dictionary<string, Record> _records = new Dictionary<string, Record>();
-        private readonly Dictionary<string, List<string>> _sequences = new Dictionary<string, List<string>>();
-        private readonly List<string> _queue = new List<string>();
-        private readonly IHartDevice _device;
-        private readonly string _dataBaseFile;
-        private int _lastViewHandle;
-        private string _running;
-        private bool _cancelRequest;
+        private readonly Dictionary<string, Item> _objItems = new Dictionary<string, Item>();
+        private readonly List<Item> _objHandles = new List<Item>();
+        private readonly Dictionary<int, IView> _objViews = new Dictionary<int, IView>();
+        private readonly Dictionary<string, Record> _objRecords = new Dictionary<string, Record>();
+        private readonly Dictionary<string, List<string>> _objSequences = new Dictionary<string, List<string>>();
+        private readonly List<string> _objQueue = new List<string>();
+        private readonly IHartDevice _objDevice;
+        private readonly string _strDataBaseFile;
+        private int _intLastViewHandle;
+        private string _strRunning;
+        private bool _blnCancelRequest;
 
         /// <summary>
         /// Reads the configuration beside the library, then the values kept in the data base file
@@ -67,8 +66,8 @@ namespace DRAVEVIO.DTM500.Library
         /// </summary>
         public AppletItemManager(IHartDevice device, string dataBaseFile)
         {
-            _device = device;
-            _dataBaseFile = dataBaseFile;
+            _objDevice = device;
+            _strDataBaseFile = dataBaseFile;
             XmlDocument configuration = new XmlDocument();
             configuration.Load(Path.Combine(Dlg.Folder, ConfigurationFile));
             foreach (XmlElement element in configuration.SelectNodes("//Item"))
@@ -84,14 +83,14 @@ namespace DRAVEVIO.DTM500.Library
                 record.Command = int.Parse(element.GetAttribute("Command"), CultureInfo.InvariantCulture);
                 record.Write = element.GetAttribute("Write") == "true";
                 record.Items = element.GetAttribute("Items").Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-                _records[record.Name] = record;
+                _objRecords[record.Name] = record;
                 Define(record.Name, typeof(int));
                 foreach (string name in record.Items)
                     Define(name, null);
             }
             foreach (XmlElement element in configuration.SelectNodes("//Sequence"))
             {
-                _sequences[element.GetAttribute("Name")] = element.GetAttribute("Records").Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).ToList();
+                _objSequences[element.GetAttribute("Name")] = new List<string>(element.GetAttribute("Records").Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
                 Define(element.GetAttribute("Name"), typeof(int)).Value = (int)Sequence.Inactive;
             }
             IDDManager ddManager = DDManagInst;
@@ -104,9 +103,9 @@ namespace DRAVEVIO.DTM500.Library
                         if (key.Key.StartsWith("ObjectName", StringComparison.Ordinal) && key.Key != "ObjectNameDisplay")
                             Define(key.Value, null);
             }
-            if (File.Exists(_dataBaseFile))
+            if (File.Exists(_strDataBaseFile))
             {
-                foreach (string line in File.ReadAllLines(_dataBaseFile))
+                foreach (string line in File.ReadAllLines(_strDataBaseFile))
                 {
                     string[] parts = line.Split(new[] { '\t' }, 2);
                     if (parts.Length == 2)
@@ -123,13 +122,13 @@ namespace DRAVEVIO.DTM500.Library
         private Item Define(string name, Type type)
         {
             Item item;
-            if (!_items.TryGetValue(name, out item))
+            if (!_objItems.TryGetValue(name, out item))
             {
                 item = new Item();
                 item.Name = name;
-                _handles.Add(item);
-                item.Handle = _handles.Count;
-                _items[name] = item;
+                _objHandles.Add(item);
+                item.Handle = _objHandles.Count;
+                _objItems[name] = item;
             }
             if (item.Type == null && type != null)
             {
@@ -160,13 +159,13 @@ namespace DRAVEVIO.DTM500.Library
 
         private Item ItemOf(int itemHandle)
         {
-            return itemHandle > 0 && itemHandle <= _handles.Count ? _handles[itemHandle - 1] : null;
+            return itemHandle > 0 && itemHandle <= _objHandles.Count ? _objHandles[itemHandle - 1] : null;
         }
 
         private Item ItemOf(string itemName)
         {
             Item item;
-            return itemName != null && _items.TryGetValue(itemName, out item) ? item : null;
+            return itemName != null && _objItems.TryGetValue(itemName, out item) ? item : null;
         }
 
         /// <summary>
@@ -259,12 +258,50 @@ namespace DRAVEVIO.DTM500.Library
             Notify(item, false);
         }
 
+        /// <summary>
+        /// The handles under which the view is registered.
+        /// </summary>
+        private List<int> ViewHandlesOf(IView view)
+        {
+            List<int> viewHandles = new List<int>();
+            foreach (KeyValuePair<int, IView> pair in _objViews)
+                if (pair.Value == view)
+                    viewHandles.Add(pair.Key);
+            return viewHandles;
+        }
+
+        private static Registration RegistrationOf(Item item, int viewHandle, int userData)
+        {
+            foreach (Registration registration in item.Views)
+                if (registration.View == viewHandle && registration.UserData == userData)
+                    return registration;
+            return null;
+        }
+
+        private static bool IsRegisteredBy(Item item, List<int> viewHandles)
+        {
+            foreach (Registration registration in item.Views)
+                if (viewHandles.Contains(registration.View))
+                    return true;
+            return false;
+        }
+
+        /// <summary>
+        /// Removes every registration of the view from the item.
+        /// </summary>
+        private static void RemoveRegistrations(Item item, int viewHandle)
+        {
+            for (int index = item.Views.Count - 1; index >= 0; index--)
+                if (item.Views[index].View == viewHandle)
+                    item.Views.RemoveAt(index);
+        }
+
         private void Notify(Item item, bool shadow)
         {
             foreach (Registration registration in item.Views.ToArray())
             {
                 IView view;
-                if ((!shadow || registration.Shadow) && _views.TryGetValue(registration.View, out view))
+                if ((!shadow || registration.Shadow) && _objViews.TryGetValue(registration.View, out view))
                     view.NotifyChanged(item.Handle, shadow, 0, registration.UserData);
             }
         }
@@ -279,22 +316,32 @@ namespace DRAVEVIO.DTM500.Library
         /// </summary>
         public GeneralCodes fncRegisterView(IView view)
         {
-            int viewHandle = ++_lastViewHandle;
-            _views[viewHandle] = view;
+            int viewHandle = ++_intLastViewHandle;
+            _objViews[viewHandle] = view;
             view.SetAppletItemManagRef(viewHandle, this);
-            foreach (Item item in _handles.Where(item => item.Value != null).ToArray())
-                foreach (Registration registration in item.Views.Where(r => r.View == viewHandle).ToArray())
+            List<Item> items = new List<Item>();
+            foreach (Item item in _objHandles)
+                if (item.Value != null)
+                    items.Add(item);
+            foreach (Item item in items)
+            {
+                List<Registration> registrations = new List<Registration>();
+                foreach (Registration registration in item.Views)
+                    if (registration.View == viewHandle)
+                        registrations.Add(registration);
+                foreach (Registration registration in registrations)
                     view.NotifyChanged(item.Handle, false, 0, registration.UserData);
+            }
             return GeneralCodes.OK;
         }
 
         public GeneralCodes fncUnRegisterView(IView view)
         {
-            foreach (int viewHandle in _views.Where(pair => pair.Value == view).Select(pair => pair.Key).ToArray())
+            foreach (int viewHandle in ViewHandlesOf(view))
             {
-                _views.Remove(viewHandle);
-                foreach (Item item in _handles)
-                    item.Views.RemoveAll(registration => registration.View == viewHandle);
+                _objViews.Remove(viewHandle);
+                foreach (Item item in _objHandles)
+                    RemoveRegistrations(item, viewHandle);
             }
             return GeneralCodes.OK;
         }
@@ -308,7 +355,7 @@ namespace DRAVEVIO.DTM500.Library
             if (string.IsNullOrEmpty(itemName))
                 return GeneralCodes.DTG_ERROR;
             Item item = Define(itemName, null);
-            Registration registration = item.Views.FirstOrDefault(r => r.View == viewHandle && r.UserData == userData);
+            Registration registration = RegistrationOf(item, viewHandle, userData);
             if (registration == null)
             {
                 registration = new Registration { View = viewHandle, UserData = userData };
@@ -324,7 +371,7 @@ namespace DRAVEVIO.DTM500.Library
             Item item = ItemOf(itemHandle);
             if (item == null)
                 return (int)GeneralCodes.DTG_ERROR;
-            item.Views.RemoveAll(registration => registration.View == viewHandle);
+            RemoveRegistrations(item, viewHandle);
             return (int)GeneralCodes.OK;
         }
 
@@ -399,7 +446,11 @@ namespace DRAVEVIO.DTM500.Library
             object date = item == null ? null : shadow ? item.Shadow : item.Value;
             if (date == null)
                 return GeneralCodes.DTG_ERROR;
-            value = ToText(date).Split('.', '/', '-').Select(part => int.Parse(part, CultureInfo.InvariantCulture)).ToArray();
+            string[] parts = ToText(date).Split('.', '/', '-');
+            int[] numbers = new int[parts.Length];
+            for (int index = 0; index < parts.Length; index++)
+                numbers[index] = int.Parse(parts[index], CultureInfo.InvariantCulture);
+            value = numbers;
             return GeneralCodes.OK;
         }
 
@@ -457,10 +508,12 @@ namespace DRAVEVIO.DTM500.Library
             Item item = ItemOf(itemHandle);
             if (item == null)
                 return GeneralCodes.DTG_ERROR;
-            List<string> lines = File.Exists(_dataBaseFile) ? File.ReadAllLines(_dataBaseFile).ToList() : new List<string>();
-            lines.RemoveAll(line => line.StartsWith(item.Name + "\t", StringComparison.Ordinal));
+            List<string> lines = File.Exists(_strDataBaseFile) ? new List<string>(File.ReadAllLines(_strDataBaseFile)) : new List<string>();
+            for (int index = lines.Count - 1; index >= 0; index--)
+                if (lines[index].StartsWith(item.Name + "\t", StringComparison.Ordinal))
+                    lines.RemoveAt(index);
             lines.Add(item.Name + "\t" + ToText(item.Value));
-            File.WriteAllLines(_dataBaseFile, lines);
+            File.WriteAllLines(_strDataBaseFile, lines);
             return GeneralCodes.OK;
         }
 
@@ -490,17 +543,35 @@ namespace DRAVEVIO.DTM500.Library
 
         private List<Item> ItemsOf(IView view)
         {
-            List<int> viewHandles = _views.Where(pair => pair.Value == view).Select(pair => pair.Key).ToList();
-            return _handles.Where(item => item.Views.Any(r => viewHandles.Contains(r.View))).ToList();
+            List<int> viewHandles = ViewHandlesOf(view);
+            List<Item> viewItems = new List<Item>();
+            foreach (Item item in _objHandles)
+                if (IsRegisteredBy(item, viewHandles))
+                    viewItems.Add(item);
+            return viewItems;
         }
 
         private GeneralCodes ExecutePage(List<Item> viewItems, bool write)
         {
-            HashSet<string> names = new HashSet<string>(viewItems.Select(item => item.Name));
-            foreach (Record record in _records.Values.Where(r => r.Write == write && r.Items.Any(names.Contains)).ToArray())
+            HashSet<string> names = new HashSet<string>();
+            foreach (Item item in viewItems)
+                names.Add(item.Name);
+            List<Record> records = new List<Record>();
+            foreach (Record record in _objRecords.Values)
+                if (record.Write == write && HoldsAny(record, names))
+                    records.Add(record);
+            foreach (Record record in records)
                 if (!ExecuteRecord(record))
                     return GeneralCodes.DTG_ERROR;
             return GeneralCodes.OK;
+        }
+
+        private static bool HoldsAny(Record record, HashSet<string> names)
+        {
+            foreach (string name in record.Items)
+                if (names.Contains(name))
+                    return true;
+            return false;
         }
 
         public ISequence GetISequenceInstance
@@ -510,7 +581,7 @@ namespace DRAVEVIO.DTM500.Library
 
         public IDDManager DDManagInst
         {
-            get { return _device as IDDManager; }
+            get { return _objDevice as IDDManager; }
         }
 
         #endregion
@@ -519,7 +590,7 @@ namespace DRAVEVIO.DTM500.Library
 
         internal IEnumerable<string> RecordNames
         {
-            get { return _records.Keys; }
+            get { return _objRecords.Keys; }
         }
 
         /// <summary>
@@ -531,19 +602,19 @@ namespace DRAVEVIO.DTM500.Library
         /// </summary>
         internal GeneralCodes RunSequence(string sequenceName, bool force)
         {
-            if (sequenceName == null || !_sequences.ContainsKey(sequenceName) || (_running != null && !force))
+            if (sequenceName == null || !_objSequences.ContainsKey(sequenceName) || (_strRunning != null && !force))
                 return GeneralCodes.DTG_ERROR;
-            if (_running != null)
+            if (_strRunning != null)
             {
-                if (!_queue.Contains(sequenceName))
-                    _queue.Add(sequenceName);
+                if (!_objQueue.Contains(sequenceName))
+                    _objQueue.Add(sequenceName);
                 return GeneralCodes.OK;
             }
             Run(sequenceName);
-            while (_queue.Count > 0)
+            while (_objQueue.Count > 0)
             {
-                string next = _queue[0];
-                _queue.RemoveAt(0);
+                string next = _objQueue[0];
+                _objQueue.RemoveAt(0);
                 Run(next);
             }
             return GeneralCodes.OK;
@@ -551,17 +622,17 @@ namespace DRAVEVIO.DTM500.Library
 
         private void Run(string sequenceName)
         {
-            _running = sequenceName;
-            _cancelRequest = false;
+            _strRunning = sequenceName;
+            _blnCancelRequest = false;
             bool read = false;
             try
             {
                 SetState(sequenceName, (int)Sequence.Start);
                 SetState(sequenceName, (int)Sequence.Active);
-                foreach (string recordName in _sequences[sequenceName].ToArray())
+                foreach (string recordName in _objSequences[sequenceName].ToArray())
                 {
                     Record record;
-                    if (_cancelRequest || !_records.TryGetValue(recordName, out record))
+                    if (_blnCancelRequest || !_objRecords.TryGetValue(recordName, out record))
                         continue;
                     read |= !record.Write;
                     if (!ExecuteRecord(record))
@@ -573,7 +644,7 @@ namespace DRAVEVIO.DTM500.Library
             }
             finally
             {
-                _running = null;
+                _strRunning = null;
             }
         }
 
@@ -582,15 +653,15 @@ namespace DRAVEVIO.DTM500.Library
         /// </summary>
         internal void StartAgain(string sequenceName)
         {
-            if (_running != sequenceName)
+            if (_strRunning != sequenceName)
                 RunSequence(sequenceName, true);
         }
 
         internal void Cancel(string sequenceName)
         {
-            _queue.Remove(sequenceName);
-            if (_running == sequenceName)
-                _cancelRequest = true;
+            _objQueue.Remove(sequenceName);
+            if (_strRunning == sequenceName)
+                _blnCancelRequest = true;
         }
 
         /// <summary>
@@ -600,15 +671,15 @@ namespace DRAVEVIO.DTM500.Library
         internal GeneralCodes Adjust(string sequenceName)
         {
             List<string> recordNames;
-            if (sequenceName == null || !_sequences.TryGetValue(sequenceName, out recordNames))
+            if (sequenceName == null || !_objSequences.TryGetValue(sequenceName, out recordNames))
                 return GeneralCodes.DTG_ERROR;
             foreach (string recordName in recordNames.ToArray())
             {
                 Record record;
-                if (_records.TryGetValue(recordName, out record) && !record.Write)
+                if (_objRecords.TryGetValue(recordName, out record) && !record.Write)
                     foreach (string name in record.Items)
-                        if (_items[name].Shadow != null)
-                            SetValue(_items[name], _items[name].Shadow, false);
+                        if (_objItems[name].Shadow != null)
+                            SetValue(_objItems[name], _objItems[name].Shadow, false);
             }
             SetState(sequenceName, (int)Sequence.Inactive);
             return GeneralCodes.OK;
@@ -625,12 +696,14 @@ namespace DRAVEVIO.DTM500.Library
         {
             while (true)
             {
-                Dictionary<string, object> values = record.Items.ToDictionary(name => name, name => record.Write ? _items[name].Value : null);
-                bool connected = System.Convert.ToInt32(_items[ConnectItem].Value ?? 0, CultureInfo.InvariantCulture) == (int)ConnectState.Connected;
-                record.Response = connected ? _device.Execute(record.Command, record.Write, values) : new[] { record.Command, 0x80, 0 };
+                Dictionary<string, object> values = new Dictionary<string, object>();
+                foreach (string name in record.Items)
+                    values.Add(name, record.Write ? _objItems[name].Value : null);
+                bool connected = System.Convert.ToInt32(_objItems[ConnectItem].Value ?? 0, CultureInfo.InvariantCulture) == (int)ConnectState.Connected;
+                record.Response = connected ? _objDevice.Execute(record.Command, record.Write, values) : new[] { record.Command, 0x80, 0 };
                 if (record.Response[1] == 0)
                     foreach (KeyValuePair<string, object> pair in values)
-                        SetValue(_items[pair.Key], pair.Value, true);
+                        SetValue(_objItems[pair.Key], pair.Value, true);
                 RecordState state = record.Response[1] == 0 ? RecordState.Success
                     : (record.Response[1] & 0x80) != 0 ? RecordState.CommunicationError : RecordState.IntegrityCheckError;
                 record.Action = RecordState.Success;
@@ -642,12 +715,12 @@ namespace DRAVEVIO.DTM500.Library
 
         internal int[] GetRecordResponse(string recordName)
         {
-            return (int[])_records[recordName].Response.Clone();
+            return (int[])_objRecords[recordName].Response.Clone();
         }
 
         internal void SetRecordAction(string recordName, RecordState action)
         {
-            _records[recordName].Action = action;
+            _objRecords[recordName].Action = action;
         }
 
         #endregion
@@ -657,21 +730,21 @@ namespace DRAVEVIO.DTM500.Library
         public void RemoveRecordsOfSequence(string sequenceName, List<string> records)
         {
             List<string> recordNames;
-            if (_sequences.TryGetValue(sequenceName, out recordNames))
+            if (_objSequences.TryGetValue(sequenceName, out recordNames))
                 recordNames.RemoveAll(records.Contains);
         }
 
         public void AddRecordsToSequence(string sequenceName, List<string> records, SequenceType type)
         {
             List<string> recordNames;
-            if (_sequences.TryGetValue(sequenceName, out recordNames))
+            if (_objSequences.TryGetValue(sequenceName, out recordNames))
                 recordNames.AddRange(records);
         }
 
         public void GetAllRecordsOfSequence(string sequenceName, out List<string> records)
         {
             List<string> recordNames;
-            records = _sequences.TryGetValue(sequenceName, out recordNames) ? new List<string>(recordNames) : new List<string>();
+            records = _objSequences.TryGetValue(sequenceName, out recordNames) ? new List<string>(recordNames) : new List<string>();
         }
 
         #endregion

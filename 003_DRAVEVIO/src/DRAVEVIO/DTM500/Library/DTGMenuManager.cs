@@ -11,19 +11,19 @@ namespace DRAVEVIO.DTM500.Library
         private const string MenuStatePrefix = "&&Menu_State&&";
         private const int IsVisible = 1;
         private const int IsActive = 2;
-        private readonly Dictionary<string, DTGMenu> _menus = new Dictionary<string, DTGMenu>();
-        private readonly DTGSVItems _items;
+        private readonly Dictionary<string, DTGMenu> _objMenus = new Dictionary<string, DTGMenu>();
+        private readonly DTGSVItems _objItems;
 
         public DTGMenuManager(DTGSVItems items)
         {
-            _items = items;
+            _objItems = items;
         }
 
         public void AddMenu(string menuName, MenuType menuType)
         {
-            _menus[menuName] = new DTGMenu(menuName, menuType);
-            ((AppletItemManager)_items.AppletItemManager).DefineItem(MenuStatePrefix + menuName, typeof(double));
-            _items.PutItemValue(MenuStatePrefix + menuName, (double)IsVisible);
+            _objMenus[menuName] = new DTGMenu(menuName, menuType);
+            ((AppletItemManager)_objItems.AppletItemManager).DefineItem(MenuStatePrefix + menuName, typeof(double));
+            _objItems.PutItemValue(MenuStatePrefix + menuName, (double)IsVisible);
         }
 
         /// <summary>
@@ -31,17 +31,17 @@ namespace DRAVEVIO.DTM500.Library
         /// </summary>
         public void EnableDisableMenus(ConnectState state)
         {
-            foreach (DTGMenu menu in _menus.Values)
+            foreach (DTGMenu menu in _objMenus.Values)
             {
                 bool active = menu.Type == MenuType.MenuItem || state == ConnectState.Connected;
-                _items.PutItemValue(MenuStatePrefix + menu.Name, (double)(IsVisible | (active ? IsActive : 0)));
+                _objItems.PutItemValue(MenuStatePrefix + menu.Name, (double)(IsVisible | (active ? IsActive : 0)));
             }
         }
 
         public DTGMenu GetMenu(string menuIdentifier)
         {
             DTGMenu menu;
-            return menuIdentifier != null && _menus.TryGetValue(menuIdentifier, out menu) ? menu : null;
+            return menuIdentifier != null && _objMenus.TryGetValue(menuIdentifier, out menu) ? menu : null;
         }
     }
 }

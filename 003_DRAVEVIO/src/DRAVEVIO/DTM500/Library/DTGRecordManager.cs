@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace DRAVEVIO.DTM500.Library
 {
@@ -10,50 +9,50 @@ namespace DRAVEVIO.DTM500.Library
     /// </summary>
     public class DTGRecordManager
     {
-        private readonly Dictionary<string, DTGRecord> _records = new Dictionary<string, DTGRecord>();
-        private readonly DTGSVItems _items;
+        private readonly Dictionary<string, DTGRecord> _objRecords = new Dictionary<string, DTGRecord>();
+        private readonly DTGSVItems _objItems;
 
         public DTGRecordManager(DTGSVItems items)
         {
-            _items = items;
+            _objItems = items;
         }
 
         public void RegisterAllRecords()
         {
-            foreach (string recordName in ((AppletItemManager)_items.AppletItemManager).RecordNames)
+            foreach (string recordName in ((AppletItemManager)_objItems.AppletItemManager).RecordNames)
             {
-                if (_items.Register(DataTypeId.T_INTEGER, recordName, false, DTGSVItemType.enmRecord) != null)
-                    _records[recordName] = new DTGRecord(recordName, (AppletItemManager)_items.AppletItemManager);
+                if (_objItems.Register(DataTypeId.T_INTEGER, recordName, false, DTGSVItemType.enmRecord) != null)
+                    _objRecords[recordName] = new DTGRecord(recordName, (AppletItemManager)_objItems.AppletItemManager);
             }
         }
 
         public void UnRegisterAllRecords()
         {
-            foreach (string recordName in _records.Keys)
-                _items.UnRegister(_items.GetItemByName(recordName));
-            _records.Clear();
+            foreach (string recordName in _objRecords.Keys)
+                _objItems.UnRegister(_objItems.GetItemByName(recordName));
+            _objRecords.Clear();
         }
 
         public DTGRecord GetRecordByIdentifier(string recordName)
         {
             DTGRecord record;
-            return recordName != null && _records.TryGetValue(recordName, out record) ? record : null;
+            return recordName != null && _objRecords.TryGetValue(recordName, out record) ? record : null;
         }
 
         public List<DTGRecord> FetchAllRegisteredRecords()
         {
-            return _records.Values.ToList();
+            return new List<DTGRecord>(_objRecords.Values);
         }
     }
 
     public class DTGRecord
     {
-        private readonly AppletItemManager _manager;
+        private readonly AppletItemManager _objManager;
 
         internal DTGRecord(string identifier, AppletItemManager manager)
         {
             Identifier = identifier;
-            _manager = manager;
+            _objManager = manager;
         }
 
         public event EventHandler<RecordStateEventArgs> RecordStateChanged;
@@ -65,12 +64,12 @@ namespace DRAVEVIO.DTM500.Library
         /// </summary>
         public int[] GetRecordResponseCode()
         {
-            return _manager.GetRecordResponse(Identifier);
+            return _objManager.GetRecordResponse(Identifier);
         }
 
         public RecordState FetchRecordState()
         {
-            return (RecordState)Convert.ToInt32(_manager.GetValue(Identifier, false) ?? 0);
+            return (RecordState)Convert.ToInt32(_objManager.GetValue(Identifier, false) ?? 0);
         }
 
         /// <summary>
@@ -78,7 +77,7 @@ namespace DRAVEVIO.DTM500.Library
         /// </summary>
         public void DoAction(RecordState state)
         {
-            _manager.SetRecordAction(Identifier, state);
+            _objManager.SetRecordAction(Identifier, state);
         }
 
         public void RaiseEvent(string itemName, object value, int stateInfo, bool shadow)

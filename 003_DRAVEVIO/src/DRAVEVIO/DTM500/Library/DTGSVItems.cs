@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace DRAVEVIO.DTM500.Library
 {
@@ -9,13 +8,13 @@ namespace DRAVEVIO.DTM500.Library
     /// </summary>
     public class DTGSVItems : IDisposable
     {
-        private readonly Dictionary<string, DTGSVItem> _items = new Dictionary<string, DTGSVItem>();
-        private readonly AppletItemManager _manager;
+        private readonly Dictionary<string, DTGSVItem> _objItems = new Dictionary<string, DTGSVItem>();
+        private readonly AppletItemManager _objManager;
 
         public DTGSVItems(IAppletItemManager appletItemManager, int viewHandle)
         {
             AppletItemManager = appletItemManager;
-            _manager = (AppletItemManager)appletItemManager;
+            _objManager = (AppletItemManager)appletItemManager;
             ViewHandle = viewHandle;
         }
 
@@ -38,10 +37,10 @@ namespace DRAVEVIO.DTM500.Library
             int itemHandle = 0;
             if (AppletItemManager.fncRegisterViewAtAppletItem(itemName, shadow, ViewHandle, ref itemHandle, group, 0) != GeneralCodes.OK)
                 return null;
-            _manager.DefineItem(itemName, TypeOf(dataType));
+            _objManager.DefineItem(itemName, TypeOf(dataType));
             DTGSVItem item = GetItemByName(itemName);
             if ((object)item == null)
-                _items[itemName] = item = new DTGSVItem(itemName, itemHandle, itemType, shadow);
+                _objItems[itemName] = item = new DTGSVItem(itemName, itemHandle, itemType, shadow);
             item.Shadow = shadow;
             return item;
         }
@@ -68,23 +67,26 @@ namespace DRAVEVIO.DTM500.Library
             if ((object)item == null)
                 return;
             AppletItemManager.fncUnRegisterViewAtAppletItem(ViewHandle, item.ItemHandle, item.Shadow);
-            _items.Remove(item.ItemName);
+            _objItems.Remove(item.ItemName);
         }
 
         public DTGSVItem GetItemByName(string itemName)
         {
             DTGSVItem item;
-            return itemName != null && _items.TryGetValue(itemName, out item) ? item : null;
+            return itemName != null && _objItems.TryGetValue(itemName, out item) ? item : null;
         }
 
         public DTGSVItem GetItemByHandle(int itemHandle)
         {
-            return _items.Values.FirstOrDefault(item => item.ItemHandle == itemHandle);
+            foreach (DTGSVItem item in _objItems.Values)
+                if (item.ItemHandle == itemHandle)
+                    return item;
+            return null;
         }
 
         public object GetItemCurrentValue(string itemName)
         {
-            return _manager.GetValue(itemName, false);
+            return _objManager.GetValue(itemName, false);
         }
 
         /// <summary>
@@ -92,32 +94,32 @@ namespace DRAVEVIO.DTM500.Library
         /// </summary>
         public object GetItemCurrentValue(string itemName, bool shadow)
         {
-            return _manager.GetValue(itemName, shadow);
+            return _objManager.GetValue(itemName, shadow);
         }
 
         public object GetItemCurrentValue(DTGSVItem item)
         {
-            return _manager.GetValue(item.ItemName, false);
+            return _objManager.GetValue(item.ItemName, false);
         }
 
         public GeneralCodes PutItemValue(string itemName, object value)
         {
-            return _manager.PutValue(itemName, value);
+            return _objManager.PutValue(itemName, value);
         }
 
         public GeneralCodes StartSequence(string sequenceName)
         {
-            return _manager.RunSequence(sequenceName, false);
+            return _objManager.RunSequence(sequenceName, false);
         }
 
         public GeneralCodes ForceSequence(string sequenceName)
         {
-            return _manager.RunSequence(sequenceName, true);
+            return _objManager.RunSequence(sequenceName, true);
         }
 
         public GeneralCodes StartAdjust(string sequenceName)
         {
-            return _manager.Adjust(sequenceName);
+            return _objManager.Adjust(sequenceName);
         }
 
         /// <summary>
@@ -130,7 +132,7 @@ namespace DRAVEVIO.DTM500.Library
 
         public void Dispose()
         {
-            foreach (DTGSVItem item in _items.Values.ToArray())
+            foreach (DTGSVItem item in new List<DTGSVItem>(_objItems.Values))
                 UnRegister(item);
         }
     }

@@ -8,12 +8,12 @@ namespace DRAVEVIO.DTM500.Library
     /// </summary>
     public class DTGSequenceManager
     {
-        private readonly Dictionary<string, DTGSequence> _sequences = new Dictionary<string, DTGSequence>();
-        private readonly DTGSVItems _items;
+        private readonly Dictionary<string, DTGSequence> _objSequences = new Dictionary<string, DTGSequence>();
+        private readonly DTGSVItems _objItems;
 
         public DTGSequenceManager(DTGSVItems items)
         {
-            _items = items;
+            _objItems = items;
         }
 
         /// <summary>
@@ -24,28 +24,28 @@ namespace DRAVEVIO.DTM500.Library
             DTGSequence sequence = GetSequenceByIdentifier(sequenceName);
             if ((object)sequence != null)
                 return sequence;
-            if (_items.Register(DataTypeId.T_INTEGER, sequenceName, false, group, DTGSVItemType.enmSequence) == null)
+            if (_objItems.Register(DataTypeId.T_INTEGER, sequenceName, false, group, DTGSVItemType.enmSequence) == null)
                 return null;
-            sequence = new DTGSequence(sequenceName, _items);
-            _sequences[sequenceName] = sequence;
+            sequence = new DTGSequence(sequenceName, _objItems);
+            _objSequences[sequenceName] = sequence;
             return sequence;
         }
 
         public DTGSequence GetSequenceByIdentifier(string sequenceName)
         {
             DTGSequence sequence;
-            return sequenceName != null && _sequences.TryGetValue(sequenceName, out sequence) ? sequence : null;
+            return sequenceName != null && _objSequences.TryGetValue(sequenceName, out sequence) ? sequence : null;
         }
     }
 
     public class DTGSequence
     {
-        private readonly DTGSVItems _items;
+        private readonly DTGSVItems _objItems;
 
         internal DTGSequence(string identifier, DTGSVItems items)
         {
             Identifier = identifier;
-            _items = items;
+            _objItems = items;
         }
 
         public event EventHandler<SequenceStateEventArgs> SequenceStateChanged;
@@ -58,7 +58,7 @@ namespace DRAVEVIO.DTM500.Library
         /// </summary>
         public void DOAction(Sequence action)
         {
-            AppletItemManager manager = (AppletItemManager)_items.AppletItemManager;
+            AppletItemManager manager = (AppletItemManager)_objItems.AppletItemManager;
             if (action == Sequence.Start)
                 manager.StartAgain(Identifier);
             else if (action == Sequence.Cancel)
@@ -67,7 +67,7 @@ namespace DRAVEVIO.DTM500.Library
 
         public GeneralCodes Adjust()
         {
-            return _items.StartAdjust(Identifier);
+            return _objItems.StartAdjust(Identifier);
         }
 
         public void RaiseEvent(string itemName, object value, int stateInfo, bool shadow)

@@ -12,31 +12,31 @@ namespace DRAVEVIO.DTM500.Library
     public class ResourceServer : IResourceServer
     {
         private const string ResourceFile = "DRAVEVIO DTM LLT HART Resources.txt";
-        private static Dictionary<string, string> _texts;
-        private CultureInfo _culture = CultureInfo.InvariantCulture;
+        private static Dictionary<string, string> _objTexts;
+        private CultureInfo _objCulture = CultureInfo.InvariantCulture;
 
         public ResourceServer()
         {
-            if (_texts != null)
+            if (_objTexts != null)
                 return;
-            _texts = new Dictionary<string, string>();
+            _objTexts = new Dictionary<string, string>();
             string file = Path.Combine(Dlg.Folder, ResourceFile);
             foreach (string line in File.ReadAllLines(file))
             {
                 int separator = line.IndexOf('=');
                 if (separator > 0)
-                    _texts[line.Substring(0, separator)] = line.Substring(separator + 1).Replace("\\n", "\n");
+                    _objTexts[line.Substring(0, separator)] = line.Substring(separator + 1).Replace("\\n", "\n");
             }
         }
 
         public void SetCulture(string cultureName)
         {
-            _culture = new CultureInfo(cultureName);
+            _objCulture = new CultureInfo(cultureName);
         }
 
         public void SetCulture(int lcid)
         {
-            _culture = new CultureInfo(lcid);
+            _objCulture = new CultureInfo(lcid);
         }
 
         public object GetIconFromFile(string resourceId, string resourceNameSpace)
@@ -61,7 +61,7 @@ namespace DRAVEVIO.DTM500.Library
         public string GetString(string resourceId)
         {
             string text;
-            return resourceId != null && _texts.TryGetValue(resourceId, out text) ? text : resourceId;
+            return resourceId != null && _objTexts.TryGetValue(resourceId, out text) ? text : resourceId;
         }
     }
 }

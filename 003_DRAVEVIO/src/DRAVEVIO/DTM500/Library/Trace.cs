@@ -18,7 +18,7 @@ namespace DRAVEVIO.DTM500.Library
     /// </summary>
     public class DTGDebuggerHelper
     {
-        private static readonly DTGDebuggerHelper _instance = new DTGDebuggerHelper();
+        private static readonly DTGDebuggerHelper _objInstance = new DTGDebuggerHelper();
 
         private DTGDebuggerHelper()
         {
@@ -26,7 +26,7 @@ namespace DRAVEVIO.DTM500.Library
 
         public static DTGDebuggerHelper GetInstance
         {
-            get { return _instance; }
+            get { return _objInstance; }
         }
 
         public void DTGTraceMessage(string component, Severity severity, string message)

@@ -10,70 +10,70 @@ namespace DRAVEVIO.DTM500.Library
     /// </summary>
     public class DTGCheckBox : DTGItemControl
     {
-        private readonly CheckBox _check = new CheckBox { Dock = DockStyle.Fill };
+        private readonly CheckBox _objCheck = new CheckBox { Dock = DockStyle.Fill };
         private bool _blnLoading;
 
         public event EventHandler CheckedChanged;
 
         public DTGCheckBox()
         {
-            Controls.Add(_check);
-            _check.CheckedChanged += CheckBox_CheckedChanged;
+            Controls.Add(_objCheck);
+            _objCheck.CheckedChanged += CheckBox_CheckedChanged;
         }
 
         #region Public properties
         public bool Checked
         {
-            get { return _check.Checked; }
-            set { _check.Checked = value; }
+            get { return _objCheck.Checked; }
+            set { _objCheck.Checked = value; }
         }
 
         public CheckState CheckState
         {
-            get { return _check.CheckState; }
-            set { _check.CheckState = value; }
+            get { return _objCheck.CheckState; }
+            set { _objCheck.CheckState = value; }
         }
 
         public Appearance Appearance
         {
-            get { return _check.Appearance; }
-            set { _check.Appearance = value; }
+            get { return _objCheck.Appearance; }
+            set { _objCheck.Appearance = value; }
         }
 
         public ContentAlignment CheckAlign
         {
-            get { return _check.CheckAlign; }
-            set { _check.CheckAlign = value; }
+            get { return _objCheck.CheckAlign; }
+            set { _objCheck.CheckAlign = value; }
         }
 
         public ContentAlignment TextAlign
         {
-            get { return _check.TextAlign; }
-            set { _check.TextAlign = value; }
+            get { return _objCheck.TextAlign; }
+            set { _objCheck.TextAlign = value; }
         }
 
         public string CheckBoxText
         {
-            get { return _check.Text; }
-            set { _check.Text = value; }
+            get { return _objCheck.Text; }
+            set { _objCheck.Text = value; }
         }
 
         public Image Image
         {
-            get { return _check.Image; }
-            set { _check.Image = value; }
+            get { return _objCheck.Image; }
+            set { _objCheck.Image = value; }
         }
 
         public ContentAlignment ImageAlign
         {
-            get { return _check.ImageAlign; }
-            set { _check.ImageAlign = value; }
+            get { return _objCheck.ImageAlign; }
+            set { _objCheck.ImageAlign = value; }
         }
 
         public ImageList ImageList
         {
-            get { return _check.ImageList; }
-            set { _check.ImageList = value; }
+            get { return _objCheck.ImageList; }
+            set { _objCheck.ImageList = value; }
         }
 
         public string ObjectNameCheck { get; set; }
@@ -110,14 +110,14 @@ namespace DRAVEVIO.DTM500.Library
                 return;
             bool value;
             _blnLoading = true;
-            _check.Checked = bool.TryParse(text, out value) ? value : Parse(text) > 0;
+            _objCheck.Checked = bool.TryParse(text, out value) ? value : Parse(text) > 0;
             _blnLoading = false;
         }
 
         private void CheckBox_CheckedChanged(object sender, EventArgs e)
         {
             if (!_blnLoading)
-                Write(ObjectNameCheck, _check.Checked ? "1" : "0");
+                Write(ObjectNameCheck, _objCheck.Checked ? "1" : "0");
             if (CheckedChanged != null)
                 CheckedChanged(this, e);
         }

@@ -21,10 +21,10 @@ namespace DRAVEVIO.DTM500.Library
             { 44, "ft" }, { 45, "m" }, { 47, "in" }, { 48, "cm" }, { 49, "mm" }, { 57, "%" }
         };
 
-        private readonly Dictionary<string, int> _handles = new Dictionary<string, int>();
+        private readonly Dictionary<string, int> _objHandles = new Dictionary<string, int>();
         private IAppletItemManager _objAppletItemManager;
         private IResource _objResource;
-        private Timer _timer;
+        private Timer _objTimer;
 
         #region To implement
         /// <summary>
@@ -51,7 +51,7 @@ namespace DRAVEVIO.DTM500.Library
         {
             int handle;
             string text = null;
-            return name != null && _handles.TryGetValue(name, out handle) && _objAppletItemManager.fncGetAsString(handle, ref text, false) == GeneralCodes.OK ? text : null;
+            return name != null && _objHandles.TryGetValue(name, out handle) && _objAppletItemManager.fncGetAsString(handle, ref text, false) == GeneralCodes.OK ? text : null;
         }
 
         /// <summary>
@@ -70,7 +70,7 @@ namespace DRAVEVIO.DTM500.Library
         protected void Write(string name, string text)
         {
             int handle;
-            if (name != null && _handles.TryGetValue(name, out handle))
+            if (name != null && _objHandles.TryGetValue(name, out handle))
                 _objAppletItemManager.fncPutValueAsString(handle, text);
         }
 
@@ -112,10 +112,10 @@ namespace DRAVEVIO.DTM500.Library
 
         private void Forget()
         {
-            if (_timer != null)
-                _timer.Dispose();
-            _timer = null;
-            _handles.Clear();
+            if (_objTimer != null)
+                _objTimer.Dispose();
+            _objTimer = null;
+            _objHandles.Clear();
             _objAppletItemManager = null;
         }
 
@@ -165,16 +165,16 @@ namespace DRAVEVIO.DTM500.Library
             {
                 int handle;
                 if (!string.IsNullOrEmpty(name) && clsAppletItemManager.GetItemHandle(name, out handle) == GeneralCodes.OK)
-                    _handles[name] = handle;
+                    _objHandles[name] = handle;
             }
             ShowValues();
             if (CycleSeconds > 0)
             {
-                _timer = new Timer { Interval = CycleSeconds * 1000 };
-                _timer.Tick += delegate { if (Enabled) ShowValues(); };
-                _timer.Start();
+                _objTimer = new Timer { Interval = CycleSeconds * 1000 };
+                _objTimer.Tick += delegate { if (Enabled) ShowValues(); };
+                _objTimer.Start();
             }
-            return _handles.ContainsKey(ItemNames[0] ?? string.Empty) ? GeneralCodes.OK : GeneralCodes.DTG_ERROR;
+            return _objHandles.ContainsKey(ItemNames[0] ?? string.Empty) ? GeneralCodes.OK : GeneralCodes.DTG_ERROR;
         }
 
         GeneralCodes IRegUnregister.UnRegister()

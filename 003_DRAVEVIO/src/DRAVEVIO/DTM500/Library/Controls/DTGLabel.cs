@@ -7,17 +7,17 @@ namespace DRAVEVIO.DTM500.Library
     /// </summary>
     public class DTGLabel : UserControl
     {
-        private readonly Label _label = new Label { Dock = DockStyle.Fill };
+        private readonly Label _objLabel = new Label { Dock = DockStyle.Fill };
 
         public DTGLabel()
         {
-            Controls.Add(_label);
+            Controls.Add(_objLabel);
         }
 
         public string Caption
         {
-            get { return _label.Text; }
-            set { _label.Text = value; }
+            get { return _objLabel.Text; }
+            set { _objLabel.Text = value; }
         }
 
         public string LabelTextID { get; set; }

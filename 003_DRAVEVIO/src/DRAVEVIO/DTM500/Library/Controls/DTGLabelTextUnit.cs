@@ -10,36 +10,36 @@ namespace DRAVEVIO.DTM500.Library
     /// </summary>
     public class DTGLabelTextUnit : DTGLabelUnitControl
     {
-        private readonly TextBox _text = new TextBox { ReadOnly = true };
+        private readonly TextBox _objText = new TextBox { ReadOnly = true };
 
         public DTGLabelTextUnit()
         {
-            Controls.AddRange(new Control[] { _label, _text, _unit });
+            Controls.AddRange(new Control[] { _objLabel, _objText, _objUnit });
         }
 
         #region Public properties
         public HorizontalAlignment TextAlign
         {
-            get { return _text.TextAlign; }
-            set { _text.TextAlign = value; }
+            get { return _objText.TextAlign; }
+            set { _objText.TextAlign = value; }
         }
 
         public int LeftText
         {
-            get { return _text.Left; }
-            set { _text.Left = value; }
+            get { return _objText.Left; }
+            set { _objText.Left = value; }
         }
 
         public int TextWidth
         {
-            get { return _text.Width; }
-            set { _text.Width = value; }
+            get { return _objText.Width; }
+            set { _objText.Width = value; }
         }
 
         public Color BackColorControl
         {
-            get { return _text.BackColor; }
-            set { _text.BackColor = value; }
+            get { return _objText.BackColor; }
+            set { _objText.BackColor = value; }
         }
 
         public string ObjectNameText { get; set; }
@@ -90,8 +90,8 @@ namespace DRAVEVIO.DTM500.Library
 
         protected override void ShowValues()
         {
-            _text.Text = Format(Read(ObjectNameText), SetPrecision);
-            _unit.Text = UnitOf(ObjectNameUnit) ?? _unit.Text;
+            _objText.Text = Format(Read(ObjectNameText), SetPrecision);
+            _objUnit.Text = UnitOf(ObjectNameUnit) ?? _objUnit.Text;
         }
     }
 }

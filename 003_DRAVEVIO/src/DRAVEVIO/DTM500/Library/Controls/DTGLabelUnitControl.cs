@@ -8,67 +8,67 @@ namespace DRAVEVIO.DTM500.Library
     /// </summary>
     public abstract class DTGLabelUnitControl : DTGItemControl
     {
-        protected readonly Label _label = new Label { Height = 21 };
-        protected readonly Label _unit = new Label { Height = 21 };
+        protected readonly Label _objLabel = new Label { Height = 21 };
+        protected readonly Label _objUnit = new Label { Height = 21 };
 
         public string CaptionLabel
         {
-            get { return _label.Text; }
-            set { _label.Text = value; }
+            get { return _objLabel.Text; }
+            set { _objLabel.Text = value; }
         }
 
         public string CaptionUnit
         {
-            get { return _unit.Text; }
-            set { _unit.Text = value; }
+            get { return _objUnit.Text; }
+            set { _objUnit.Text = value; }
         }
 
         public ContentAlignment AlignmentLabel
         {
-            get { return _label.TextAlign; }
-            set { _label.TextAlign = value; }
+            get { return _objLabel.TextAlign; }
+            set { _objLabel.TextAlign = value; }
         }
 
         public ContentAlignment AlignmentUnit
         {
-            get { return _unit.TextAlign; }
-            set { _unit.TextAlign = value; }
+            get { return _objUnit.TextAlign; }
+            set { _objUnit.TextAlign = value; }
         }
 
         public int LeftLabel
         {
-            get { return _label.Left; }
-            set { _label.Left = value; }
+            get { return _objLabel.Left; }
+            set { _objLabel.Left = value; }
         }
 
         public int WidthLabel
         {
-            get { return _label.Width; }
-            set { _label.Width = value; }
+            get { return _objLabel.Width; }
+            set { _objLabel.Width = value; }
         }
 
         public bool VisibleLabel
         {
-            get { return _label.Visible; }
-            set { _label.Visible = value; }
+            get { return _objLabel.Visible; }
+            set { _objLabel.Visible = value; }
         }
 
         public int LeftUnit
         {
-            get { return _unit.Left; }
-            set { _unit.Left = value; }
+            get { return _objUnit.Left; }
+            set { _objUnit.Left = value; }
         }
 
         public int WidthUnit
         {
-            get { return _unit.Width; }
-            set { _unit.Width = value; }
+            get { return _objUnit.Width; }
+            set { _objUnit.Width = value; }
         }
 
         public bool VisibleUnit
         {
-            get { return _unit.Visible; }
-            set { _unit.Visible = value; }
+            get { return _objUnit.Visible; }
+            set { _objUnit.Visible = value; }
         }
     }
 }

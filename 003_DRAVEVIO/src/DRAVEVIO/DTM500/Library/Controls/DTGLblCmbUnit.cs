@@ -17,15 +17,15 @@ namespace DRAVEVIO.DTM500.Library
         /// </summary>
         private static readonly string[] GraphTypes = { "BARGRAPH", "ANALOG", "DIGITAL" };
 
-        private readonly ComboBox _combo = new ComboBox();
+        private readonly ComboBox _objCombo = new ComboBox();
         private bool _blnLoading;
 
         public event EventHandler SelectedIndexChanged;
 
         public DTGLblCmbUnit()
         {
-            Controls.AddRange(new Control[] { _label, _combo, _unit });
-            _combo.SelectedIndexChanged += Combo_SelectedIndexChanged;
+            Controls.AddRange(new Control[] { _objLabel, _objCombo, _objUnit });
+            _objCombo.SelectedIndexChanged += Combo_SelectedIndexChanged;
         }
 
         #region Public properties
@@ -34,43 +34,43 @@ namespace DRAVEVIO.DTM500.Library
         /// </summary>
         public double ComboValue
         {
-            get { return Math.Max(0, _combo.SelectedIndex); }
+            get { return Math.Max(0, _objCombo.SelectedIndex); }
         }
 
         public int SelectedIndex
         {
-            get { return _combo.SelectedIndex; }
-            set { _combo.SelectedIndex = value; }
+            get { return _objCombo.SelectedIndex; }
+            set { _objCombo.SelectedIndex = value; }
         }
 
         public int LeftCombo
         {
-            get { return _combo.Left; }
-            set { _combo.Left = value; }
+            get { return _objCombo.Left; }
+            set { _objCombo.Left = value; }
         }
 
         public int ComboWidth
         {
-            get { return _combo.Width; }
-            set { _combo.Width = value; }
+            get { return _objCombo.Width; }
+            set { _objCombo.Width = value; }
         }
 
         public int DropDownWidth
         {
-            get { return _combo.DropDownWidth; }
-            set { _combo.DropDownWidth = value; }
+            get { return _objCombo.DropDownWidth; }
+            set { _objCombo.DropDownWidth = value; }
         }
 
         public ComboBoxStyle DropDownStyle
         {
-            get { return _combo.DropDownStyle; }
-            set { _combo.DropDownStyle = value; }
+            get { return _objCombo.DropDownStyle; }
+            set { _objCombo.DropDownStyle = value; }
         }
 
         public Color BackColorControl
         {
-            get { return _combo.BackColor; }
-            set { _combo.BackColor = value; }
+            get { return _objCombo.BackColor; }
+            set { _objCombo.BackColor = value; }
         }
 
         public string ObjectNameCombo { get; set; }
@@ -124,17 +124,17 @@ namespace DRAVEVIO.DTM500.Library
         protected override void ShowValues()
         {
             _blnLoading = true;
-            if (_combo.Items.Count == 0)
+            if (_objCombo.Items.Count == 0)
             {
-                _combo.Items.Add(string.Empty);
+                _objCombo.Items.Add(string.Empty);
                 foreach (string id in GraphTypes)
-                    _combo.Items.Add(ResourceText(id));
+                    _objCombo.Items.Add(ResourceText(id));
             }
             double value = Parse(Read(ObjectNameCombo));
             if (!double.IsNaN(value))
-                _combo.SelectedIndex = value >= 0 && value < _combo.Items.Count ? (int)value : -1;
+                _objCombo.SelectedIndex = value >= 0 && value < _objCombo.Items.Count ? (int)value : -1;
             _blnLoading = false;
-            _unit.Text = UnitOf(ObjectNameUnit) ?? _unit.Text;
+            _objUnit.Text = UnitOf(ObjectNameUnit) ?? _objUnit.Text;
         }
 
         private void Combo_SelectedIndexChanged(object sender, EventArgs e)
