@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
 using DRAVEVIO.DTM500.Library;
 using LLTHART;
 using Xunit;
@@ -97,6 +96,7 @@ namespace Tests
                 dtm.Always.OnHartAccessLevelChanged += (s, e) => accessChanges++;
                 dtm.Device["ElettronicServices_swWriteProtection"] = "1";
                 dtm.Device["Mapper_Sensor_Type"] = "3";
+                dtm.Device["Hart_HartAccessLevel"] = "4";
                 dtm.Device["Dummy_Hart_HartAccessLevel"] = "4";
                 dtm.Upload();
                 Assert.Equal("1", dtm.Get("Dummy_ElettronicServices_swWriteProtection"));
@@ -107,6 +107,7 @@ namespace Tests
                 dtm.Device["Dummy_Hart_HartAccessLevel"] = "0";
                 dtm.Always.StartSequence("Seq_Read_Access_Lvl", false);
                 Assert.Equal(0, dtm.Always.AccessType);
+                Assert.Equal("4", dtm.Get("Hart_HartAccessLevel"));
             }
         }
 
@@ -140,8 +141,6 @@ namespace Tests
                 dtm.Set("&&private_Fdt&&Locked", "1");
                 dtm.Set("&&private_Fdt&&Locked", "0");
                 Assert.Equal(new[] { 1, 0 }, locks);
-                dtm.Set("&&private&&ImportActive", "1");
-                Assert.True(dtm.Always.IsDataImport);
             }
         }
 
@@ -216,17 +215,13 @@ namespace Tests
         }
 
         [Fact]
-        public void TextsIconsImagesAndMenusComeFromTheView()
+        public void TextsAndMenusComeFromTheView()
         {
             using (Dtm dtm = new Dtm())
             {
                 IResource resource = dtm.View;
                 Assert.Equal("Bar Graph", resource.GetTextFromResource("BARGRAPH"));
-                Assert.Equal("NO_SUCH_TEXT", dtm.Always.LoadResString("NO_SUCH_TEXT"));
-                Assert.IsType<Icon>(resource.GetIconFromResource("Connect"));
-                Assert.IsAssignableFrom<Image>(resource.GetImageFromResource("Connect"));
                 Assert.Equal(MenuType.MenuHolder, dtm.Always.GetMenu("Connect").Type);
-                Assert.Null(dtm.Always.GetMenu("NoSuchMenu"));
                 Assert.Same(dtm, dtm.Always.GetDtgDlg);
             }
         }

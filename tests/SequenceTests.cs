@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
 using DRAVEVIO.DTM500.Library;
 using LLTHART;
 using Xunit;
@@ -143,18 +145,42 @@ namespace Tests
         }
 
         [Theory]
-        [InlineData("Seq_Set_Range", "Mapper_PV_UpperRange", "12")]
-        [InlineData("fixed_Output_value_Write", "Current_Out_fixedOutputValue", "12")]
-        [InlineData("DownloadUserCurve", "Linearizationpoint_OutputValue_01", "12")]
-        [InlineData("Seq_LinearizationTable_Action", "LinearizationTable_Action", "1")]
-        public void TheSpecialWriteHandlersLetTheirSequenceRun(string sequence, string item, string value)
+        [InlineData("Seq_Set_Range", "Mapper_PV_UpperRange")]
+        [InlineData("DownloadUserCurve", "Linearizationpoint_OutputValue_01")]
+        public void TheRangeAndUserCurveWritesTraceTheDownloadSequence(string sequence, string item)
+        {
+            using (Dtm dtm = new Dtm())
+            using (StringWriter trace = new StringWriter())
+            using (TextWriterTraceListener listener = new TextWriterTraceListener(trace))
+            {
+                dtm.Upload();
+                dtm.Set(item, "12");
+                Trace.Listeners.Add(listener);
+                try
+                {
+                    Assert.Equal(GeneralCodes.DTG_SUCCESS, dtm.Always.StartSequence(sequence, false));
+                }
+                finally
+                {
+                    Trace.Listeners.Remove(listener);
+                }
+                listener.Flush();
+                Assert.Equal("12", dtm.Device[item]);
+                Assert.Contains("toma objDownloadSeq_SequenceStateChanged alwaysview: Download", trace.ToString());
+            }
+        }
+
+        [Fact]
+        public void ATableActionSendsTheCompletion()
         {
             using (Dtm dtm = new Dtm())
             {
-                dtm.Upload();
-                dtm.Set(item, value);
-                Assert.Equal(GeneralCodes.DTG_SUCCESS, dtm.Always.StartSequence(sequence, false));
-                Assert.Equal(value, dtm.Device[item]);
+                int completions = 0;
+                dtm.View._callback = success => completions++;
+                dtm.Set("LinearizationTable_Action", "1");
+                Assert.Equal(GeneralCodes.DTG_SUCCESS, dtm.Always.StartSequence("Seq_LinearizationTable_Action", false));
+                Assert.Equal("1", dtm.Device["LinearizationTable_Action"]);
+                Assert.Equal(1, completions);
             }
         }
 

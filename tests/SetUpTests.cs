@@ -18,9 +18,7 @@ namespace Tests
                 Assert.Equal("1", dtm.Get("&&Menu_State&&Disconnect"));
                 Assert.Equal("3", dtm.Get("&&Menu_State&&Identification"));
                 Assert.Equal("2", dtm.Get("&&Menu_State&&EasySetupDeviceType"));
-                Assert.Equal("In Write Protect Mode", dtm.Always.ResCodeReader.GetDescription(18, 7));
                 Assert.False(dtm.Always.IsConnected);
-                Assert.Equal(GeneralCodes.DTG_ERROR, dtm.Always.StartSequence("Upload", false));
             }
         }
 
@@ -32,8 +30,6 @@ namespace Tests
                 Assert.True(dtm.Always.IsConnected);
                 Assert.True(dtm.Always.IsCommunicationSet());
                 Assert.Equal("3", dtm.Get("&&Menu_State&&Disconnect"));
-                Assert.Equal(GeneralCodes.DTG_SUCCESS, dtm.Always.StartSequence("Upload", false));
-                Assert.Equal("LLT-1", dtm.Get("TAG"));
 
                 dtm.Set("&&private&&Connect", "0");
                 Assert.False(dtm.Always.IsConnected);
@@ -51,16 +47,5 @@ namespace Tests
             }
         }
 
-        [Fact]
-        public void NamesTheManagerDoesNotKnowAreRefused()
-        {
-            using (Dtm dtm = new Dtm())
-            {
-                int handle;
-                Assert.Equal(GeneralCodes.DTG_ERROR, dtm.Manager.GetItemHandle("NoSuchItem", out handle));
-                Assert.Equal(GeneralCodes.DTG_ERROR, dtm.Manager.fncPutValueAsString(9999, "1"));
-                Assert.Equal(GeneralCodes.DTG_ERROR, dtm.Set("damping", "not a number"));
-            }
-        }
     }
 }

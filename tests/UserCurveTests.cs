@@ -148,19 +148,21 @@ namespace Tests
             }
         }
 
-        [Fact]
-        public void ThePrintHasAHeaderRowAndTwentyFiveRowsAPage()
+        [Theory]
+        [InlineData(24, 1)]
+        [InlineData(25, 2)]
+        public void ThePrintHasAHeaderRowAndTwentyFiveRowsAPage(int rows, int pages)
         {
             DataGridView grid = new DataGridView { AllowUserToAddRows = false };
             grid.Columns.Add("X", "Input Value");
             grid.Columns.Add("Y", "Output Value");
-            for (int row = 0; row < 30; row++)
+            for (int row = 0; row < rows; row++)
                 grid.Rows.Add(row.ToString(), (row * 2).ToString());
             PrintDocument document = new global::BralaNor.PrintGridDocument(grid);
             PreviewPrintController preview = new PreviewPrintController();
             document.PrintController = preview;
             document.Print();
-            Assert.Equal(2, preview.GetPreviewPageInfo().Length);
+            Assert.Equal(pages, preview.GetPreviewPageInfo().Length);
         }
 
         private static UserCurve Open(Dtm dtm)
