@@ -111,6 +111,29 @@ namespace Tests
         }
 
         [Fact]
+        public void WriteSendsOnlyTheRecordsOfWhatDiffersFromTheDevice()
+        {
+            using (Dtm dtm = new Dtm())
+            {
+                dtm.Upload();
+                UserCurve curve = Open(dtm);
+                Button(curve, "ReadCurve").PerformClick();
+                dtm.Device["Mapper_LIN_UpperRange"] = "90";
+                Grid(curve)[1, 1].Value = "25";
+                Button(curve, "WriteCurve").PerformClick();
+                Assert.Equal("25", dtm.Device["Linearizationpoint_OutputValue_01"]);
+                Assert.Equal("90", dtm.Device["Mapper_LIN_UpperRange"]);
+                Assert.Empty(dtm.Dialogs);
+
+                dtm.Device["ElettronicServices_swWriteProtection"] = "1";
+                Grid(curve)[1, 1].Value = "30";
+                Button(curve, "WriteCurve").PerformClick();
+                Assert.Contains("Response Code: 7", Assert.Single(dtm.Dialogs));
+                Assert.Equal("25", dtm.Device["Linearizationpoint_OutputValue_01"]);
+            }
+        }
+
+        [Fact]
         public void AnOutputRangeThatDoesNotFitIsTurnedBack()
         {
             using (Dtm dtm = new Dtm())

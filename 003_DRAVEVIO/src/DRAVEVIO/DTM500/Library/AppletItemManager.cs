@@ -534,7 +534,8 @@ namespace DRAVEVIO.DTM500.Library
         }
 
         /// <summary>
-        /// Writes the view's items to the device through the write records that hold them.
+        /// Writes the view's items whose value differs from what the device holds (the shadow)
+        /// through the write records that hold them; no other record is sent.
         /// </summary>
         public GeneralCodes fncWritePage(IView view)
         {
@@ -555,7 +556,8 @@ namespace DRAVEVIO.DTM500.Library
         {
             HashSet<string> names = new HashSet<string>();
             foreach (Item item in viewItems)
-                names.Add(item.Name);
+                if (!write || !Equals(item.Value, item.Shadow))
+                    names.Add(item.Name);
             List<Record> records = new List<Record>();
             foreach (Record record in _objRecords.Values)
                 if (record.Write == write && HoldsAny(record, names))
