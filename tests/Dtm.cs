@@ -73,8 +73,13 @@ namespace Tests
             return completions;
         }
 
+        /// <summary>
+        /// Disconnects first, so that the cycles of controls a test left registered stop reading
+        /// the device whose folder goes.
+        /// </summary>
         public void Dispose()
         {
+            Set("&&private&&Connect", "0");
             Dlg.GetInstance = new Dlg();
             Directory.Delete(Folder, true);
         }

@@ -1,5 +1,8 @@
+using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using DRAVEVIO.DTM500.Library;
 using LLTHART;
@@ -86,6 +89,20 @@ namespace Tests
         }
 
         [Fact]
+        public void TheRowValuesAreReadFromTheDeviceEachCycle()
+        {
+            using (Dtm dtm = new Dtm())
+            {
+                dtm.Upload();
+                TextBox level = Find<TextBox>(Find<DTGLabelTextUnit>(Open(dtm)).First()).Single();
+                dtm.Device["LVLMeasurement_Level_Obj_value"] = "7.75";
+                Pump(5500, () => level.Text.Contains("7.750"));
+                Assert.Contains("7.750", level.Text);
+                Assert.Equal("7.75", dtm.Get("LVLMeasurement_Level_Obj_value"));
+            }
+        }
+
+        [Fact]
         public void TheViewKeepsItsMinimumWidthAndTheMonitorFillsTheRest()
         {
             using (Dtm dtm = new Dtm())
@@ -121,6 +138,19 @@ namespace Tests
             observe.Init(dtm.Manager, dtm.View);
             Assert.Equal(GeneralCodes.OK, ((IRegUnregister)observe).Register(dtm.Manager, dtm.View));
             return observe;
+        }
+
+        /// <summary>
+        /// Runs the message loop (the controls' timers) until the condition holds or the time is up.
+        /// </summary>
+        private static void Pump(int milliseconds, Func<bool> done)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (watch.ElapsedMilliseconds < milliseconds && !done())
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
         }
 
         private static void Select(Dtm dtm, int row, int graphType)

@@ -10,7 +10,9 @@ namespace Device
 {
     /// <summary>
     /// The data file holds one line a command ("command|number|read" or "write") and one line a
-    /// parameter ("name|value" or "name|value|min|max"); a write is saved back to it.
+    /// parameter ("name|value" or "name|value|min|max"). Each command reads the file as it is at
+    /// that moment (it stands for the measurement, which moves on its own); a write is saved back
+    /// to it.
     /// </summary>
     public partial class HartDevice : IHartDevice, IDDManager
     {
@@ -21,13 +23,13 @@ namespace Device
         public const int TooFewDataBytes = 5;
         private const string WriteProtection = "ElettronicServices_swWriteProtection";
 
-        private readonly List<string> _objLines;
+        private List<string> _objLines;
         private readonly Dictionary<int, bool> _objCommands = new Dictionary<int, bool>();
 
         public HartDevice(string dataFile)
         {
             DataFile = Path.GetFullPath(dataFile);
-            _objLines = new List<string>(File.ReadAllLines(DataFile));
+            Load();
             foreach (string line in _objLines)
             {
                 string[] parts = line.Split('|');
@@ -39,21 +41,40 @@ namespace Device
         public string DataFile { get; private set; }
 
         /// <summary>
-        /// The parameter's value as text, or null when the device has no such parameter.
+        /// The parameter's value in the data file as text, or null when the device has no such
+        /// parameter; a value set is saved to the file.
         /// </summary>
         public string this[string name]
         {
             get
             {
-                int index = IndexOf(name);
-                return index < 0 ? null : _objLines[index].Split('|')[1];
+                Load();
+                return Value(name);
             }
             set
             {
-                string[] parts = _objLines[IndexOf(name)].Split('|');
-                parts[1] = value;
-                _objLines[IndexOf(name)] = string.Join("|", parts);
+                Load();
+                Store(name, value);
+                File.WriteAllLines(DataFile, _objLines);
             }
+        }
+
+        private void Load()
+        {
+            _objLines = new List<string>(File.ReadAllLines(DataFile));
+        }
+
+        private string Value(string name)
+        {
+            int index = IndexOf(name);
+            return index < 0 ? null : _objLines[index].Split('|')[1];
+        }
+
+        private void Store(string name, string value)
+        {
+            string[] parts = _objLines[IndexOf(name)].Split('|');
+            parts[1] = value;
+            _objLines[IndexOf(name)] = string.Join("|", parts);
         }
 
         private int IndexOf(string name)
@@ -72,15 +93,16 @@ namespace Device
         public int[] Execute(int command, bool write, IDictionary<string, object> values)
         {
             bool knownWrite;
+            Load();
             if (!_objCommands.TryGetValue(command, out knownWrite) || knownWrite != write)
                 return new[] { command, NotImplemented, 0 };
             if (!write)
             {
                 foreach (string name in new List<string>(values.Keys))
-                    values[name] = this[name];
+                    values[name] = Value(name);
                 return new[] { command, 0, 0 };
             }
-            if (this[WriteProtection] != "0")
+            if (Value(WriteProtection) != "0")
                 return new[] { command, WriteProtected, 0 };
             foreach (KeyValuePair<string, object> pair in values)
             {
@@ -98,7 +120,7 @@ namespace Device
                 }
             }
             foreach (KeyValuePair<string, object> pair in values)
-                this[pair.Key] = Convert.ToString(pair.Value, CultureInfo.InvariantCulture);
+                Store(pair.Key, Convert.ToString(pair.Value, CultureInfo.InvariantCulture));
             File.WriteAllLines(DataFile, _objLines);
             return new[] { command, 0, 0 };
         }

@@ -524,12 +524,35 @@ namespace DRAVEVIO.DTM500.Library
         public GeneralCodes fncReadPage(IView view)
         {
             PutValue(OperationStateItem, 0);
-            List<Item> viewItems = ItemsOf(view);
-            GeneralCodes result = ExecutePage(viewItems, false);
-            foreach (Item item in viewItems)
+            GeneralCodes result = Read(ItemsOf(view));
+            PutValue(OperationStateItem, OperationStateReadPage);
+            return result;
+        }
+
+        /// <summary>
+        /// Reads the named items from the device, as fncReadPage does for a view, while the
+        /// device is connected and no sequence runs; else the stored values stay.
+        /// </summary>
+        internal void ReadItems(IEnumerable<string> itemNames)
+        {
+            if (!IsConnected || _strRunning != null)
+                return;
+            List<Item> items = new List<Item>();
+            foreach (string name in itemNames)
+                if (ItemOf(name) != null)
+                    items.Add(ItemOf(name));
+            Read(items);
+        }
+
+        /// <summary>
+        /// Runs the read records that hold the items and takes what was read into their values.
+        /// </summary>
+        private GeneralCodes Read(List<Item> items)
+        {
+            GeneralCodes result = ExecutePage(items, false);
+            foreach (Item item in items)
                 if (item.Shadow != null)
                     SetValue(item, item.Shadow, false);
-            PutValue(OperationStateItem, OperationStateReadPage);
             return result;
         }
 
@@ -701,8 +724,7 @@ namespace DRAVEVIO.DTM500.Library
                 Dictionary<string, object> values = new Dictionary<string, object>();
                 foreach (string name in record.Items)
                     values.Add(name, record.Write ? _objItems[name].Value : null);
-                bool connected = System.Convert.ToInt32(_objItems[ConnectItem].Value ?? 0, CultureInfo.InvariantCulture) == (int)ConnectState.Connected;
-                record.Response = connected ? _objDevice.Execute(record.Command, record.Write, values) : new[] { record.Command, 0x80, 0 };
+                record.Response = IsConnected ? _objDevice.Execute(record.Command, record.Write, values) : new[] { record.Command, 0x80, 0 };
                 if (record.Response[1] == 0)
                     foreach (KeyValuePair<string, object> pair in values)
                         SetValue(_objItems[pair.Key], pair.Value, true);
@@ -713,6 +735,11 @@ namespace DRAVEVIO.DTM500.Library
                 if (record.Action != RecordState.ForceExecute)
                     return record.Action == RecordState.Success;
             }
+        }
+
+        private bool IsConnected
+        {
+            get { return System.Convert.ToInt32(_objItems[ConnectItem].Value ?? 0, CultureInfo.InvariantCulture) == (int)ConnectState.Connected; }
         }
 
         internal int[] GetRecordResponse(string recordName)

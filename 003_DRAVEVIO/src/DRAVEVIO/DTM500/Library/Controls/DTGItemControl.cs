@@ -7,8 +7,8 @@ namespace DRAVEVIO.DTM500.Library
 {
     /// <summary>
     /// Base of the DTG controls bound to items: Register binds the named items and shows their
-    /// values, a timer shows them again every cycle while the control is enabled, and UnRegister
-    /// stops the timer and forgets the items.
+    /// values, a timer reads them from the device and shows them every cycle while the control
+    /// is enabled, and UnRegister stops the timer and forgets the items.
     /// </summary>
     public abstract class DTGItemControl : UserControl, IRegUnregister
     {
@@ -110,6 +110,19 @@ namespace DRAVEVIO.DTM500.Library
         }
         #endregion
 
+        /// <summary>
+        /// Reads the bound items from the device (the manager does so while it is connected),
+        /// then shows them.
+        /// </summary>
+        private void Cycle()
+        {
+            AppletItemManager manager = _objAppletItemManager as AppletItemManager;
+            if (manager != null)
+                manager.ReadItems(_objHandles.Keys);
+            if (_objAppletItemManager != null)
+                ShowValues();
+        }
+
         private void Forget()
         {
             if (_objTimer != null)
@@ -171,7 +184,7 @@ namespace DRAVEVIO.DTM500.Library
             if (CycleSeconds > 0)
             {
                 _objTimer = new Timer { Interval = CycleSeconds * 1000 };
-                _objTimer.Tick += delegate { if (Enabled) ShowValues(); };
+                _objTimer.Tick += delegate { if (Enabled) Cycle(); };
                 _objTimer.Start();
             }
             return _objHandles.ContainsKey(ItemNames[0] ?? string.Empty) ? GeneralCodes.OK : GeneralCodes.DTG_ERROR;
