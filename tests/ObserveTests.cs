@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -76,9 +77,9 @@ namespace Tests
             using (Dtm dtm = new Dtm())
             {
                 Select(dtm, 2, 3);
-                Observe observe = Open(dtm);
-                ((IRegUnregister)observe).UnRegister();
+                Frame.Program.Show(Open(dtm), new[] { "observe", "1" });
                 Assert.Equal("#0%0#1%3#0%0#0%0##", dtm.Get("ObserveSettings"));
+                Assert.Contains("ObserveSettings\t#0%0#1%3#0%0#0%0##", File.ReadAllLines(Path.Combine(dtm.Folder, "dataset.txt")));
                 dtm.Set("Observe_Enable_2", "0");
 
                 Assert.True(Find<DTGCheckBox>(Open(dtm))[1].Checked);

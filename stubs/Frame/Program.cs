@@ -119,17 +119,18 @@ namespace Frame
                     observe.Init(_objManager, _objView);
                     ((IRegUnregister)observe).Register(_objManager, _objView);
                     Show(observe, words);
-                    ((IRegUnregister)observe).UnRegister();
                     break;
                 case "curve":
                 case "print":
                     DRAVEVIO.DTM500.Library.BralaNor curve = new DRAVEVIO.DTM500.Library.BralaNor { Dock = DockStyle.Fill };
                     ((IRegUnregister)curve).Register(_objManager, _objView);
                     if (words[0] == "print")
+                    {
                         ToolStripOf(curve).Items["Print"].PerformClick();
+                        ((IRegUnregister)curve).UnRegister();
+                    }
                     else
                         Show(curve, words);
-                    ((IRegUnregister)curve).UnRegister();
                     break;
                 default:
                     Console.WriteLine("unknown command: " + words[0]);
@@ -138,25 +139,29 @@ namespace Frame
         }
 
         /// <summary>
-        /// Shows the view in a window for the seconds the command gives, or until it is closed.
+        /// Shows the view at its own size in a modal window for the seconds the command gives, or
+        /// until it is closed. The view is unregistered while its controls still stand, then the
+        /// window is disposed.
         /// </summary>
-        private static void Show(Control view, string[] words)
+        public static void Show(Control view, string[] words)
         {
-            using (Form form = new Form { Text = view.GetType().Name, Width = 720, Height = 560 })
+            using (Form form = new Form { Text = view.GetType().Name, ClientSize = view.Size })
+            using (Timer timer = new Timer())
             {
                 form.Controls.Add(view);
                 if (words.Length > 1)
                 {
-                    Timer timer = new Timer { Interval = int.Parse(words[1]) * 1000 };
+                    timer.Interval = int.Parse(words[1]) * 1000;
                     timer.Tick += (sender, e) => form.Close();
                     timer.Start();
                 }
-                Application.Run(form);
+                form.ShowDialog();
+                ((IRegUnregister)view).UnRegister();
             }
         }
 
         /// <summary>
-        /// The only tool strip among the control's children; none or more than one is an error.
+        /// The tool strip among the control's children.
         /// </summary>
         private static ToolStrip ToolStripOf(Control control)
         {

@@ -7,10 +7,13 @@ namespace DRAVEVIO.DTM500.Library
     /// <summary>
     /// A check box bound to an item (ObjectNameCheck): it shows the item's value at Register (and
     /// every CycleTimeCheck seconds when that is set) and writes "1" or "0" to it when it changes.
+    /// Left of the box lies the icon area (22 pixels), which shows the SetIcon image while
+    /// ShowIcon is set; the DTM ships no such image, so it is a blank placeholder.
     /// </summary>
     public class DTGCheckBox : DTGItemControl
     {
         private readonly CheckBox _objCheck = new CheckBox { Dock = DockStyle.Fill };
+        private readonly PictureBox _objIcon = new PictureBox { Dock = DockStyle.Left, Width = 22 };
         private bool _blnLoading;
 
         public event EventHandler CheckedChanged;
@@ -18,6 +21,7 @@ namespace DRAVEVIO.DTM500.Library
         public DTGCheckBox()
         {
             Controls.Add(_objCheck);
+            Controls.Add(_objIcon);
             _objCheck.CheckedChanged += CheckBox_CheckedChanged;
         }
 
@@ -85,7 +89,11 @@ namespace DRAVEVIO.DTM500.Library
         public string CaptionTextID { get; set; }
         public bool RegisterStatus { get; set; }
         public ChkParameterIcon SetIcon { get; set; }
-        public bool ShowIcon { get; set; }
+        public bool ShowIcon
+        {
+            get { return _objIcon.Image != null; }
+            set { _objIcon.Image = value ? new Bitmap(16, 16) : null; }
+        }
         public Image ToolTipIcon { get; set; }
         public string ToolTipText { get; set; }
         #endregion
