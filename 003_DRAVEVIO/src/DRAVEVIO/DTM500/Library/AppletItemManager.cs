@@ -539,8 +539,11 @@ namespace DRAVEVIO.DTM500.Library
                 return;
             List<Item> items = new List<Item>();
             foreach (string name in itemNames)
-                if (ItemOf(name) != null)
-                    items.Add(ItemOf(name));
+            {
+                Item item = ItemOf(name);
+                if (item != null)
+                    items.Add(item);
+            }
             Read(items);
         }
 
