@@ -115,7 +115,10 @@ namespace Frame
                     Print(statusInfo);
                     break;
                 case "observe":
-                    Observe observe = new Observe { ObjectNameObserve = "ObserveSettings", Dock = DockStyle.Fill };
+                    // The frame's window fills the screen. The view is given that size before it
+                    // registers, because it places its two columns of rows from its width then
+                    // (at its own width of 834 the columns overlap).
+                    Observe observe = new Observe { ObjectNameObserve = "ObserveSettings", Dock = DockStyle.Fill, Size = Screen.PrimaryScreen.WorkingArea.Size };
                     observe.Init(_objManager, _objView);
                     ((IRegUnregister)observe).Register(_objManager, _objView);
                     Show(observe, words);
@@ -139,13 +142,13 @@ namespace Frame
         }
 
         /// <summary>
-        /// Shows the view at its own size in a modal window for the seconds the command gives, or
-        /// until it is closed. The view is unregistered while its controls still stand, then the
+        /// Shows the view at its size in a modal window at the screen's top left for the seconds the
+        /// command gives, or until it is closed. The view is unregistered while its controls still stand, then the
         /// window is disposed.
         /// </summary>
         public static void Show(Control view, string[] words)
         {
-            using (Form form = new Form { Text = view.GetType().Name, ClientSize = view.Size })
+            using (Form form = new Form { Text = view.GetType().Name, ClientSize = view.Size, StartPosition = FormStartPosition.Manual, Location = Screen.PrimaryScreen.WorkingArea.Location })
             using (Timer timer = new Timer())
             {
                 form.Controls.Add(view);
