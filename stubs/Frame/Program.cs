@@ -143,8 +143,8 @@ namespace Frame
 
         /// <summary>
         /// Shows the view at its size in a modal window at the screen's top left for the seconds the
-        /// command gives, or until it is closed. The view is unregistered while its controls still stand, then the
-        /// window is disposed.
+        /// command gives, or until it is closed. The view is unregistered while its controls still
+        /// stand, then the window is disposed.
         /// </summary>
         public static void Show(Control view, string[] words)
         {
