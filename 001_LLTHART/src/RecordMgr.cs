@@ -204,11 +204,12 @@ namespace LLTHART
             DebugTrace.LogError("HandleResponseHART" , "HandleResponseHART-" + message);
             
             // bCheck false means no error reply was interpreted. Response code 255 is still
-            // treated as fatal here and aborts the running sequence.
+            // treated as fatal here and aborts the running sequence. A success ends a busy run.
             if (bCheck == false)
             {
                 if (responsecode != 255)
                 {
+                    _intRetryCount = 0;
                     currentRecord.DoAction(RecordState.Success);
                     DebugTrace.LogError("HandleResponseHART", "bCheck state: -" + bCheck + ":" + responsecode);
                 }
@@ -227,21 +228,23 @@ namespace LLTHART
                 DialogResult result = _objDlg.DTGMessageBox(message, buttons, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1,
                                                             0, "DRAVEVIO DTM LLT100", "", 0);
                 // OK is handled like Abort: the sequence is cancelled and the record ends in
-                // error.
+                // error. Access restricted (16) has cancelled it already, so it is neither
+                // cancelled again nor retried.
                 if (result == DialogResult.Abort | result == DialogResult.OK)
                 {
-                    AbortSequenceForRecord(responsecode, currentRecord.Identifier);
+                    if (responsecode != 16)
+                        AbortSequenceForRecord(responsecode, currentRecord.Identifier);
                     currentRecord.DoAction(RecordState.Error);
             
                 }
-                else if (result == DialogResult.Retry)
+                else if (result == DialogResult.Retry && responsecode != 16)
                     currentRecord.DoAction(RecordState.ForceExecute);
                 else if (result == DialogResult.Ignore)
                     currentRecord.DoAction(RecordState.Success);
             }
             else if (rState == RecordState.ForceExecute)
                 currentRecord.DoAction(RecordState.ForceExecute);
-            else
+            else if (rState == RecordState.Success)
                 currentRecord.DoAction(RecordState.Success);
         }
 
@@ -263,6 +266,7 @@ namespace LLTHART
             // below, so it needs at least three entries.
             intCommand = arrRespCode[0];
             intrespCode = arrRespCode[1];
+            responseCode = intrespCode;
 
 
             // Only communication and integrity errors are interpreted. Any other state returns an
