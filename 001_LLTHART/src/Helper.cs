@@ -267,15 +267,15 @@ namespace LLTHART
                     errorMsg = _strResponseCode + intResCode +
                                "\n" + _strCommand + intCmd + "\n" + _strCommunicationErr + "," + _strResponseMessage;
 
-                    // Masking with 0x40 leaves only 0x00 or 0x40, so the cases 0x01 to 0x20 and
-                    // the default are never reached from this switch.
-                    switch (intResCode & 0x40)
+                    // The low seven bits name the communication error; more than one set gives
+                    // the default, which drops the message.
+                    switch (intResCode & 0x7F)
                     {
                         // Error Not Identified
                         case 0x00:
                             {
-                                // Reached for any code of 128 or more with bit 0x40 clear, for
-                                // example 0x80 or 0x90.
+                                // Reached for a code of 128 or more with none of the low seven
+                                // bits set, that is 0x80.
                                 errorMsg = errorMsg + _strErrorNotIdentified;
                                 recordState = RecordState.DTG_READED;
                                 break;
@@ -318,8 +318,7 @@ namespace LLTHART
                             }
                         case 0x40:
                             {
-                                // Reached for any code with bit 0x40 set, for example 0xC0 or
-                                // 0xFF.
+                                // Reached for 0xC0, where only the parity bit is set.
                                 errorMsg = errorMsg + _strParityErr;
                                 recordState = RecordState.DTG_READ;
                                 break;
@@ -330,24 +329,24 @@ namespace LLTHART
                             break;
                     }
 
-                    // do not show message for commands
-                    if ((resonseCommand[0] == 1 && resonseCommand[1] == 0x50) ||
-                    (resonseCommand[0] == 2 && resonseCommand[1] == 0x50) ||
-                    (resonseCommand[0] == 3 && resonseCommand[1] == 0x50) ||
-                    (resonseCommand[0] == 0xB && resonseCommand[1] == 0x50) ||
-                    (resonseCommand[0] == 0xC && resonseCommand[1] == 0x50) ||
-                    (resonseCommand[0] == 0xD && resonseCommand[1] == 0x50) ||
-                    (resonseCommand[0] == 0xE && resonseCommand[1] == 0x50) ||
-                    (resonseCommand[0] == 0xF && resonseCommand[1] == 0x50) ||
-                    (resonseCommand[0] == 0x10 && resonseCommand[1] == 0x50) ||
-                    (resonseCommand[0] == 0x30 && resonseCommand[1] == 0x50))
-                    {
-                        // For these command numbers with response 0x50 the message is dropped and
-                        // the record counts as read. 0x50 is below 128, so this check inside the
-                        // 128-and-above branch does not match any code that reaches it.
-                        errorMsg = string.Empty;
-                        recordState = RecordState.DTG_READED;
-                    }
+                }
+
+                // do not show message for commands
+                if ((resonseCommand[0] == 1 && resonseCommand[1] == 0x50) ||
+                (resonseCommand[0] == 2 && resonseCommand[1] == 0x50) ||
+                (resonseCommand[0] == 3 && resonseCommand[1] == 0x50) ||
+                (resonseCommand[0] == 0xB && resonseCommand[1] == 0x50) ||
+                (resonseCommand[0] == 0xC && resonseCommand[1] == 0x50) ||
+                (resonseCommand[0] == 0xD && resonseCommand[1] == 0x50) ||
+                (resonseCommand[0] == 0xE && resonseCommand[1] == 0x50) ||
+                (resonseCommand[0] == 0xF && resonseCommand[1] == 0x50) ||
+                (resonseCommand[0] == 0x10 && resonseCommand[1] == 0x50) ||
+                (resonseCommand[0] == 0x30 && resonseCommand[1] == 0x50))
+                {
+                    // For these command numbers with response 0x50 the message is dropped and
+                    // the record counts as read, whichever branch built it.
+                    errorMsg = string.Empty;
+                    recordState = RecordState.DTG_READED;
                 }
             }
             // Store response code
