@@ -81,13 +81,14 @@ namespace LLTHART
                             continue;
                         if (devElem.Attributes == null) continue;
                         strCommand = devElem.Attributes["command"].Value;
+                        // Each command gets its own table; a childless node's stays empty.
+                        _htResCodValDesc = new Hashtable();
                         if (devElem.ChildNodes.Count > 0)
                         {
-                            // A new inner table is made only for nodes with children. A childless
-                            // node reuses the previous command's table, or null for the first one.
-                            _htResCodValDesc = new Hashtable();
                             foreach (XmlNode devReaderElemita in devElem.ChildNodes)
                             {
+                                // Comments and text between the entries hold no code.
+                                if (devReaderElemita.NodeType != XmlNodeType.Element) continue;
                                 // Duplicate values within one command, or a child without the
                                 // "value" or "Description" attribute, throw. Either way, loading
                                 // stops at that node.
