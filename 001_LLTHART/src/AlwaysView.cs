@@ -388,12 +388,12 @@ namespace LLTHART
                                 GeneralCodes err = _dtgItems.PutItemValue("Dummy_Mapper_Sensor_Type", tempSenType);
                                 int dummy_senType = Convert.ToInt32(_dtgItems.GetItemCurrentValue("Dummy_Mapper_Sensor_Type", true));
                                 break;
-                            // Sequences are registered when the Connect menu becomes active, not
-                            // at construction, because the sequence items are only usable once a
-                            // connection menu exists. Each activation registers them again.
+                            // Sequences are registered when the Connect menu first becomes active,
+                            // not at construction, because the sequence items are only usable once
+                            // a connection menu exists. Later activations keep their handlers.
                             case "&&Menu_State&&Connect":
                                 double connect_flag = Convert.ToDouble(_dtgItems.GetItemCurrentValue("&&Menu_State&&Connect"), _objCurrentCulture);
-                                if (((int)connect_flag & (int)MenuStatusMasks.IsActive) != 0)
+                                if (((int)connect_flag & (int)MenuStatusMasks.IsActive) != 0 && (object)_objParameterizeDownload == null)
                                 {
                                     RegisterSequences();
                                 }
@@ -635,7 +635,7 @@ namespace LLTHART
             catch (System.Exception ex)
             {
                 DebugTrace.LogError("Alwaysview In NotifyChanged-" + Severity.SeverityCritical, "Exception:" + ex.Message + ex.StackTrace);
-                return ViewResult.VIEW_SUCCESS;
+                return ViewResult.VIEW_ERROR;
             }
 
         }
@@ -1734,7 +1734,7 @@ namespace LLTHART
                 _blnWriteEasySetup = true;
                 _calibFixedDownload.DOAction(Sequence.Start);
             }
-            if (e.SeqState != Sequence.Inactive)
+            else if (e.SeqState != Sequence.Inactive)
                 _calibFixedDownload.DOAction(Sequence.Start);
             else if (e.SeqState == Sequence.Inactive)
             {
@@ -1761,7 +1761,7 @@ namespace LLTHART
                 _seqSetRange.DOAction(Sequence.Start);
                 DebugTrace.LogError("toma objDownloadSeq_SequenceStateChanged alwaysview", _objDownloadSeq.Identifier);
             }
-            else if (e.SeqState != Sequence.NoMessage)
+            else if (e.SeqState == Sequence.NoMessage)
             {
                 _blnWriteEasySetup = true;
             }
@@ -1781,8 +1781,8 @@ namespace LLTHART
         /// Shared state machine for read sequences. Active marks that a read is running. The first
         /// Inactive after that runs Adjust. The next Inactive completes the sequence, raises the
         /// events for its identifier and ends the host callback. Any other state restarts the
-        /// current sequence. _currReadSequence is only resolved when it is null, so it keeps the
-        /// sequence of the first read it saw.
+        /// current sequence. The first Inactive takes _currReadSequence from the sequence that
+        /// reports it.
         /// </summary>
         public void OnReadSequenceStateChanged(object sender, SequenceStateEventArgs e)
         {
@@ -1801,7 +1801,7 @@ namespace LLTHART
                             _blnReadActive = false;
                             _blnAdjustComplete = true;
                             _blnAdjustActive = true;
-                            if ((object)_currReadSequence == null)
+                            if ((object)_currReadSequence == null || _currReadSequence.Identifier != Helper.CurrentSequenceName)
                                 _currReadSequence = _objSequenceManager.GetSequenceByIdentifier(Helper.CurrentSequenceName);
                             if ((object)_currReadSequence != null)
                                 _currReadSequence.Adjust();
@@ -1908,7 +1908,7 @@ namespace LLTHART
                             blnWriteActive = false;
                             _blnAdjustComplete = true;
                             _blnAdjustActive = true;
-                            if ((object)_currWriteSequence == null)
+                            if ((object)_currWriteSequence == null || _currWriteSequence.Identifier != Helper.CurrentSequenceName)
                                 _currWriteSequence = _objSequenceManager.GetSequenceByIdentifier(Helper.CurrentSequenceName);
 
                             if ((object)_currWriteSequence != null)
@@ -2116,8 +2116,8 @@ namespace LLTHART
         /// <summary>
         /// Builds the dataset from 11 identify items, 8 parameter items and 4 unit items, 23 in
         /// total. That count matches the array size. Adding an item without enlarging the array
-        /// throws IndexOutOfRangeException, which is not caught here. The returned flag only
-        /// reflects the last item read.
+        /// throws IndexOutOfRangeException, which is not caught here. An item that could not be
+        /// read leaves its slot empty and makes the result false.
         /// </summary>
         bool IDTMStartAlwaysCallback.FetchDatasetforDiagnosisComparison(ref DatasetItem[] Dataset)
         {
@@ -2174,7 +2174,7 @@ namespace LLTHART
                 DebugTrace.LogError("Rilo Fetch Data set Easy End", "dtgItems is null in IDTMStartAlwaysCallback.FetchDatasetforDiagnosisComparison");
 
                 DebugTrace.LogError("Rilo Fetch Data set Easy End :blnSuccess->:", bSuccess.ToString());
-                return bSuccess;
+                return bSuccess && intCount == Dataset.Length;
             }
             catch (NullReferenceException ex)
             {
@@ -2768,7 +2768,7 @@ namespace LLTHART
                 _seqUserCurveDownload.DOAction(Sequence.Start);
                 DebugTrace.LogError("toma objDownloadSeq_SequenceStateChanged alwaysview", _objDownloadSeq.Identifier);
             }
-            else if (e.SeqState != Sequence.NoMessage)
+            else if (e.SeqState == Sequence.NoMessage)
             {
                 _blnWriteEasySetup = true;
             }
@@ -2902,8 +2902,7 @@ namespace LLTHART
         /// <summary>
         /// Starts or forces a sequence. During a data import it refuses at once, so imported values
         /// are not overwritten. On failure it ends the host callback, cancels the current sequence,
-        /// stops the current record and tries once more. Those fields must already be set, or the
-        /// retry throws.
+        /// stops the current record, where there is one, and tries once more.
         /// </summary>
         private GeneralCodes StartSequence(string seqName, bool force)
         {
@@ -2922,8 +2921,10 @@ namespace LLTHART
             {
                 DebugTrace.LogError(ComponentName, " Error in Starting Sequence");
                 SendCallBack();
-                _currentSequence.DOAction(Sequence.Cancel);
-                _currentRecord.DoAction(RecordState.STOP_REQUEST);
+                if ((object)_currentSequence != null)
+                    _currentSequence.DOAction(Sequence.Cancel);
+                if ((object)_currentRecord != null)
+                    _currentRecord.DoAction(RecordState.STOP_REQUEST);
                 if (force)
                 {
                     error = _dtgItems.ForceSequence(seqName);
@@ -3190,8 +3191,8 @@ namespace LLTHART
         /// <summary>
         /// Called by the frame for online parameterization. The completion callback is stored and
         /// released once, by SendCallBack, when the sequence ends. Download is only started when
-        /// the device is connected, but success is returned either way. Cancel releases the
-        /// callback first and then cancels whichever sequence Helper names.
+        /// the device is connected; else the callback is told at once that it failed. Cancel
+        /// releases the callback first and then cancels whichever sequence Helper names.
         /// </summary>
         public DRAVEVIO.DTM500.Library.GeneralCodes Do(OnlineParameterizeRequest fdtRequest, UploadDownloadCompletionCallBack callBack, IFrameProgress progress)
         {
@@ -3206,6 +3207,12 @@ namespace LLTHART
                     blnFullDownloadRequest = true;
                     if (GetConnectState() == ConnectState.Connected)
                         StartSequence("Download", true);
+                    else
+                    {
+                        _callback = null;
+                        if ((object)callBack != null)
+                            callBack(false);
+                    }
                     return GeneralCodes.DTG_SUCCESS;
                 case OnlineParameterizeRequest.Cancel:
                     this.SendCallBack();
