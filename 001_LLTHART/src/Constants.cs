@@ -540,9 +540,9 @@ namespace LLTHART
         internal const long Litperhourtom3Persec = 3600000;
         internal const long Galperdaytom3Persec = 22824460;
         /// <summary>
-        /// 1,000,000 is used here as the MegaFeet3PerDay factor.
+        /// 1 m³/s is about 3.051187 million cubic feet a day.
         /// </summary>
-        internal const long Megafeet3Perdaytom3Persec = 1000000;
+        internal const double Megafeet3Perdaytom3Persec = 3.051187;
         #endregion
 
         /// <summary>

@@ -381,9 +381,9 @@ namespace LLTHART
                     bStatus = false;
 
                     if (bIdentify)
-                        statusInfo[intCount].description = "values mismatch for 'svdObject' in 'Identify'";
+                        statusInfo[intCount].description = "values mismatch for '" + svdObject + "' in 'Identify'";
                     else
-                        statusInfo[intCount].description = "values mismatch for 'svdObject' in 'Parameterize'";
+                        statusInfo[intCount].description = "values mismatch for '" + svdObject + "' in 'Parameterize'";
 
                     statusInfo[intCount].name = svdObject;
                     statusInfo[intCount].index = intCount;
@@ -410,9 +410,9 @@ namespace LLTHART
                         bStatus = false;
 
                         if (bIdentify)
-                            statusInfo[intCount].description = "values mismatch for 'svdObject' in 'Identify'";
+                            statusInfo[intCount].description = "values mismatch for '" + svdObject + "' in 'Identify'";
                         else
-                            statusInfo[intCount].description = "values mismatch for 'svdObject' in 'Parameterize'";
+                            statusInfo[intCount].description = "values mismatch for '" + svdObject + "' in 'Parameterize'";
 
                         statusInfo[intCount].name = svdObject;
                         statusInfo[intCount].index = intCount;
@@ -454,9 +454,9 @@ namespace LLTHART
                         bStatus = false;
 
                         if (bIdentify)
-                            statusInfo[intCount].description = "values mismatch for 'svdObject' in 'Identify'";
+                            statusInfo[intCount].description = "values mismatch for '" + svdObject + "' in 'Identify'";
                         else
-                            statusInfo[intCount].description = "values mismatch for 'svdObject' in 'Parameterize'";
+                            statusInfo[intCount].description = "values mismatch for '" + svdObject + "' in 'Parameterize'";
 
                         statusInfo[intCount].name = svdObject;
                         statusInfo[intCount].index = intCount;
@@ -481,11 +481,11 @@ namespace LLTHART
         /// <returns></returns>
         public static bool CompareArrayData(Int32[] arrBase, Int32[] arrCmp)
         {
-            // A true result means equal: the same length and the same values at every index. A
-            // length difference returns false.
+            // A true result means equal: the same length and the same values at every index, or
+            // both missing. A length difference or only one missing returns false.
             if (arrBase == null && arrCmp == null)
-                return false;
-            else if (arrBase != null && arrCmp.Length != arrBase.Length)
+                return true;
+            else if (arrBase == null || arrCmp == null || arrCmp.Length != arrBase.Length)
                 return false;
 
             for (int intindex = 0; intindex < arrCmp.Length; intindex++)
@@ -509,9 +509,9 @@ namespace LLTHART
             // Fills the next statusInfo slot and advances intCount. The array must have room at
             // intCount.
             if (bIdentify)
-                statusInfo[intCount].description = "values mismatch for 'svdObject' in 'Identify'";
+                statusInfo[intCount].description = "values mismatch for '" + svdObject + "' in 'Identify'";
             else
-                statusInfo[intCount].description = "values mismatch for 'svdObject' in 'Parameterize'";
+                statusInfo[intCount].description = "values mismatch for '" + svdObject + "' in 'Parameterize'";
 
             statusInfo[intCount].name = svdObject;
             statusInfo[intCount].index = intCount;
@@ -862,28 +862,28 @@ namespace LLTHART
 
 
 
-            if (null == dtgItems.Register(DataTypeId.T_INTEGER,
+            if (null == dtgItems.Register(DataTypeId.T_FLOAT,
                     "Mapper_PV_UpperRange", false, DTGSVItemType.dtgCmdOnlyParameter))
             {
                 DebugTrace.LogError(ComponentName, "Failed to Register Mapper_PV_UpperRange");
                 bStatus = false;
             }
 
-            if (null == dtgItems.Register(DataTypeId.T_INTEGER,
+            if (null == dtgItems.Register(DataTypeId.T_FLOAT,
                         "Mapper_PV_LowerRange", false, DTGSVItemType.dtgCmdOnlyParameter))
             {
                 DebugTrace.LogError(ComponentName, "Failed to Register Mapper_PV_LowerRange");
                 bStatus = false;
             }
 
-            if (null == dtgItems.Register(DataTypeId.T_INTEGER,
+            if (null == dtgItems.Register(DataTypeId.T_FLOAT,
                     "Mapper_LIN_UpperRange", false, DTGSVItemType.dtgCmdOnlyParameter))
             {
                 DebugTrace.LogError(ComponentName, "Failed to Register Mapper_LIN_UpperRange");
                 bStatus = false;
             }
 
-            if (null == dtgItems.Register(DataTypeId.T_INTEGER,
+            if (null == dtgItems.Register(DataTypeId.T_FLOAT,
                     "Mapper_LIN_LowerRange", false, DTGSVItemType.dtgCmdOnlyParameter))
             {
                 DebugTrace.LogError(ComponentName, "Failed to Register Mapper_LIN_LowerRange");

@@ -87,8 +87,7 @@ namespace LLTHART
 
                 switch (e.SeqState)
                 {
-                    // Ready is answered with Run here, and the common Run call below fires as
-                    // well, so the sequence receives Run twice on Ready.
+                    // Ready is answered with Run here, so the common Run call below skips it.
                     case Sequence.Ready:
                         _objParameterizeDownload.DOAction(Sequence.Run);
                         break;
@@ -111,9 +110,9 @@ namespace LLTHART
                         break;
                 }
 
-                // Every state except Complete advances the sequence, including states the switch
-                // ignores.
-                if (e.SeqState != Sequence.Complete)
+                // Every state except Complete and Ready advances the sequence, including states
+                // the switch ignores.
+                if (e.SeqState != Sequence.Complete && e.SeqState != Sequence.Ready)
                     _objParameterizeDownload.DOAction(Sequence.Run);
             }
             catch (Exception ex)
