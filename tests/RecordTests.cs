@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Windows.Forms;
 using DRAVEVIO.DTM500.Library;
 using LLTHART;
@@ -51,11 +52,11 @@ namespace Tests
         [Fact]
         public void ABusyDeviceIsAskedAgainThreeTimesThenGivenUp()
         {
-            ScriptedDevice device = new ScriptedDevice(32, 32, 32, 32);
+            ScriptedDevice device = new ScriptedDevice(32, 32, 32, 0, 32, 32, 32, 32);
             using (Dtm dtm = new Dtm(device: device))
             {
-                dtm.Always.StartSequence("Seq_Write_Lin_State", false);
-                Assert.Equal(new[] { 131, 131, 131, 131 }, device.Commands);
+                dtm.Always.StartSequence("SeqReadPVParameters", false);
+                Assert.Equal(new[] { 3, 3, 3, 3, 181, 181, 181, 181 }, device.Commands);
                 Assert.Empty(dtm.Dialogs);
             }
         }
@@ -63,11 +64,12 @@ namespace Tests
         [Fact]
         public void AccessRestrictedAbortsAndAnInvalidPasswordSaysSo()
         {
-            using (Dtm dtm = new Dtm(device: new ScriptedDevice(16, 2)))
+            using (Dtm dtm = new Dtm(device: new ScriptedDevice(16, 16, 2)))
             {
                 List<AbortSeqEventArgs> aborts = new List<AbortSeqEventArgs>();
                 dtm.Always.OnAbortSequence += (s, e) => aborts.Add(e);
-                dtm.Answers.Enqueue(DialogResult.Ignore);
+                dtm.Answers.Enqueue(DialogResult.Abort);
+                dtm.Answers.Enqueue(DialogResult.Retry);
                 dtm.Answers.Enqueue(DialogResult.Ignore);
                 dtm.Always.StartSequence("Seq_Write_Service_Lvl", false);
                 Assert.Contains("Access Restricted Please login as Service", dtm.Dialogs[0]);
@@ -75,9 +77,11 @@ namespace Tests
                 Assert.Equal("Seq_Write_Service_Lvl", aborts[0].SequenceName);
                 Assert.Equal(16, aborts[0].ResponseCode);
 
+                // Retry does not run the record of the cancelled sequence again.
+                dtm.Always.StartSequence("Seq_Write_Service_Lvl", false);
                 dtm.Always.StartSequence("Seq_Log_In_Access_Lvl", false);
-                Assert.Contains("Invalid Password", dtm.Dialogs[1]);
-                Assert.Equal(2, aborts.Count);
+                Assert.Contains("Invalid Password", dtm.Dialogs[2]);
+                Assert.Equal(4, aborts.Count);
             }
         }
 
@@ -122,6 +126,12 @@ namespace Tests
                 Assert.Equal("Command Not Implemented", dtm.Always.ResCodeReader.GetDescription(48, 64));
                 Assert.Equal(string.Empty, dtm.Always.ResCodeReader.GetDescription(48, 99));
                 Assert.Equal(string.Empty, dtm.Always.ResCodeReader.GetDescription(9999, 7));
+
+                File.WriteAllText(Path.Combine(dtm.Folder, "ResponseCode.xml"), "<ResponseCodes><ResponseCode command=\"1\"><Code value=\"32\" Description=\"RESP_BUSY\"/></ResponseCode><ResponseCode command=\"2\"/><ResponseCode command=\"3\"><Code value=\"7\" Description=\"RESP_WRITE_PROTECTED\"/></ResponseCode></ResponseCodes>");
+                ResponseCodesReader reader = new ResponseCodesReader(dtm.Folder + "\\LLTHART.dll", dtm.View);
+                Assert.Equal("Device Busy", reader.GetDescription(1, 32));
+                Assert.Equal(string.Empty, reader.GetDescription(2, 32));
+                Assert.Equal("In Write Protect Mode", reader.GetDescription(3, 7));
             }
         }
     }

@@ -41,15 +41,15 @@ namespace Tests
         }
 
         [Fact]
-        public void CancelCompletesARequestThatCouldNotStart()
+        public void ADisconnectedDownloadFailsAtOnceAndCancelCompletes()
         {
             using (Dtm dtm = new Dtm(connect: false))
             {
                 List<bool> completions = new List<bool>();
                 dtm.View.Do(OnlineParameterizeRequest.Download, completions.Add, null);
-                Assert.Empty(completions);
+                Assert.Equal(new[] { false }, completions);
                 dtm.View.Do(OnlineParameterizeRequest.Cancel, completions.Add, null);
-                Assert.Equal(new[] { true }, completions);
+                Assert.Equal(new[] { false, true }, completions);
             }
         }
 
@@ -64,6 +64,8 @@ namespace Tests
             using (Dtm dtm = new Dtm())
             {
                 List<string> raised = Listen(dtm.Always);
+                dtm.Set("&&private&&Connect", "0");
+                dtm.Set("&&private&&Connect", "1");
                 dtm.Device["Current_Out_actualOutputValue"] = "12.5";
                 Assert.Equal(GeneralCodes.DTG_SUCCESS, dtm.Always.StartSequence(sequence, false));
                 Assert.Equal(events, string.Join(" ", raised));
@@ -121,7 +123,7 @@ namespace Tests
         }
 
         [Fact]
-        public void StartingIsRefusedWhileDisconnectedOrImporting()
+        public void StartingIsRefusedWhileDisconnectedOrImportingOrForAnUnknownSequence()
         {
             using (Dtm dtm = new Dtm(connect: false))
             {
@@ -129,6 +131,7 @@ namespace Tests
                 Assert.Equal(GeneralCodes.DTG_ERROR, dtm.Always.StartSequenceUsingQueue("Upload"));
                 Assert.Empty(dtm.Frame);
                 dtm.Set("&&private&&Connect", "1");
+                Assert.Equal(GeneralCodes.DTG_ERROR, dtm.Always.StartSequence("Unknown", false));
                 dtm.Set("&&private&&ImportActive", "1");
                 Assert.Equal(GeneralCodes.DTG_ERROR, dtm.Always.StartSequence("Upload", false));
             }
