@@ -68,6 +68,12 @@ namespace Tests
                 Find<DTGCheckBox>(observe)[3].Checked = false;
                 Assert.Equal(2, Charts().Count);
                 Assert.Equal("0", dtm.Get("Observe_Enable_4"));
+
+                // Two parameters whose keys share the part before the first '_' keep a chart each.
+                Observe twoDtm = new Observe();
+                twoDtm.Init(dtm.Manager, dtm.View, new[] { Row("DTM_Level", 1), Row("DTM_Volume", 2) });
+                ((IRegUnregister)twoDtm).Register(dtm.Manager, dtm.View);
+                Assert.Equal(2, Charts().Count);
             }
         }
 
@@ -158,6 +164,11 @@ namespace Tests
         {
             dtm.Set("Observe_Enable_" + row, "1");
             dtm.Set("Observe_GraphType_" + row, graphType.ToString());
+        }
+
+        private static ObserveObject_struct Row(string name, int row)
+        {
+            return new ObserveObject_struct { DisplaySVDObject = name, ValueSVDObject = "LVLMeasurement_Level_Obj_value", EnableSVDObject = "Observe_Enable_" + row, GraphTypeSVDObject = "Observe_GraphType_" + row };
         }
 
         private static List<Control> Charts()

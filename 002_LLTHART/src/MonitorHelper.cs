@@ -323,10 +323,10 @@ namespace LLTHART
         {
             foreach (string strKey in MethodHelper.ObjDictObservePanelLayoutVisibility.Keys)
             {
-                // Only the part before the first '_' is compared, so any chart of the same
-                // parameter is found whatever graph type it has.
-                string[] strTemp = strKey.Split('_');
-                if (strPresentKey.Contains(strTemp[0]))
+                // The graph type after the last '_' is left out of both keys, so any chart of the
+                // same parameter is found whatever graph type it has.
+                string strTemp = strKey.Remove(strKey.LastIndexOf('_'));
+                if (strPresentKey.Remove(strPresentKey.LastIndexOf('_')) == strTemp)
                 {
                     RemoveControlFromPanel(strKey);
                     // Only one entry is removed. The loop must stop here, because changing the
