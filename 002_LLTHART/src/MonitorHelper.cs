@@ -234,7 +234,8 @@ namespace LLTHART
                 // with BeginInvoke and runs later, after this method returns.
                 if (_pnlMonitor.InvokeRequired)
                 {
-                    MethodInvoker meth = () => { _pnlMonitor.Controls.Add(MethodHelper.ObjDigital); };
+                    DTGDigital objDigital = MethodHelper.ObjDigital;
+                    MethodInvoker meth = () => { _pnlMonitor.Controls.Add(objDigital); };
                     _pnlMonitor.BeginInvoke(meth);
                 }
                 else
@@ -452,7 +453,8 @@ namespace LLTHART
                     MethodHelper.ObjAnalog.Location = new System.Drawing.Point(MethodHelper.IntXDimension, MethodHelper.IntYDimension);
                     if (_pnlMonitor.InvokeRequired)
                     {
-                        MethodInvoker meth = () => { _pnlMonitor.Controls.Add(MethodHelper.ObjAnalog); };
+                        DTGAnalog objAnalog = MethodHelper.ObjAnalog;
+                        MethodInvoker meth = () => { _pnlMonitor.Controls.Add(objAnalog); };
                         _pnlMonitor.BeginInvoke(meth);
                     }
                     else
@@ -544,7 +546,8 @@ namespace LLTHART
                 MethodHelper.Graph.Location = new System.Drawing.Point(MethodHelper.IntXDimension, MethodHelper.IntYDimension);
                 if (_pnlMonitor.InvokeRequired)
                 {
-                    MethodInvoker meth = () => { _pnlMonitor.Controls.Add(MethodHelper.Graph); };
+                    DTGBarGraph objGraph = MethodHelper.Graph;
+                    MethodInvoker meth = () => { _pnlMonitor.Controls.Add(objGraph); };
                     _pnlMonitor.BeginInvoke(meth);
                 }
                 else
