@@ -416,7 +416,7 @@ namespace LLTHART
             if (objDtg.GetComboValue == 4)
             {
                 //there is no need to Refresh the View if the checkbox is unchecked.
-                if (objDtg.IsChecked)
+                if (!objDtg.IsChecked)
                     return;
             }
 
