@@ -449,9 +449,12 @@ namespace LLTHART
         private void ReInitialize()
         {
             // Redraws are ignored until Register has drawn the first graph. A new helper is
-            // created on every call, and only the latest one is unregistered later.
+            // created on every call and the one before it is disposed; the latest one unregisters
+            // the charts later.
             if (_blnLoaded)
             {
+                if (_objHelperReInit != null)
+                    _objHelperReInit.Dispose();
                 _objHelperReInit = new MonitorHelper(pnlMonitorControls, pnlParamSelect, _objResource, _objAppletItemManager, _objResource);
                 _objHelperReInit.SetStatusType(_intStatusType);
                 _objHelperReInit.DrawGraph();
