@@ -171,10 +171,13 @@ namespace Tests
             }
         }
 
+        /// <summary>
+        /// Printed twice from one document, as a preview and then a print.
+        /// </summary>
         [Theory]
         [InlineData(24, 1)]
         [InlineData(25, 2)]
-        public void ThePrintHasAHeaderRowAndTwentyFiveRowsAPage(int rows, int pages)
+        public void EachPrintHasAHeaderRowAndTwentyFiveRowsAPage(int rows, int pages)
         {
             DataGridView grid = new DataGridView { AllowUserToAddRows = false };
             grid.Columns.Add("X", "Input Value");
@@ -184,8 +187,11 @@ namespace Tests
             PrintDocument document = new global::BralaNor.PrintGridDocument(grid);
             PreviewPrintController preview = new PreviewPrintController();
             document.PrintController = preview;
-            document.Print();
-            Assert.Equal(pages, preview.GetPreviewPageInfo().Length);
+            for (int job = 0; job < 2; job++)
+            {
+                document.Print();
+                Assert.Equal(pages, preview.GetPreviewPageInfo().Length);
+            }
         }
 
         private static UserCurve Open(Dtm dtm)

@@ -41,6 +41,9 @@ namespace BralaNor
             // Created on the first print job only and reused by later jobs of this document.
             if (_fntDataGridPrint == null)
                 _fntDataGridPrint = new Font("Microsoft Sans Serif", 12);
+            // Each job, e.g. a print after a preview, starts again at the first page and row.
+            _intCurrPage = _intCurrRow = _intRowsPrinted = 0;
+            _blnInitialized = false;
         }
 
         protected override void OnPrintPage(System.Drawing.Printing.PrintPageEventArgs e)
