@@ -172,12 +172,14 @@ namespace Tests
         }
 
         /// <summary>
-        /// Printed twice from one document, as a preview and then a print.
+        /// Printed twice from one document, as a preview and then a print; a first page of 0 prints
+        /// all pages.
         /// </summary>
         [Theory]
-        [InlineData(24, 1)]
-        [InlineData(25, 2)]
-        public void EachPrintHasAHeaderRowAndTwentyFiveRowsAPage(int rows, int pages)
+        [InlineData(24, 0, 0, 1)]
+        [InlineData(25, 0, 0, 2)]
+        [InlineData(60, 2, 3, 2)]
+        public void EachPrintHasAHeaderRowAndTwentyFiveRowsAPageInItsRange(int rows, int fromPage, int toPage, int pages)
         {
             DataGridView grid = new DataGridView { AllowUserToAddRows = false };
             grid.Columns.Add("X", "Input Value");
@@ -185,6 +187,12 @@ namespace Tests
             for (int row = 0; row < rows; row++)
                 grid.Rows.Add(row.ToString(), (row * 2).ToString());
             PrintDocument document = new global::BralaNor.PrintGridDocument(grid);
+            if (fromPage > 0)
+            {
+                document.PrinterSettings.PrintRange = PrintRange.SomePages;
+                document.PrinterSettings.FromPage = fromPage;
+                document.PrinterSettings.ToPage = toPage;
+            }
             PreviewPrintController preview = new PreviewPrintController();
             document.PrintController = preview;
             for (int job = 0; job < 2; job++)

@@ -55,9 +55,8 @@ namespace BralaNor
                 int y = e.MarginBounds.Top;
                 if (!_blnInitialized)
                 {
-                    // Only used to skip pages for a page range. Example: a margin height of 900
-                    // over a font height of 18.4 truncates to 48 lines.
-                    _intLinesPerPage = (int)(e.MarginBounds.Height / _fntDataGridPrint.GetHeight(e.Graphics));
+                    // Only used to skip pages for a page range: a page holds LinesToprint + 1 rows.
+                    _intLinesPerPage = DRAVEVIO.DTM500.Library.Constants.LinesToprint + 1;
                     _arrintColBounds = new int[_intColumns];
                     for (int i = 0; i < _intColumns; i++)
                     {
