@@ -179,6 +179,7 @@ namespace Tests
         [InlineData(24, 0, 0, 1)]
         [InlineData(25, 0, 0, 2)]
         [InlineData(60, 2, 3, 2)]
+        [InlineData(60, 1, 1, 1)]
         public void EachPrintHasAHeaderRowAndTwentyFiveRowsAPageInItsRange(int rows, int fromPage, int toPage, int pages)
         {
             DataGridView grid = new DataGridView { AllowUserToAddRows = false };

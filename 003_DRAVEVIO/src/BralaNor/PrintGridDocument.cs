@@ -151,7 +151,7 @@ namespace BralaNor
                     {
                         _intRowsPrinted = 0;
                         _intCurrRow = i + 1;
-                        e.HasMorePages = true;
+                        e.HasMorePages = PrinterSettings.PrintRange != System.Drawing.Printing.PrintRange.SomePages || _intCurrPage < PrinterSettings.ToPage;
                         return;
                     }
                 }
