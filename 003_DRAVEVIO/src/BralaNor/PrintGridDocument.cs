@@ -139,6 +139,7 @@ namespace BralaNor
                         x = x + _arrintColBounds[k];
                         x = x - 120;
                     }
+                    pfBold.Dispose();
                     x = e.MarginBounds.Left;
                     // Same step as the row box height, so boxes stack with no gap.
                     y = y + (int)_fntDataGridPrint.GetHeight(e.Graphics) + 20;
