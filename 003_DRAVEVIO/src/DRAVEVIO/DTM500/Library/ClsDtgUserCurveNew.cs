@@ -207,6 +207,9 @@ namespace DRAVEVIO.DTM500.Library
                 {
                     for (int index = _arrintItemHandle.GetLowerBound(0); index <= _arrintItemHandle.GetUpperBound(0); index++)
                     {
+                        // Rows after a failed or skipped registration have no handles.
+                        if (_arrintItemHandle[index] == null)
+                            break;
                         generalCodes = (GeneralCodes)ObjAppletManager.fncUnRegisterViewAtAppletItem(_intViewHandle, _arrintItemHandle[index][0], false);
                         generalCodes = (GeneralCodes)ObjAppletManager.fncUnRegisterViewAtAppletItem(_intViewHandle, _arrintItemHandle[index][1], false);
                         generalCodes = (GeneralCodes)ObjAppletManager.fncUnRegisterViewAtAppletItem(_intViewHandle, _arrintItemHandle[index][2], false);
