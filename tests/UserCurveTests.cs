@@ -43,6 +43,9 @@ namespace Tests
                     UserCurve curve = Open(dtm);
                     Assert.Equal(1031, curve.ObjCurrentCultureInfo.LCID);
                     Assert.Equal("2,5", Column(curve, 0)[1]);
+                    new ClsDtgUserCurveNew { ObjUserCurve = curve, ObjAppletManager = dtm.Manager }.UpdateAppletItem(1, 2.25, 20.5);
+                    Assert.Equal("2,25", dtm.Get("Linearizationpoint_InputValue_01"));
+                    Assert.Equal("20,5", dtm.Get("Linearizationpoint_OutputValue_01"));
                 }
             }
             finally

@@ -836,12 +836,11 @@ namespace DRAVEVIO.DTM500.Library
             ObjUserCurve.BlnReadInProgress = false;
             //Update X point
             ObjAppletManager.GetItemHandle(ObjUserCurve.StrObjectNameX + "_" + index.ToString().PadLeft(2, '0'), out itemHandle);
-            // The values are written with ToString() and without invariant conversion, unlike
-            // SetItemValueX.
-            ObjAppletManager.fncPutValueAsString(itemHandle, xvalue.ToString());
+            // The values are written as invariant text, as fncPutValueAsString expects.
+            ObjAppletManager.fncPutValueAsString(itemHandle, Convert.ToString(xvalue, CultureInfo.InvariantCulture));
             //Update Y point
             ObjAppletManager.GetItemHandle(ObjUserCurve.StrObjectNameY + "_" + index.ToString().PadLeft(2, '0'), out itemHandle);
-            ObjAppletManager.fncPutValueAsString(itemHandle, yvalue.ToString());
+            ObjAppletManager.fncPutValueAsString(itemHandle, Convert.ToString(yvalue, CultureInfo.InvariantCulture));
             
             
         }
