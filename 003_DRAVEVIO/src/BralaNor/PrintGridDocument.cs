@@ -6,7 +6,7 @@ namespace BralaNor
 {
     /// <summary>
     /// Prints the grid as a boxed table. The first printed row holds the column headers, and each
-    /// later printed row i shows grid row i - 1.
+    /// later printed row i shows grid row i - 1, up to the last row but the one for new entries.
     /// </summary>
     public class PrintGridDocument : System.Drawing.Printing.PrintDocument
     {
@@ -31,7 +31,7 @@ namespace BralaNor
             if (_dgvDataGrid != null)
             {
                 _intColumns = _dgvDataGrid.ColumnCount;
-                _intRows = _dgvDataGrid.RowCount;
+                _intRows = _dgvDataGrid.RowCount + (_dgvDataGrid.AllowUserToAddRows ? 0 : 1);
             }
         }
 
@@ -64,7 +64,7 @@ namespace BralaNor
                         // It is then capped at an equal share of the margin width and raised back
                         // to the name width, so the name always fits.
                         _arrintColBounds[i] = (int)e.Graphics.MeasureString(_dgvDataGrid.Columns[i].Name, _fntDataGridPrint).Width;
-                        for (int j = 0; j < _intRows; j++)
+                        for (int j = 0; j < _dgvDataGrid.RowCount; j++)
                         {
                             if (e.Graphics.MeasureString(_dgvDataGrid[i, j].ToString(), _fntDataGridPrint).Width > _arrintColBounds[i])
                                 _arrintColBounds[i] = (int)e.Graphics.MeasureString(_dgvDataGrid[i, j].ToString(),
@@ -152,7 +152,7 @@ namespace BralaNor
                     {
                         _intRowsPrinted = 0;
                         _intCurrRow = i + 1;
-                        e.HasMorePages = PrinterSettings.PrintRange != System.Drawing.Printing.PrintRange.SomePages || _intCurrPage < PrinterSettings.ToPage;
+                        e.HasMorePages = i + 1 < _intRows && (PrinterSettings.PrintRange != System.Drawing.Printing.PrintRange.SomePages || _intCurrPage < PrinterSettings.ToPage);
                         return;
                     }
                 }
