@@ -201,7 +201,7 @@ namespace LLTHART
         /// </summary>
         public void CallFDTItemListChanged()
         {
-            if ((object)_objFdtManagerCallback != null)
+            if (_objFdtManagerCallback != null)
             {
                 if (_blnFdtItemListCall)
                 {
@@ -232,12 +232,12 @@ namespace LLTHART
         {
             try
             {
-                if ((object)_dtgItems != null)
+                if (_dtgItems != null)
                 {
                     // The handle is kept in a field, so later cases read the item that triggered
                     // this call.
                     objSvItem = _dtgItems.GetItemByHandle(lAppletItemHandle);
-                    if ((object)objSvItem != null)
+                    if (objSvItem != null)
                     {
                         //update applet Item
                         object objValue = null;
@@ -393,7 +393,7 @@ namespace LLTHART
                             // a connection menu exists. Later activations keep their handlers.
                             case "&&Menu_State&&Connect":
                                 double connect_flag = Convert.ToDouble(_dtgItems.GetItemCurrentValue("&&Menu_State&&Connect"), _objCurrentCulture);
-                                if (((int)connect_flag & (int)MenuStatusMasks.IsActive) != 0 && (object)_objParameterizeDownload == null)
+                                if (((int)connect_flag & (int)MenuStatusMasks.IsActive) != 0 && _objParameterizeDownload == null)
                                 {
                                     RegisterSequences();
                                 }
@@ -502,7 +502,7 @@ namespace LLTHART
                                         {
                                             int mapper_assignment = GetUIntObjectValue("Mapper_PV_Assignment", false);
                                             if (mapper_assignment == 2 || mapper_assignment == 0)
-                                                _dtgItems.PutItemValue("Mapper_PV_Unit", (Int32)_intLevelUnitCode);
+                                                _dtgItems.PutItemValue("Mapper_PV_Unit", _intLevelUnitCode);
                                         }
                                     }
                                     break;
@@ -553,11 +553,11 @@ namespace LLTHART
                                         case DTGSVItemType.enmSequence:
                                             {
                                                 DTGSequence tmpSeq = _objSequenceManager.GetSequenceByIdentifier(objSvItem.ItemName);
-                                                if ((object)tmpSeq != null)
+                                                if (tmpSeq != null)
                                                 {
                                                     Helper.CurrentSequenceName = tmpSeq.Identifier;
                                                     _currentSequence = _objSequenceManager.GetSequenceByIdentifier(objSvItem.ItemName);
-                                                    if ((object)_currentSequence != null)
+                                                    if (_currentSequence != null)
                                                     {
                                                         _currentSequence.RaiseEvent(objSvItem.ItemName, objValue, lStateInfo, bShadowValue);
                                                     }
@@ -567,7 +567,7 @@ namespace LLTHART
                                         case DTGSVItemType.enmRecord:
                                             {
                                                 _currentRecord = _objRecordManager.GetRecordByIdentifier(objSvItem.ItemName);
-                                                if ((object)_currentRecord != null)
+                                                if (_currentRecord != null)
                                                 {
                                                     Helper.CurrentRecordName = _currentRecord.Identifier;
                                                     _currentRecord.RaiseEvent(objSvItem.ItemName, objValue, lStateInfo, bShadowValue);
@@ -595,7 +595,7 @@ namespace LLTHART
                             {
                                 if ((lStateInfo & 16) <= 0)
                                 {
-                                    if ((object)_objFdtManagerCallback != null)
+                                    if (_objFdtManagerCallback != null)
                                     {
                                             _objFdtManagerCallback.OnItemListChanged(enumType);
                                     }
@@ -1179,7 +1179,7 @@ namespace LLTHART
                 _dtgItems = new DTGSVItems(clsAppletItemManager, lViewHandle);
 
                 objDlg = Dlg.GetInstance;
-                if ((object)_dtgItems == null)
+                if (_dtgItems == null)
                 {
                     DebugTrace.LogError(ComponentName, "Failed to retrieve any items using DTGSVItems ");
                     DebugTrace.LogError("toma record start alwaysview", "!");
@@ -1491,14 +1491,14 @@ namespace LLTHART
         {
             DTGSVItem objSVD = null;
             objSVD = _dtgItems.GetItemByName(svdObject);
-            if ((object)objSVD == null)
+            if (objSVD == null)
                 objSVD = _dtgItems.Register(enmDataTypeId, svdObject, shadow, groupName, DTGSVItemType.NonEasySetup);
             else
                 // if found do shadow check
                 if (objSVD.Shadow != shadow)
                     objSVD = _dtgItems.Register(enmDataTypeId, svdObject, shadow, groupName, DTGSVItemType.NonEasySetup);
 
-            if ((object)objSVD != null)
+            if (objSVD != null)
             {
                 string objSVDValue = string.Empty;
                 if (enmDataTypeId == DataTypeId.dtString)
@@ -1540,13 +1540,13 @@ namespace LLTHART
 
             // Need to Register if handle is null
             objIdentify = _dtgItems.GetItemByName(svdObject);
-            if ((object)objIdentify == null)
+            if (objIdentify == null)
             {
                 objIdentify = _dtgItems.Register(enmDataTypeId, svdObject, false, DTGSVItemType.NonEasySetup);
                 bRegistered = true;
             }
 
-            if ((object)objIdentify == null)
+            if (objIdentify == null)
             {
                 bStatus = false;
             }
@@ -1801,9 +1801,9 @@ namespace LLTHART
                             _blnReadActive = false;
                             _blnAdjustComplete = true;
                             _blnAdjustActive = true;
-                            if ((object)_currReadSequence == null || _currReadSequence.Identifier != Helper.CurrentSequenceName)
+                            if (_currReadSequence == null || _currReadSequence.Identifier != Helper.CurrentSequenceName)
                                 _currReadSequence = _objSequenceManager.GetSequenceByIdentifier(Helper.CurrentSequenceName);
-                            if ((object)_currReadSequence != null)
+                            if (_currReadSequence != null)
                                 _currReadSequence.Adjust();
 
                             Helper.CurrentSequenceName = string.Empty;
@@ -1813,10 +1813,10 @@ namespace LLTHART
                         {
                             _blnAdjustComplete = false;
 
-                            if ((object)_currReadSequence == null)
+                            if (_currReadSequence == null)
                                 _currReadSequence = _objSequenceManager.GetSequenceByIdentifier(Helper.CurrentSequenceName);
 
-                            if ((object)_currReadSequence == null)
+                            if (_currReadSequence == null)
                                 return;
 
                             // After a parameterize upload, the record set of the download sequence
@@ -1862,7 +1862,7 @@ namespace LLTHART
                         if (e.SeqState != Sequence.Inactive)
                         {
                             _currReadSequence = _objSequenceManager.GetSequenceByIdentifier(Helper.CurrentSequenceName);
-                            if ((object)_currReadSequence != null)
+                            if (_currReadSequence != null)
                                 _currReadSequence.DOAction(Sequence.Start);
                         }
                         break;
@@ -1877,7 +1877,7 @@ namespace LLTHART
                     "Stack Trace :" + exp.StackTrace);
                 // In the error case the sequence from the last notification is restarted, so a
                 // failure during handling does not leave a running sequence stalled.
-                if (e.SeqState != Sequence.Inactive && (object)_currentSequence != null)
+                if (e.SeqState != Sequence.Inactive && _currentSequence != null)
                     _currentSequence.DOAction(Sequence.Start);
             }
         }
@@ -1908,10 +1908,10 @@ namespace LLTHART
                             blnWriteActive = false;
                             _blnAdjustComplete = true;
                             _blnAdjustActive = true;
-                            if ((object)_currWriteSequence == null || _currWriteSequence.Identifier != Helper.CurrentSequenceName)
+                            if (_currWriteSequence == null || _currWriteSequence.Identifier != Helper.CurrentSequenceName)
                                 _currWriteSequence = _objSequenceManager.GetSequenceByIdentifier(Helper.CurrentSequenceName);
 
-                            if ((object)_currWriteSequence != null)
+                            if (_currWriteSequence != null)
                                 _currWriteSequence.Adjust(); ;
                             Helper.CurrentSequenceName = string.Empty;
 
@@ -1976,7 +1976,7 @@ namespace LLTHART
                         if (e.SeqState != Sequence.Inactive)
                         {
                             _currWriteSequence = _objSequenceManager.GetSequenceByIdentifier(Helper.CurrentSequenceName);
-                            if ((object)_currWriteSequence != null)
+                            if (_currWriteSequence != null)
                                 _currWriteSequence.DOAction(Sequence.Start);
                         }
                         break;
@@ -1990,7 +1990,7 @@ namespace LLTHART
                 if (e.SeqState != Sequence.Inactive)
                 {
                     _currWriteSequence = _objSequenceManager.GetSequenceByIdentifier(Helper.CurrentSequenceName);
-                    if ((object)_currWriteSequence != null)
+                    if (_currWriteSequence != null)
                         _currWriteSequence.DOAction(Sequence.Start);
                 }
 
@@ -2066,7 +2066,7 @@ namespace LLTHART
                 statusInfo = new StatusInformation[12];
                 int iArrayIndextoStatusInfo = 0;
 
-                if ((object)_dtgItems == null)
+                if (_dtgItems == null)
                 {
                     status = DatasetComparisonStatusFlag.DatasetIdentical;
                     DebugTrace.LogError(ComponentName, "dtgItems is null in IDTMStartAlwaysCallback.CompareOnlineDiagnosisDataset");
@@ -2123,7 +2123,7 @@ namespace LLTHART
         {
             try
             {
-                if ((object)_dtgItems == null)
+                if (_dtgItems == null)
                 {
                     DebugTrace.LogError(ComponentName, "dtgItems is null in IDTMStartAlwaysCallback.FetchDatasetforDiagnosisComparison");
                     return true;
@@ -2203,7 +2203,7 @@ namespace LLTHART
 
             try
             {
-                if ((object)_dtgItems == null)
+                if (_dtgItems == null)
                 {
                     DebugTrace.LogError(ComponentName, "dtgItems is null in IDTMStartAlwaysCallback.FetchDatasetforDiagnosisComparison");
                     return true;
@@ -2258,7 +2258,7 @@ namespace LLTHART
         {
             try
             {
-                if ((object)_dtgItems == null)
+                if (_dtgItems == null)
                 {
                     DebugTrace.LogError(ComponentName, "dtgItems is null in IDTMStartAlwaysCallback.FetchDatasetforSingleDataAccess");
                     return true;
@@ -2337,7 +2337,7 @@ namespace LLTHART
         /// </summary>
         bool IDTMStartAlwaysCallback.GetOnlineDeviceStatus(ref DeviceStatusFlag Status, ref StatusInformation[] StatusInfo)
         {
-            if ((object)_dtgItems == null)
+            if (_dtgItems == null)
             {
                 DebugTrace.LogError(ComponentName, "dtgItems is null in IDTMStartAlwaysCallback.GetOnlineDeviceStatus");
                 return false;
@@ -2415,7 +2415,7 @@ namespace LLTHART
         {
             try
             {
-                if ((object)_dtgItems == null)
+                if (_dtgItems == null)
                 {
                     DebugTrace.LogError(ComponentName, "dtgItems is null in IDTMStartAlwaysCallback.VerifyDataset");
                     return true;
@@ -2426,12 +2426,12 @@ namespace LLTHART
                 double updValue;
                 bool isRegistered = false;
                 DTGSVItem objSvItem = _dtgItems.GetItemByName("numberRespPream");
-                if ((object)objSvItem == null)
+                if (objSvItem == null)
                 {
                     objSvItem = _dtgItems.Register(DataTypeId.dtEnum, "numberRespPream", false, DTGSVItemType.NonEasySetup);
                     isRegistered = true;
                 }
-                if ((object)objSvItem != null)
+                if (objSvItem != null)
                 {
                     updValue =
                         Convert.ToDouble(
@@ -2450,12 +2450,12 @@ namespace LLTHART
                 #region FixedCurrent Validation
                 isRegistered = false;
                 objSvItem = _dtgItems.GetItemByName("Current_Out_fixedOutputValue");
-                if ((object)objSvItem == null)
+                if (objSvItem == null)
                 {
                     objSvItem = _dtgItems.Register(DataTypeId.dtFloat, "Current_Out_fixedOutputValue", false, DTGSVItemType.NonEasySetup);
                     isRegistered = true;
                 }
-                if ((object)objSvItem != null)
+                if (objSvItem != null)
                 {
                     updValue =
                         Convert.ToDouble(
@@ -2504,7 +2504,7 @@ namespace LLTHART
         /// </summary>
         bool IDTMStartAlwaysCallback.VerifyDatasetandUpdateforSingleDataAccess(ref DatasetItem[] Dataset, ref StatusInformation[] StatusInfo, SingleDataAccessType Type)
         {
-            if ((object)_dtgItems == null)
+            if (_dtgItems == null)
             {
                 DebugTrace.LogError(ComponentName, "dtgItems is null in IDTMStartAlwaysCallback.VerifyDatasetandUpdateforSingleDataAccess");
                 return true;
@@ -2565,14 +2565,14 @@ namespace LLTHART
         #region IResource
         private object LoadResIcon(string resourceId)
         {
-            if ((object)_objResourseServer == null) return null;
+            if (_objResourseServer == null) return null;
 
             return _objResourseServer.GetIconFromFile(resourceId, "DRAVEVIO DTM LLT HART Resources");
         }
 
         private object LoadResImage(string resourceId)
         {
-            if ((object)_objResourseServer == null) return null;
+            if (_objResourseServer == null) return null;
 
             return _objResourseServer.GetImageFromFile(resourceId, "DRAVEVIO DTM LLT HART Resources");
         }
@@ -2581,7 +2581,7 @@ namespace LLTHART
         {
             string strResString = string.Empty;
 
-            if ((object)_objResourseServer == null) return strResString;
+            if (_objResourseServer == null) return strResString;
 
             strResString = _objResourseServer.GetStringFromFile(
                 resourceName, "DRAVEVIO DTM LLT HART Resources");
@@ -2715,7 +2715,7 @@ namespace LLTHART
                 }
                 if (e.SeqState != Sequence.Inactive)
                 {
-                    if ((object)_seqProAlarmUpload != null)
+                    if (_seqProAlarmUpload != null)
                         _seqProAlarmUpload.DOAction(Sequence.Start);
                 }
             }
@@ -2725,7 +2725,7 @@ namespace LLTHART
                 _objDebugger.DTGTraceMessage(ComponentName, Severity.SeverityError, "Stack Trace :" + exp.StackTrace);
                 if (e.SeqState != Sequence.Inactive)
                 {
-                    if ((object)_seqProAlarmUpload != null)
+                    if (_seqProAlarmUpload != null)
                         _seqProAlarmUpload.DOAction(Sequence.Start);
                 }
             }
@@ -2921,9 +2921,9 @@ namespace LLTHART
             {
                 DebugTrace.LogError(ComponentName, " Error in Starting Sequence");
                 SendCallBack();
-                if ((object)_currentSequence != null)
+                if (_currentSequence != null)
                     _currentSequence.DOAction(Sequence.Cancel);
-                if ((object)_currentRecord != null)
+                if (_currentRecord != null)
                     _currentRecord.DoAction(RecordState.STOP_REQUEST);
                 if (force)
                 {
@@ -3216,11 +3216,11 @@ namespace LLTHART
                     return GeneralCodes.DTG_SUCCESS;
                 case OnlineParameterizeRequest.Cancel:
                     this.SendCallBack();
-                    if ((object)_objSequenceManager != null)
+                    if (_objSequenceManager != null)
                     {
                         DTGSequence tempSeq = _objSequenceManager.GetSequenceByIdentifier(Helper.CurrentSequenceName);
                         this.blnSequenceCancelRequest = true;
-                        if ((object)tempSeq != null)
+                        if (tempSeq != null)
                             tempSeq.DOAction(Sequence.Cancel);
                     }
                     return GeneralCodes.DTG_SUCCESS;
