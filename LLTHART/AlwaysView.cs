@@ -240,7 +240,7 @@ namespace LLTHART
                     if (objSvItem != null)
                     {
                         //update applet Item
-                        object objValue = null;
+                        object objValue;
                         objValue = _dtgItems.GetItemCurrentValue(objSvItem.ItemName);
 
                         // Result codes of the PutItemValue calls below are collected here but
@@ -1203,7 +1203,7 @@ namespace LLTHART
                 bInvokemethod = MethodHelper.RegisterDtmSvdobjects(_dtgItems);
                 DebugTrace.LogError("toma end RegisterDTMSvdobjects alwaysview", "!");
 
-                ViewResult intViewResult = ViewResult.VIEW_ERROR;
+                ViewResult intViewResult;
                 // The result reflects only RegisterDtmSvdobjects. The outcome of
                 // RegisterPRIV_AppletItem is overwritten.
                 intViewResult = (bInvokemethod) ? ViewResult.VIEW_SUCCESS : ViewResult.VIEW_ERROR;
@@ -1236,8 +1236,6 @@ namespace LLTHART
         /// </summary>
         private void RegisterObjects()
         {
-            bool blnSuccess = true;
-
             if (_dtgItems.Register(DataTypeId.dtEnum, "LVLMeasurement_Level_Obj_unit", false, DTGSVItemType.NonEasySetup) == null)
             {
                 _objDebugger.DTGDebugMessage(ComponentName, Severity.SeverityError,
@@ -1260,14 +1258,12 @@ namespace LLTHART
             {
                 _objDebugger.DTGDebugMessage(ComponentName, Severity.SeverityError,
                     "Failed to Register LVLMeasurement_LinLevel_VolumeObj_unit");
-                blnSuccess = false;
             }
 
             if (_dtgItems.Register(DataTypeId.dtEnum, "DataSet_dummy_LinPoints", false, DTGSVItemType.NonEasySetup) == null)
             {
                 _objDebugger.DTGDebugMessage(ComponentName, Severity.SeverityError,
                     "Failed to Register DataSet_dummy_LinPoints");
-                blnSuccess = false;
             }
 
         }
@@ -1370,7 +1366,7 @@ namespace LLTHART
         private void CalculateLengthValuesWhenUnitChange(string affectedParameterObject, int newUnit, int oldUnit)
         {
             Single value = this.GetFloatObjectValue(affectedParameterObject, false);
-            double convertedValue = 0;
+            double convertedValue;
             convertedValue = ChangeLengthUnitValue(value, oldUnit, newUnit);
             value = (float)convertedValue;
             UpdateFloatSVDObject(affectedParameterObject, value);
@@ -1489,7 +1485,7 @@ namespace LLTHART
         /// </summary>
         private void FetchDatasetforDiagnosisComparison(DataTypeId enmDataTypeId, string svdObject, ref bool bStatus, ref DatasetItem[] Dataset, ref int intCount, bool shadow, int groupName)
         {
-            DTGSVItem objSVD = null;
+            DTGSVItem objSVD;
             objSVD = _dtgItems.GetItemByName(svdObject);
             if (objSVD == null)
                 objSVD = _dtgItems.Register(enmDataTypeId, svdObject, shadow, groupName, DTGSVItemType.NonEasySetup);
@@ -1535,7 +1531,7 @@ namespace LLTHART
             DebugTrace.LogError(ComponentName, " svdObject + +++++  bStatus" + svdObject + "   " + bStatus);
 
             string identifierValue = string.Empty;
-            DTGSVItem objIdentify = null;
+            DTGSVItem objIdentify;
             Int32[] arrStockIndication;
 
             // Need to Register if handle is null
@@ -2013,7 +2009,6 @@ namespace LLTHART
 
             System.Collections.Generic.List<string> listFromHartSpec = new System.Collections.Generic.List<string>();
 
-            listFromHartSpec = new System.Collections.Generic.List<string>();
             listFromHartSpec.Add("181_R_SLOT0");
             listFromHartSpec.Add("181_R_SLOT2");
             listFromHartSpec.Add("181_R_SLOT4");
@@ -2032,7 +2027,6 @@ namespace LLTHART
             if (sequenceInstance != null)
                 sequenceInstance.AddRecordsToSequence(sequenceName, listFromHartSpec, SequenceType.READ_ONLY);
 
-            listFromHartSpec = new System.Collections.Generic.List<string>();
             if (sequenceInstance != null)
                 sequenceInstance.GetAllRecordsOfSequence(sequenceName, out listFromHartSpec);
             #endregion
@@ -2199,8 +2193,6 @@ namespace LLTHART
         /// </summary>
         private bool func_FetchDatasetforDiagnosisComparison()
         {
-            bool blnSuccess = true;
-
             try
             {
                 if (_dtgItems == null)
@@ -2345,7 +2337,7 @@ namespace LLTHART
 
 
             DebugTrace.LogError(ComponentName, "Inside GetOnlineDeviceStatus");
-            bool blnSuccess = true;
+            bool blnSuccess;
             try
             {
                 StatusInfo = new StatusInformation[7];
@@ -2354,7 +2346,7 @@ namespace LLTHART
                 _blnStartConnectSeq = false;
 
                 #region Connect Sequence
-                ConnectState connect_flag = 0;
+                ConnectState connect_flag;
                 connect_flag = (ConnectState)Convert.ToInt16(_dtgItems.GetItemCurrentValue("&&private&&Connect"), _objCurrentCulture.NumberFormat);
                 if (connect_flag != ConnectState.Connected)
                 {
@@ -2641,7 +2633,7 @@ namespace LLTHART
         /// </summary>
         string IResource.GetTextFromResource(string resourceId)
         {
-            string strResource = "";
+            string strResource;
             strResource = _objResourseServer.GetString(resourceId);
             if (strResource == resourceId)
                 strResource = LoadResString(resourceId);
