@@ -645,9 +645,7 @@ namespace LLTHART
         /// </summary>
         private void UpdatePrintFileName()
         {
-            string PrintFileName;
-            PrintFileName = "DRAVEVIO DTM LLT HART Print.XML";
-            _dtgItems.PutItemValue("&&private&&PRINT_FILE", PrintFileName);
+            _dtgItems.PutItemValue("&&private&&PRINT_FILE", "DRAVEVIO DTM LLT HART Print.XML");
 
         }
 
@@ -1315,9 +1313,8 @@ namespace LLTHART
         /// </summary>
         ConnectState GetConnectState()
         {
-            ConnectState connectionState = (ConnectState)Convert.ToInt16(
+            return (ConnectState)Convert.ToInt16(
                                  _dtgItems.GetItemCurrentValue("&&private&&Connect"), _objCurrentCulture);
-            return connectionState;
 
         }
 
@@ -1820,7 +1817,7 @@ namespace LLTHART
                             // listeners told.
                             if (_currReadSequence.Identifier == "Parameterize_Upload")
                             {
-                                string seqName2 = UpdateReadPVParameters("Parameterize_Download");
+                                UpdateReadPVParameters("Parameterize_Download");
                                 if (OnParameterizeUploadCompleted != null)
                                     OnParameterizeUploadCompleted(this, new System.EventArgs());
                             }
@@ -1942,9 +1939,7 @@ namespace LLTHART
                             {
                                 case "Parameterize_Download":
                                 case "Seq_Write_Lin_Classification":
-                                    string seqName2;
-                                    seqName2 = UpdateReadPVParameters(LinearizationState ? "SeqReadPVandLinParameters" : "SeqReadPVParameters");
-                                    StartSequence(seqName2, true);
+                                    StartSequence(UpdateReadPVParameters(LinearizationState ? "SeqReadPVandLinParameters" : "SeqReadPVParameters"), true);
                                     break;
 
                                 case "WriteLvlUnits":
@@ -1952,9 +1947,7 @@ namespace LLTHART
                                 case "WriteOutputUnits":
                                 case "WriteInputUnits":
                                     if (DeviceSetupCommit != null) DeviceSetupCommit(this, new System.EventArgs());
-                                    string seqName4;
-                                    seqName4 = UpdateReadPVParameters(LinearizationState ? "SeqReadPVandLinParameters" : "SeqReadPVParameters");
-                                    StartSequence(seqName4, true);
+                                    StartSequence(UpdateReadPVParameters(LinearizationState ? "SeqReadPVandLinParameters" : "SeqReadPVParameters"), true);
                                     break;
                             }
 
@@ -2575,9 +2568,8 @@ namespace LLTHART
 
             if (_objResourseServer == null) return strResString;
 
-            strResString = _objResourseServer.GetStringFromFile(
+            return _objResourseServer.GetStringFromFile(
                 resourceName, "DRAVEVIO DTM LLT HART Resources");
-            return strResString;
         }
 
         private void CultureChanged(object sender, CultureArgsEventArgs e)
