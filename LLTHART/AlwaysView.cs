@@ -23,7 +23,7 @@ namespace LLTHART
         private DTGSequence _currentSequence;
         private DTGSequence _currWriteSequence = null;
         private DTGRecord _currentRecord;
-        private ItemListtype enumType;
+        private ItemListtype _enmItemListType;
         private System.Globalization.CultureInfo _objCurrentCulture = new System.Globalization.CultureInfo(1033);
         private IFDTManagerCallback _objFdtManagerCallback;
         private bool _blnFdtItemListCall;
@@ -31,11 +31,11 @@ namespace LLTHART
         private DTGRecordManager _objRecordManager;
         private DTGSequenceManager _objSequenceManager;
         private DTGSVItems _dtgItems;
-        private DTGSVItem objSvItem;
+        private DTGSVItem _objSvItem;
         private int _intMfrType;
         private int _intClassificationType;
         private int _intAccessType;
-        private float _intLevelValue;
+        private float _fltLevelValue;
         private int linClassi;
         private static bool _blnRead;
         private int _intCountrycode;
@@ -114,7 +114,7 @@ namespace LLTHART
 
         public AlwaysView()
         {
-            enumType = ItemListtype.NormalSequence;
+            _enmItemListType = ItemListtype.NormalSequence;
             _objResourseServer = new ResourceServer();
             _objResourseServer.SetCulture("en-US");
             _objCurrentCulture = new System.Globalization.CultureInfo("en-US");
@@ -205,7 +205,7 @@ namespace LLTHART
             {
                 if (_blnFdtItemListCall)
                 {
-                    _objFdtManagerCallback.OnItemListChanged(enumType);
+                    _objFdtManagerCallback.OnItemListChanged(_enmItemListType);
                     _blnFdtItemListCall = false;
                 }
             }
@@ -236,17 +236,17 @@ namespace LLTHART
                 {
                     // The handle is kept in a field, so later cases read the item that triggered
                     // this call.
-                    objSvItem = _dtgItems.GetItemByHandle(lAppletItemHandle);
-                    if (objSvItem != null)
+                    _objSvItem = _dtgItems.GetItemByHandle(lAppletItemHandle);
+                    if (_objSvItem != null)
                     {
                         //update applet Item
                         object objValue;
-                        objValue = _dtgItems.GetItemCurrentValue(objSvItem.ItemName);
+                        objValue = _dtgItems.GetItemCurrentValue(_objSvItem.ItemName);
 
                         // Result codes of the PutItemValue calls below are collected here but
                         // never acted on. A failed mirror write is silent.
                         GeneralCodes errorCode = 0;
-                        switch (objSvItem.ItemName)
+                        switch (_objSvItem.ItemName)
                         {
                             case "&&private_Fdt&&Locked":
                                 FdtLockUpdate(objValue);
@@ -350,14 +350,14 @@ namespace LLTHART
                             case "LVLMeasurement_Level_Obj_value":
                                 _levelvalue = _dtgItems.GetItemCurrentValue("LVLMeasurement_Level_Obj_value", true);
                                 errorCode = _dtgItems.PutItemValue("LVLMeasurement_Level_Obj_value_dummy", _levelvalue);
-                                _intLevelValue = (float)_levelvalue;
+                                _fltLevelValue = (float)_levelvalue;
                                 break;
                             case "LVLMeasurement_Lin_Classification":
                                 // Listeners and the print file name are updated only when the
                                 // classification really differs from the cached value, so repeated
                                 // notifications with the same value are ignored.
                                 CurrentLinClassification = Convert.ToInt32(_dtgItems.GetItemCurrentValue("LVLMeasurement_Lin_Classification", true));
-                                objSvItem.RaiseEvent(objValue, lStateInfo, bShadowValue);
+                                _objSvItem.RaiseEvent(objValue, lStateInfo, bShadowValue);
                                 if (_intClassificationType != CurrentLinClassification)
                                 {
                                     _intClassificationType = CurrentLinClassification;
@@ -548,36 +548,36 @@ namespace LLTHART
                             // is running, and the state handlers depend on them.
                             default:
                                 {
-                                    switch (objSvItem.ItemType)
+                                    switch (_objSvItem.ItemType)
                                     {
                                         case DTGSVItemType.enmSequence:
                                             {
-                                                DTGSequence tmpSeq = _objSequenceManager.GetSequenceByIdentifier(objSvItem.ItemName);
+                                                DTGSequence tmpSeq = _objSequenceManager.GetSequenceByIdentifier(_objSvItem.ItemName);
                                                 if (tmpSeq != null)
                                                 {
                                                     Helper.CurrentSequenceName = tmpSeq.Identifier;
-                                                    _currentSequence = _objSequenceManager.GetSequenceByIdentifier(objSvItem.ItemName);
+                                                    _currentSequence = _objSequenceManager.GetSequenceByIdentifier(_objSvItem.ItemName);
                                                     if (_currentSequence != null)
                                                     {
-                                                        _currentSequence.RaiseEvent(objSvItem.ItemName, objValue, lStateInfo, bShadowValue);
+                                                        _currentSequence.RaiseEvent(_objSvItem.ItemName, objValue, lStateInfo, bShadowValue);
                                                     }
                                                 }
                                                 break;
                                             }
                                         case DTGSVItemType.enmRecord:
                                             {
-                                                _currentRecord = _objRecordManager.GetRecordByIdentifier(objSvItem.ItemName);
+                                                _currentRecord = _objRecordManager.GetRecordByIdentifier(_objSvItem.ItemName);
                                                 if (_currentRecord != null)
                                                 {
                                                     Helper.CurrentRecordName = _currentRecord.Identifier;
-                                                    _currentRecord.RaiseEvent(objSvItem.ItemName, objValue, lStateInfo, bShadowValue);
+                                                    _currentRecord.RaiseEvent(_objSvItem.ItemName, objValue, lStateInfo, bShadowValue);
                                                 }
                                                 break;
                                             }
                                         case DTGSVItemType.NonEasySetup:
                                             {
-                                                Helper.CurrentObjectName = objSvItem.ItemName;
-                                                objSvItem.RaiseEvent(objValue, lStateInfo, bShadowValue);
+                                                Helper.CurrentObjectName = _objSvItem.ItemName;
+                                                _objSvItem.RaiseEvent(objValue, lStateInfo, bShadowValue);
                                                 break;
                                             }
                                     }
@@ -597,7 +597,7 @@ namespace LLTHART
                                 {
                                     if (_objFdtManagerCallback != null)
                                     {
-                                            _objFdtManagerCallback.OnItemListChanged(enumType);
+                                            _objFdtManagerCallback.OnItemListChanged(_enmItemListType);
                                     }
                                 }
                                 else
@@ -1201,10 +1201,10 @@ namespace LLTHART
                 bInvokemethod = MethodHelper.RegisterDtmSvdobjects(_dtgItems);
                 DebugTrace.LogError("toma end RegisterDTMSvdobjects alwaysview", "!");
 
-                ViewResult intViewResult;
+                ViewResult viewResult;
                 // The result reflects only RegisterDtmSvdobjects. The outcome of
                 // RegisterPRIV_AppletItem is overwritten.
-                intViewResult = (bInvokemethod) ? ViewResult.VIEW_SUCCESS : ViewResult.VIEW_ERROR;
+                viewResult = (bInvokemethod) ? ViewResult.VIEW_SUCCESS : ViewResult.VIEW_ERROR;
 
                 Helper.AlwaysView = this;
                 string sHelpfilename = objDlg.GetInstallationRoot + _dtgItems.FetchHelpFileName();
@@ -1217,7 +1217,7 @@ namespace LLTHART
 
                 DebugTrace.LogError("toma record END SETAPP alwaysview", "!");
 
-                return intViewResult;
+                return viewResult;
             }
             catch (System.NullReferenceException ex)
             {
@@ -2254,12 +2254,12 @@ namespace LLTHART
 
                 if (Type == SingleDataAccessType.ReadSeparatorParameters || Type == SingleDataAccessType.WriteSeparatorParameters)
                 {
-                    enumType = ItemListtype.OtherSequence;
+                    _enmItemListType = ItemListtype.OtherSequence;
                     bRegistered = true;
                 }
                 else if (Type == SingleDataAccessType.ReadUAL_LDLParameters || Type == SingleDataAccessType.WriteUAL_LDLParameters)
                 {
-                    enumType = ItemListtype.NormalSequence;
+                    _enmItemListType = ItemListtype.NormalSequence;
                     bRegistered = false;
                 }
                 Dataset = new DatasetItem[21];
@@ -2514,9 +2514,9 @@ namespace LLTHART
                 }
 
                 if (Type == SingleDataAccessType.ReadSeparatorParameters || Type == SingleDataAccessType.WriteSeparatorParameters)
-                    enumType = ItemListtype.OtherSequence;
+                    _enmItemListType = ItemListtype.OtherSequence;
                 else if (Type == SingleDataAccessType.ReadUAL_LDLParameters || Type == SingleDataAccessType.WriteUAL_LDLParameters)
-                    enumType = ItemListtype.NormalSequence;
+                    _enmItemListType = ItemListtype.NormalSequence;
 
                 return blnSuccess;
             }
@@ -3053,8 +3053,8 @@ namespace LLTHART
 
         float IAlwaysView.LevelValue
         {
-            get { return _intLevelValue; }
-            set { _intLevelValue = value; }
+            get { return _fltLevelValue; }
+            set { _fltLevelValue = value; }
         }
         #region "DaTaMembers"
 
