@@ -939,16 +939,16 @@ namespace LLTHART
                     switch (newDim)
                     {
                         case (int)DTMUnits.Unit45: //feet to Meter
-                            convertedResult = 0.3048 * value;
+                            convertedResult = Constants.Feettometer * value;
                             break;
                         case (int)DTMUnits.Unit47: //feet to Inch
-                            convertedResult = 12f * value;
+                            convertedResult = Constants.Feettoinch * value;
                             break;
                         case (int)DTMUnits.Unit48: //feet to cm
-                            convertedResult = 30.48 * value;
+                            convertedResult = Constants.Feettocm * value;
                             break;
                         case (int)DTMUnits.Unit49: //feet to mm
-                            convertedResult = 304.8 * value;
+                            convertedResult = Constants.Feettomm * value;
                             break;
                     }
                     break;
@@ -957,16 +957,16 @@ namespace LLTHART
                     switch (newDim)
                     {
                         case (int)DTMUnits.Unit44: //meter to feet
-                            convertedResult = 3.2808399 * value;
+                            convertedResult = Constants.Metertofeet * value;
                             break;
                         case (int)DTMUnits.Unit47: //meter to Inch
-                            convertedResult = 39.3700787 * value;
+                            convertedResult = Constants.Metertoinch * value;
                             break;
                         case (int)DTMUnits.Unit48: //meter to cm
-                            convertedResult = 100f * value;
+                            convertedResult = Constants.Metertocm * value;
                             break;
                         case (int)DTMUnits.Unit49: //meter to mm
-                            convertedResult = 1000 * (value);
+                            convertedResult = Constants.Metertomm * (value);
                             break;
                     }
                     break;
@@ -974,16 +974,16 @@ namespace LLTHART
                     switch (newDim)
                     {
                         case (int)DTMUnits.Unit44: //Inch to foot
-                            convertedResult = 0.0833333333 * value;
+                            convertedResult = Constants.Inchtofeet * value;
                             break;
                         case (int)DTMUnits.Unit45: //Inch to Meter
-                            convertedResult = 0.0254 * value;
+                            convertedResult = Constants.Inchtometer * value;
                             break;
                         case (int)DTMUnits.Unit48: //Inch to cm
-                            convertedResult = 2.54 * value;
+                            convertedResult = Constants.Inchtocm * value;
                             break;
                         case (int)DTMUnits.Unit49: //Inch to mm
-                            convertedResult = 25.4 * value;
+                            convertedResult = Constants.Inchtomm * value;
                             break;
                     }
                     break;
@@ -992,16 +992,16 @@ namespace LLTHART
                     switch (newDim)
                     {
                         case (int)DTMUnits.Unit44: //cm to foot
-                            convertedResult = 0.032808399 * value;
+                            convertedResult = Constants.Cmtofeet * value;
                             break;
                         case (int)DTMUnits.Unit45: //cm to Meter
-                            convertedResult = 0.01 * value;
+                            convertedResult = Constants.Cmtometer * value;
                             break;
                         case (int)DTMUnits.Unit47: //cm to Inch
-                            convertedResult = 0.393700787 * value;
+                            convertedResult = Constants.Cmtoinch * value;
                             break;
                         case (int)DTMUnits.Unit49: //cm to mm
-                            convertedResult = 10f * value;
+                            convertedResult = Constants.Cmtomm * value;
                             break;
                     }
                     break;
@@ -1010,16 +1010,16 @@ namespace LLTHART
                     switch (newDim)
                     {
                         case (int)DTMUnits.Unit44: //mm to foot
-                            convertedResult = 0.0032808399 * value;
+                            convertedResult = Constants.Mmtofeet * value;
                             break;
                         case (int)DTMUnits.Unit45: //mm to Meter
-                            convertedResult = 0.001 * value;
+                            convertedResult = Constants.Mmtometer * value;
                             break;
                         case (int)DTMUnits.Unit47: //mm to Inch
-                            convertedResult = 0.0393700787 * value;
+                            convertedResult = Constants.Mmtoinch * value;
                             break;
                         case (int)DTMUnits.Unit48: //mm to cm
-                            convertedResult = 0.1 * value;
+                            convertedResult = Constants.Mmtocm * value;
                             break;
                     }
                     break;
