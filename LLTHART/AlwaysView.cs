@@ -2267,34 +2267,34 @@ namespace LLTHART
                 bool bSuccess = true;
 
                 #region Identifard data set
-                FetchDatasetforDiagnosisComparison(DataTypeId.dtEnum, "DEVICE_ID", ref bSuccess, ref Dataset, ref intCount, bRegistered, 5);
-                FetchDatasetforDiagnosisComparison(DataTypeId.dtEnum, "Hart_univCmdRev", ref bSuccess, ref Dataset, ref intCount, bRegistered, 5);
-                FetchDatasetforDiagnosisComparison(DataTypeId.dtEnum, "Hart_transSpecRev", ref bSuccess, ref Dataset, ref intCount, bRegistered, 5);
+                FetchDatasetforDiagnosisComparison(DataTypeId.dtEnum, "DEVICE_ID", ref bSuccess, ref Dataset, ref intCount, bRegistered, Constants.SvdgroupSingledataaccess);
+                FetchDatasetforDiagnosisComparison(DataTypeId.dtEnum, "Hart_univCmdRev", ref bSuccess, ref Dataset, ref intCount, bRegistered, Constants.SvdgroupSingledataaccess);
+                FetchDatasetforDiagnosisComparison(DataTypeId.dtEnum, "Hart_transSpecRev", ref bSuccess, ref Dataset, ref intCount, bRegistered, Constants.SvdgroupSingledataaccess);
 
-                FetchDatasetforDiagnosisComparison(DataTypeId.dtEnum, "ElettronicServices_swWriteProtection", ref bSuccess, ref Dataset, ref intCount, bRegistered, 5);
-                FetchDatasetforDiagnosisComparison(DataTypeId.dtTime, "Hart_deviceInstallDate", ref bSuccess, ref Dataset, ref intCount, bRegistered, 5);
-                FetchDatasetforDiagnosisComparison(DataTypeId.dtString, "TAG", ref bSuccess, ref Dataset, ref intCount, bRegistered, 5);
-                FetchDatasetforDiagnosisComparison(DataTypeId.dtAscii, "longTag", ref bSuccess, ref Dataset, ref intCount, bRegistered, 5);
-                FetchDatasetforDiagnosisComparison(DataTypeId.dtEnum, "Hart_finalAssyNumber", ref bSuccess, ref Dataset, ref intCount, bRegistered, 5);
-                FetchDatasetforDiagnosisComparison(DataTypeId.dtString, "Hart_descriptor", ref bSuccess, ref Dataset, ref intCount, bRegistered, 5);
-                FetchDatasetforDiagnosisComparison(DataTypeId.dtString, "Hart_deviceMessage", ref bSuccess, ref Dataset, ref intCount, bRegistered, 5);
-                FetchDatasetforDiagnosisComparison(DataTypeId.dtEnum, "Hart_transducerSerialNumber", ref bSuccess, ref Dataset, ref intCount, bRegistered, 5);
+                FetchDatasetforDiagnosisComparison(DataTypeId.dtEnum, "ElettronicServices_swWriteProtection", ref bSuccess, ref Dataset, ref intCount, bRegistered, Constants.SvdgroupSingledataaccess);
+                FetchDatasetforDiagnosisComparison(DataTypeId.dtTime, "Hart_deviceInstallDate", ref bSuccess, ref Dataset, ref intCount, bRegistered, Constants.SvdgroupSingledataaccess);
+                FetchDatasetforDiagnosisComparison(DataTypeId.dtString, "TAG", ref bSuccess, ref Dataset, ref intCount, bRegistered, Constants.SvdgroupSingledataaccess);
+                FetchDatasetforDiagnosisComparison(DataTypeId.dtAscii, "longTag", ref bSuccess, ref Dataset, ref intCount, bRegistered, Constants.SvdgroupSingledataaccess);
+                FetchDatasetforDiagnosisComparison(DataTypeId.dtEnum, "Hart_finalAssyNumber", ref bSuccess, ref Dataset, ref intCount, bRegistered, Constants.SvdgroupSingledataaccess);
+                FetchDatasetforDiagnosisComparison(DataTypeId.dtString, "Hart_descriptor", ref bSuccess, ref Dataset, ref intCount, bRegistered, Constants.SvdgroupSingledataaccess);
+                FetchDatasetforDiagnosisComparison(DataTypeId.dtString, "Hart_deviceMessage", ref bSuccess, ref Dataset, ref intCount, bRegistered, Constants.SvdgroupSingledataaccess);
+                FetchDatasetforDiagnosisComparison(DataTypeId.dtEnum, "Hart_transducerSerialNumber", ref bSuccess, ref Dataset, ref intCount, bRegistered, Constants.SvdgroupSingledataaccess);
                 #endregion
 
                 #region Parameter Dataset
-                FetchDatasetforDiagnosisComparison(DataTypeId.dtEnum, "sensorUnits", ref bSuccess, ref Dataset, ref intCount, bRegistered, 5);
-                FetchDatasetforDiagnosisComparison(DataTypeId.dtFloat, "sensorLimit_loLim", ref bSuccess, ref Dataset, ref intCount, bRegistered, 5);
-                FetchDatasetforDiagnosisComparison(DataTypeId.dtFloat, "sensorLimit_hiLim", ref bSuccess, ref Dataset, ref intCount, bRegistered, 5);
-                FetchDatasetforDiagnosisComparison(DataTypeId.dtFloat, "Mapper_PV_LowerRange", ref bSuccess, ref Dataset, ref intCount, bRegistered, 5);
-                FetchDatasetforDiagnosisComparison(DataTypeId.dtFloat, "Mapper_PV_UpperRange", ref bSuccess, ref Dataset, ref intCount, bRegistered, 5);
-                FetchDatasetforDiagnosisComparison(DataTypeId.dtFloat, "minSpan", ref bSuccess, ref Dataset, ref intCount, bRegistered, 5);
-                FetchDatasetforDiagnosisComparison(DataTypeId.dtFloat, "damping", ref bSuccess, ref Dataset, ref intCount, bRegistered, 5);
-                FetchDatasetforDiagnosisComparison(DataTypeId.dtEnum, "alarmSelection", ref bSuccess, ref Dataset, ref intCount, bRegistered, 5);
+                FetchDatasetforDiagnosisComparison(DataTypeId.dtEnum, "sensorUnits", ref bSuccess, ref Dataset, ref intCount, bRegistered, Constants.SvdgroupSingledataaccess);
+                FetchDatasetforDiagnosisComparison(DataTypeId.dtFloat, "sensorLimit_loLim", ref bSuccess, ref Dataset, ref intCount, bRegistered, Constants.SvdgroupSingledataaccess);
+                FetchDatasetforDiagnosisComparison(DataTypeId.dtFloat, "sensorLimit_hiLim", ref bSuccess, ref Dataset, ref intCount, bRegistered, Constants.SvdgroupSingledataaccess);
+                FetchDatasetforDiagnosisComparison(DataTypeId.dtFloat, "Mapper_PV_LowerRange", ref bSuccess, ref Dataset, ref intCount, bRegistered, Constants.SvdgroupSingledataaccess);
+                FetchDatasetforDiagnosisComparison(DataTypeId.dtFloat, "Mapper_PV_UpperRange", ref bSuccess, ref Dataset, ref intCount, bRegistered, Constants.SvdgroupSingledataaccess);
+                FetchDatasetforDiagnosisComparison(DataTypeId.dtFloat, "minSpan", ref bSuccess, ref Dataset, ref intCount, bRegistered, Constants.SvdgroupSingledataaccess);
+                FetchDatasetforDiagnosisComparison(DataTypeId.dtFloat, "damping", ref bSuccess, ref Dataset, ref intCount, bRegistered, Constants.SvdgroupSingledataaccess);
+                FetchDatasetforDiagnosisComparison(DataTypeId.dtEnum, "alarmSelection", ref bSuccess, ref Dataset, ref intCount, bRegistered, Constants.SvdgroupSingledataaccess);
                 #endregion
 
-                FetchDatasetforDiagnosisComparison(DataTypeId.dtEnum, "primaryValueUnit", ref bSuccess, ref Dataset, ref intCount, bRegistered, 5);
+                FetchDatasetforDiagnosisComparison(DataTypeId.dtEnum, "primaryValueUnit", ref bSuccess, ref Dataset, ref intCount, bRegistered, Constants.SvdgroupSingledataaccess);
 
-                FetchDatasetforDiagnosisComparison(DataTypeId.dtFloat, "Current_Out_actualOutputValue", ref bSuccess, ref Dataset, ref intCount, bRegistered, 5);
+                FetchDatasetforDiagnosisComparison(DataTypeId.dtFloat, "Current_Out_actualOutputValue", ref bSuccess, ref Dataset, ref intCount, bRegistered, Constants.SvdgroupSingledataaccess);
 
                 return bSuccess;
             }
