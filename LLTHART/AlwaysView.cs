@@ -1995,7 +1995,7 @@ namespace LLTHART
         /// </summary>
         private string UpdateReadPVParameters(string sequenceName)
         {
-            int LinClassification = _intClassificationType;
+            int linClassification = _intClassificationType;
             ISequence sequenceInstance = ObjAppletItemManager.GetISequenceInstance;
 
             #region PV_Upver_Parameters
@@ -2024,7 +2024,7 @@ namespace LLTHART
                 sequenceInstance.GetAllRecordsOfSequence(sequenceName, out listFromHartSpec);
             #endregion
 
-            if (LinClassification == 69)
+            if (linClassification == 69)
             {
                 listFromHartSpec = new System.Collections.Generic.List<string>();
                 listFromHartSpec.Add("181_R_SLOT4");
