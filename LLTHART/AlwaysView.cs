@@ -334,11 +334,11 @@ namespace LLTHART
                                 LinearizationState = Convert.ToBoolean(objValue);
                                 if (LinearizationState)
                                 {
-                                    errorCode = _dtgItems.PutItemValue("LVLMeasurement_Lin_Classification_LvlFamily", 68);
+                                    errorCode = _dtgItems.PutItemValue("LVLMeasurement_Lin_Classification_LvlFamily", (int)LinClassification.Volume);
                                 }
                                 else
                                 {
-                                    errorCode = _dtgItems.PutItemValue("LVLMeasurement_Lin_Classification_LvlFamily", 69);
+                                    errorCode = _dtgItems.PutItemValue("LVLMeasurement_Lin_Classification_LvlFamily", (int)LinClassification.Level);
                                 }
                                 break;
                             case "ElettronicServices_feSerialNumber":
@@ -2024,7 +2024,7 @@ namespace LLTHART
                 sequenceInstance.GetAllRecordsOfSequence(sequenceName, out listFromHartSpec);
             #endregion
 
-            if (linClassification == 69)
+            if (linClassification == (int)LinClassification.Level)
             {
                 listFromHartSpec = new System.Collections.Generic.List<string>();
                 listFromHartSpec.Add("181_R_SLOT4");
