@@ -1172,10 +1172,9 @@ namespace LLTHART
 
         public static ConnectState SetConnectState(DTGSVItems dtgItems, ref Boolean blnIsConnected, CultureInfo objCurrentCulture)
         {
-            ConnectState eConnectionState = new ConnectState();
             // The stored value is read as a 16-bit integer and cast to ConnectState. Values
             // outside the enum still cast and are treated as not connected.
-            eConnectionState = (ConnectState)Convert.ToInt16(dtgItems.GetItemCurrentValue("&&private&&Connect"), objCurrentCulture.NumberFormat);
+            ConnectState eConnectionState = (ConnectState)Convert.ToInt16(dtgItems.GetItemCurrentValue("&&private&&Connect"), objCurrentCulture.NumberFormat);
 
             // Only ecsConnectOnline counts as connected; every other state sets the flag to false.
             if (eConnectionState == ConnectState.ecsConnectOnline)

@@ -264,7 +264,6 @@ namespace LLTHART
             int[] arrRespCode = currentRecord.GetRecordResponseCode();
             // The response array is read as [command, response code, third byte]. Index 2 is used
             // below, so it needs at least three entries.
-            intCommand = arrRespCode[0];
             intrespCode = arrRespCode[1];
             responseCode = intrespCode;
 
@@ -486,14 +485,9 @@ namespace LLTHART
                     rState = RecordState.Success;
                     currentRecord.DoAction(rState);
                     return string.Empty;
-                // The text built here is replaced by ResponsePrepareForInvalidSelection, which
-                // builds the same text plus an extra line for command 168.
+                // ResponsePrepareForInvalidSelection builds the text, plus an extra line for
+                // command 168.
                 case 2:
-                    message = _strResponseCode + intRespCode + "\n" + _strCommand + intCommand + "\n"
-                              + _strResponseMessage + resCodeReader.GetDescription(intCommand, intRespCode);
-                    rState = RecordState.Error;
-                    
-                    
                     message = ResponsePrepareForInvalidSelection(currentRecord, out rState, intRespCode, intCommand, resCodeReader);
                     break;
                 case 3:
