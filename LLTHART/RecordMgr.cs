@@ -599,8 +599,7 @@ namespace LLTHART
         private string ResponsePrepareAccessResstricted(DTGRecord currentRecord, out RecordState rState,
                                                         int intRespCode, int intCommand, ResponseCodesReader resCodeReader)
         {
-            string message;
-            message = _strResponseCode + intRespCode + "\n" + _strCommand + intCommand + "\n"
+            string message = _strResponseCode + intRespCode + "\n" + _strCommand + intCommand + "\n"
                       + _strResponseMessage + resCodeReader.GetDescription(intCommand, intRespCode);
             // The login hint is a fixed English string appended after the localized text.
             message += " Please login as Service to download values";
@@ -618,8 +617,7 @@ namespace LLTHART
         private string ResponsePrepareForInvalidSelection(DTGRecord currentRecord, out RecordState rState,
                                                       int intRespCode, int intCommand, ResponseCodesReader resCodeReader)
         {
-            string message;
-            message = _strResponseCode + intRespCode + "\n" + _strCommand + intCommand + "\n"
+            string message = _strResponseCode + intRespCode + "\n" + _strCommand + intCommand + "\n"
                       + _strResponseMessage + resCodeReader.GetDescription(intCommand, intRespCode);
             // The extra password line is added only for command 168 with code 2.
             if (intCommand == 168 && intRespCode ==2)
@@ -643,8 +641,7 @@ namespace LLTHART
         private string PrepareDefaultResponse(DTGRecord currentRecord, out RecordState rState, int intRespCode,
                                               int intCommand, ResponseCodesReader resCodeReader)
         {
-            string message;
-            message = _strResponseCode + intRespCode + "\n" + _strCommand + intCommand + "\n"
+            string message = _strResponseCode + intRespCode + "\n" + _strCommand + intCommand + "\n"
                       + _strResponseMessage + resCodeReader.GetDescription(intCommand, intRespCode);
 
             // The numbers are formatted with the frame culture, matching the XML keys used by
