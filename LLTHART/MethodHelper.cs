@@ -1166,8 +1166,7 @@ namespace LLTHART
 
             // Menus are enabled or disabled from the stored connect state, and blnIsConnected is
             // updated as part of the same step.
-            ConnectState eConnectionState = SetConnectState(dtgItems, ref blnIsConnected, objCurrentCulture);
-            objMenuManager.EnableDisableMenus(eConnectionState);
+            objMenuManager.EnableDisableMenus(SetConnectState(dtgItems, ref blnIsConnected, objCurrentCulture));
         }
 
         public static ConnectState SetConnectState(DTGSVItems dtgItems, ref Boolean blnIsConnected, CultureInfo objCurrentCulture)
