@@ -272,7 +272,7 @@ namespace LLTHART
                     switch (intResCode & 0x7F)
                     {
                         // Error Not Identified
-                        case 0x00:
+                        case Constants.ResponseNull:
                             {
                                 // Reached for a code of 128 or more with none of the low seven
                                 // bits set, that is 0x80.
@@ -280,43 +280,43 @@ namespace LLTHART
                                 recordState = RecordState.DTG_READED;
                                 break;
                             }
-                        case 0x01:
+                        case Constants.ResponseUndefined:
                             {
                                 errorMsg = errorMsg + _strUndefined;
                                 recordState = RecordState.DTG_READ;
                                 break;
                             }
-                        case 0x02:
+                        case Constants.ResponseRxbufferoverflow:
                             {
                                 errorMsg = errorMsg + _strBufferOverflow;
                                 recordState = RecordState.DTG_READ;
                                 break;
                             }
-                        case 0x04:
+                        case Constants.ResponseReserved:
                             {
                                 errorMsg = errorMsg + _strReserved;
                                 recordState = RecordState.DTG_READ;
                                 break;
                             }
-                        case 0x08:
+                        case Constants.ResponseChecksumerror:
                             {
                                 errorMsg = errorMsg + _strCheckSumErr;
                                 recordState = RecordState.DTG_READ;
                                 break;
                             }
-                        case 0x10:
+                        case Constants.ResponseFramingerror:
                             {
                                 errorMsg = errorMsg + _strFramingErr;
                                 recordState = RecordState.DTG_READ;
                                 break;
                             }
-                        case 0x20:
+                        case Constants.ResponseOverrunerror:
                             {
                                 errorMsg = errorMsg + _strOverrunErr;
                                 recordState = RecordState.DTG_READ;
                                 break;
                             }
-                        case 0x40:
+                        case Constants.ResponseParityerror:
                             {
                                 // Reached for 0xC0, where only the parity bit is set.
                                 errorMsg = errorMsg + _strParityErr;
@@ -376,7 +376,7 @@ namespace LLTHART
             {
                 // Only success fires DoAction on the record; every other code leaves the record
                 // untouched here.
-                case 0:
+                case Constants.ResponseOk:
                     {
                         recordState = RecordState.DTG_READED;
                         currentRecord.DoAction(recordState);
@@ -385,16 +385,16 @@ namespace LLTHART
 
                 // These codes leave the record in DTG_READ, while code 8 and the default keep
                 // DTG_READED with the same message and log.
-                case 3:
-                case 4:
-                case 5:
-                case 7:
+                case Constants.ResponsePassedparameterhigh:
+                case Constants.ResponsePassedparameterlow:
+                case Constants.ResponseToofewdata:
+                case Constants.ResponseWriteprotect:
                 case 9:
                 case 10:
                 case 11:
                 case 12:
                 case 14:
-                case 16:
+                case Constants.ResponseAccessrestricted:
                     {
                         strErrorMessage = _strResponseCode + intRespCode +
                                           "\n" + _strCommand + intCommand + "\n" + _strResponseMessage +
@@ -415,7 +415,7 @@ namespace LLTHART
                         break;
                     }
                 // Code 32 returns an empty message and leaves recordState as the caller set it.
-                case 32:
+                case Constants.ResponseDevicebusy:
                     {
                         break;
                     }
@@ -432,7 +432,7 @@ namespace LLTHART
 
             // The match is on the English text of the reader's description, so a localized or
             // reworded description stops this suppression from working.
-            if (intCommand == 40 && intRespCode == 4 && strErrorMessage.Contains("Data too small"))
+            if (intCommand == 40 && intRespCode == Constants.ResponsePassedparameterlow && strErrorMessage.Contains("Data too small"))
             {
                 recordState = RecordState.DTG_READED;
                 strErrorMessage = string.Empty;

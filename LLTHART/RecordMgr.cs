@@ -232,12 +232,12 @@ namespace LLTHART
                 // cancelled again nor retried.
                 if (result == DialogResult.Abort | result == DialogResult.OK)
                 {
-                    if (responsecode != 16)
+                    if (responsecode != Constants.ResponseAccessrestricted)
                         AbortSequenceForRecord(responsecode, currentRecord.Identifier);
                     currentRecord.DoAction(RecordState.Error);
             
                 }
-                else if (result == DialogResult.Retry && responsecode != 16)
+                else if (result == DialogResult.Retry && responsecode != Constants.ResponseAccessrestricted)
                     currentRecord.DoAction(RecordState.ForceExecute);
                 else if (result == DialogResult.Ignore)
                     currentRecord.DoAction(RecordState.Success);
@@ -372,35 +372,35 @@ namespace LLTHART
                     // success with the "error not identified" text; more than one gives no text.
                     switch (intrespCode & 0x7F)
                     {
-                        case 0:
+                        case Constants.ResponseNull:
                             strMeassage += _strErrorNotIdentified;
                             rState = RecordState.Success;
                             break;
-                        case 1:
+                        case Constants.ResponseUndefined:
                             strMeassage += _strUndefined;
                             rState = RecordState.Error;
                             break;
-                        case 2:
+                        case Constants.ResponseRxbufferoverflow:
                             strMeassage += _strBufferOverflow;
                             rState = RecordState.Error;
                             break;
-                        case 4:
+                        case Constants.ResponseReserved:
                             strMeassage += _strReserved;
                             rState = RecordState.Error;
                             break;
-                        case 8:
+                        case Constants.ResponseChecksumerror:
                             strMeassage += _strCheckSumErr;
                             rState = RecordState.Error;
                             break;
-                        case 16:
+                        case Constants.ResponseFramingerror:
                             strMeassage += _strFramingErr;
                             rState = RecordState.Error;
                             break;
-                        case 32:
+                        case Constants.ResponseOverrunerror:
                             strMeassage += _strOverrunErr;
                             rState = RecordState.Error;
                             break;
-                        case 64:
+                        case Constants.ResponseParityerror:
                             strMeassage += _strParityErr;
                             rState = RecordState.Error;
                             break;
@@ -433,7 +433,7 @@ namespace LLTHART
                         OnSelfTestCheckSequence(this, new CustomEventArgs("Field device has malfunctioned due to a hardware error or failure"));
                 }
 
-                if (intCommand == 41 && intrespCode == 16)
+                if (intCommand == 41 && intrespCode == Constants.ResponseAccessrestricted)
                 {
                     if (OnSelfTestCheckSequence != null)
                         OnSelfTestCheckSequence(this, new CustomEventArgs("Access restricted"));
@@ -441,7 +441,7 @@ namespace LLTHART
                 }
 
                     
-                else if (intCommand == 41 && intrespCode == 0)
+                else if (intCommand == 41 && intrespCode == Constants.ResponseOk)
                 {
                     if (OnSelfTestCheckSequence != null)
                         OnSelfTestCheckSequence(this, new CustomEventArgs("Self Test Completed"));
@@ -481,23 +481,23 @@ namespace LLTHART
 
             switch (intRespCode)
             {
-                case 0:
+                case Constants.ResponseOk:
                     rState = RecordState.Success;
                     currentRecord.DoAction(rState);
                     return string.Empty;
                 // ResponsePrepareForInvalidSelection builds the text, plus an extra line for
                 // command 168.
-                case 2:
+                case Constants.ResponseInvalidselection:
                     message = ResponsePrepareForInvalidSelection(currentRecord, out rState, intRespCode, intCommand, resCodeReader);
                     break;
-                case 3:
-                case 4:
-                case 5:
-                case 7:
+                case Constants.ResponsePassedparameterhigh:
+                case Constants.ResponsePassedparameterlow:
+                case Constants.ResponseToofewdata:
+                case Constants.ResponseWriteprotect:
                 case 8:
                 case 13:
-                case 18:
-                case 29:
+                case Constants.ResponseInvalidunits:
+                case Constants.ResponseInvalidSpan:
                    
                     // These codes set bWriteProtect. No caller reads it.
                     bWriteProtect = true;
@@ -515,12 +515,12 @@ namespace LLTHART
                               + _strResponseMessage + resCodeReader.GetDescription(intCommand, intRespCode);
                     rState = RecordState.Error;
                     break;
-                case 16: // Access restricted
+                case Constants.ResponseAccessrestricted:
                     message = ResponsePrepareAccessResstricted(currentRecord, out rState, intRespCode, intCommand, resCodeReader);
                     break;
                 // A busy device returns no message. rState is ForceExecute until the retry limit
                 // is passed, then Error with an empty message, so no dialog appears.
-                case 32: // Device busy
+                case Constants.ResponseDevicebusy:
                     message = string.Empty;
                     ResponseDeviceBusy(currentRecord, intRespCode, out rState);
                     break;
@@ -532,7 +532,7 @@ namespace LLTHART
 
             // Command 194 with code 2 is accepted as success, after the invalid-selection handler
             // has already set the record to Error.
-            if (intCommand == 194 && intRespCode == 2)
+            if (intCommand == 194 && intRespCode == Constants.ResponseInvalidselection)
             {
                 rState = RecordState.Success;
                 currentRecord.DoAction(rState);
@@ -620,7 +620,7 @@ namespace LLTHART
             string message = _strResponseCode + intRespCode + "\n" + _strCommand + intCommand + "\n"
                       + _strResponseMessage + resCodeReader.GetDescription(intCommand, intRespCode);
             // The extra password line is added only for command 168 with code 2.
-            if (intCommand == 168 && intRespCode ==2)
+            if (intCommand == 168 && intRespCode == Constants.ResponseInvalidselection)
             message += ". Invalid Password. Please try again .";
             _intRetryCount = 0;
             rState = RecordState.Error;
