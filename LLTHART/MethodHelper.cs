@@ -326,7 +326,7 @@ namespace LLTHART
             {
                 svItemValue = dtgItems.GetItemCurrentValue(svItem);
                 PutItemResponse = dtgItems.PutItemValue(strSvdObjectName, svItemValue);
-                if (!(PutItemResponse == 0))
+                if (!(PutItemResponse == GeneralCodes.OK))
                 {
                     blnStatus = false;
                     // statusInfo must have a slot at intCount. This method fills it but does not
@@ -555,7 +555,7 @@ namespace LLTHART
             // The EasySetup device type menu state is set to 2.0 only when the view registration
             // returns 0.
             GeneralCodes result = dtgItems.AppletItemManager.fncRegisterViewAtAppletItem("&&Menu_State&&EasySetupDeviceType", false, dtgItems.ViewHandle, ref intItemHandle, 0, 0);
-            if (result == 0)
+            if (result == GeneralCodes.OK)
                 dtgItems.AppletItemManager.fncPutUIntValue(intItemHandle, 2.0);
         }
 
