@@ -85,15 +85,15 @@ namespace LLTHART
                         _htResCodValDesc = new Hashtable();
                         if (devElem.ChildNodes.Count > 0)
                         {
-                            foreach (XmlNode devReaderElemita in devElem.ChildNodes)
+                            foreach (XmlNode resCodeElem in devElem.ChildNodes)
                             {
                                 // Comments and text between the entries hold no code.
-                                if (devReaderElemita.NodeType != XmlNodeType.Element) continue;
+                                if (resCodeElem.NodeType != XmlNodeType.Element) continue;
                                 // Duplicate values within one command, or a child without the
                                 // "value" or "Description" attribute, throw. Either way, loading
                                 // stops at that node.
-                                _htResCodValDesc.Add(devReaderElemita.Attributes["value"].Value,
-                                                     devReaderElemita.Attributes["Description"].Value);
+                                _htResCodValDesc.Add(resCodeElem.Attributes["value"].Value,
+                                                     resCodeElem.Attributes["Description"].Value);
                             }
                         }
                         // Keys are the command attribute string as written in the file. A
