@@ -149,40 +149,40 @@ namespace LLTHART
         /// <summary>
         /// Copies string content from one Applet Item to another
         /// </summary>
-        /// <param name="iResult"></param>
         /// <param name="iSource"></param>
+        /// <param name="iTarget"></param>
         /// <param name="bSync"></param>
         /// <param name="bTag"></param>
         /// <param name="objCurrentCulture"></param>
         /// <param name="objAppletItemManager"></param>
-        private static void CopyStringsBetweenAppletItems(int iResult, int iSource, bool bSync, bool bTag, CultureInfo objCurrentCulture, IAppletItemManager objAppletItemManager)
+        private static void CopyStringsBetweenAppletItems(int iSource, int iTarget, bool bSync, bool bTag, CultureInfo objCurrentCulture, IAppletItemManager objAppletItemManager)
         {
             // The text read from the first handle ends up in the second. Both texts are compared
             // after zero and whitespace stripping, so a write happens only when they really
             // differ.
             try
             {
-                // tmpStr is reused for both reads. If the second read returns empty, targetStr
+                // tmpStr is reused for both reads. If the second read returns empty, srcStr
                 // stays empty rather than taking the first value.
                 string tmpStr = string.Empty;
                 string targetStr = string.Empty;
                 string srcStr = string.Empty;
 
-                //Get source string first then remove trailing zeros if any
+                //Get target string first then remove trailing zeros if any
+                objAppletItemManager.fncGetAsString(iTarget, ref tmpStr, false);
+
+                if (!string.IsNullOrEmpty(tmpStr))
+                {
+                    targetStr = StripAsciiZeros(tmpStr);
+                }
+
+
+                //Get source string then remove trailing zeros if any                
                 objAppletItemManager.fncGetAsString(iSource, ref tmpStr, false);
 
                 if (!string.IsNullOrEmpty(tmpStr))
                 {
                     srcStr = StripAsciiZeros(tmpStr);
-                }
-
-
-                //Get target string then remove trailing zeros if any                
-                objAppletItemManager.fncGetAsString(iResult, ref tmpStr, false);
-
-                if (!string.IsNullOrEmpty(tmpStr))
-                {
-                    targetStr = StripAsciiZeros(tmpStr);
                 }
 
                 //Finished getting strings from applet items now compare to see if changes are made and if so copy string into applet item
@@ -192,11 +192,11 @@ namespace LLTHART
                     // other paths the text is written exactly as it was stripped.
                     if (bSync)
                     {
-                        targetStr = MethodHelper.ChopString(targetStr, bTag, objCurrentCulture);
+                        srcStr = MethodHelper.ChopString(srcStr, bTag, objCurrentCulture);
                     }
 
                     // The result code is logged on every write, whether or not it signals success.
-                    GeneralCodes myGeneralCode = objAppletItemManager.fncPutValueAsString(iSource, targetStr);
+                    GeneralCodes myGeneralCode = objAppletItemManager.fncPutValueAsString(iTarget, srcStr);
                     DebugTrace.LogError(MethodHelper.ComponentName, "In CopyStringsBetweenAppletItems: " + myGeneralCode.ToString());
                 }
             }
