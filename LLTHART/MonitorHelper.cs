@@ -117,15 +117,15 @@ namespace LLTHART
             switch (value.GetComboValue)
             {
                 //Parameter selected is Bargraph
-                case 1: CreateBargraphandUpdateValues(value);
+                case Constants.BarGraph: CreateBargraphandUpdateValues(value);
                     break;
 
                 //Parameter selected is Analog
-                case 2: CreateAnalogandUpdateValues(value);
+                case Constants.AnalogGraph: CreateAnalogandUpdateValues(value);
                     break;
 
                 //Parameter selected is Digital
-                case 3: CreateDigitalGraphAndUpdateValues(value);
+                case Constants.DigitalGraph: CreateDigitalGraphAndUpdateValues(value);
                     break;
 
                 //None
@@ -380,7 +380,7 @@ namespace LLTHART
                     //Bind the Name of Control with Key we already in Dictionary
                     MethodHelper.ObjAnalog.Name = strKey;
                     //Prev is Analog and current is also Analog and it is 2nd Analog
-                    if (MethodHelper.IntPreGraphType == 2 && MethodHelper.IntAnalogCount == 1)
+                    if (MethodHelper.IntPreGraphType == Constants.AnalogGraph && MethodHelper.IntAnalogCount == 1)
                     MethodHelper.ObjAnalog.Location = new System.Drawing.Point(MethodHelper.ObjAnalog.Width + 8, MethodHelper.IntPreviousY);
                     else
                     MethodHelper.ObjAnalog.Location = new System.Drawing.Point(MethodHelper.IntXDimension, MethodHelper.IntYDimension);
@@ -389,7 +389,7 @@ namespace LLTHART
                     // Y moves down only for the first analog of a pair, so the second does not
                     // open a new row. A bar graph or digital readout after a single analog still
                     // starts below it, because Y already moved past that analog.
-                    if (MethodHelper.IntPreGraphType != 2 || MethodHelper.IntAnalogCount == 0)
+                    if (MethodHelper.IntPreGraphType != Constants.AnalogGraph || MethodHelper.IntAnalogCount == 0)
                     MethodHelper.IntYDimension += MethodHelper.ObjAnalog.Height + 2;
                     // IndexOf returns -1 for a control that is not in the panel, and the indexer
                     // then throws. So every control in the dictionary must already have been added
@@ -401,7 +401,7 @@ namespace LLTHART
                         MethodHelper.IntAnalogCount = 0;
                     else
                         MethodHelper.IntAnalogCount++;
-                    MethodHelper.IntPreGraphType = 2;
+                    MethodHelper.IntPreGraphType = Constants.AnalogGraph;
                 }
                 MethodHelper.Graph = MethodHelper.ObjDictObservePanelLayoutVisibility[strKey] as DTGBarGraph;
                 if (MethodHelper.Graph != null)
@@ -411,7 +411,7 @@ namespace LLTHART
                     MethodHelper.Graph.Location = new System.Drawing.Point(MethodHelper.IntXDimension, MethodHelper.IntYDimension);
                     _pnlMonitor.Controls[_pnlMonitor.Controls.IndexOf(MethodHelper.ObjDictObservePanelLayoutVisibility[strKey])].Location = MethodHelper.Graph.Location;
                     MethodHelper.IntYDimension += MethodHelper.Graph.Height + 2;
-                    MethodHelper.IntPreGraphType = 1;
+                    MethodHelper.IntPreGraphType = Constants.BarGraph;
                     MethodHelper.IntAnalogCount = 0;
                 }
                 MethodHelper.ObjDigital = MethodHelper.ObjDictObservePanelLayoutVisibility[strKey] as DTGDigital;
@@ -422,7 +422,7 @@ namespace LLTHART
                     MethodHelper.ObjDigital.Location = new System.Drawing.Point(MethodHelper.IntXDimension, MethodHelper.IntYDimension);
                     _pnlMonitor.Controls[_pnlMonitor.Controls.IndexOf(MethodHelper.ObjDictObservePanelLayoutVisibility[strKey])].Location = MethodHelper.ObjDigital.Location;
                     MethodHelper.IntYDimension += MethodHelper.ObjDigital.Height + 2;
-                    MethodHelper.IntPreGraphType = 3;
+                    MethodHelper.IntPreGraphType = Constants.DigitalGraph;
                     MethodHelper.IntAnalogCount = 0;
                 }
             }
@@ -447,7 +447,7 @@ namespace LLTHART
                     MethodHelper.ObjAnalog.Name = strKey;
                     _objRegUnreg = MethodHelper.ObjAnalog;
                     _objRegUnreg.Register(_objAppManager, _objResource);
-                    if (MethodHelper.IntPreGraphType == 2 && MethodHelper.IntAnalogCount == 1)
+                    if (MethodHelper.IntPreGraphType == Constants.AnalogGraph && MethodHelper.IntAnalogCount == 1)
                     MethodHelper.ObjAnalog.Location = new System.Drawing.Point(MethodHelper.ObjAnalog.Width + 8, MethodHelper.IntPreviousY);
                     else
                     MethodHelper.ObjAnalog.Location = new System.Drawing.Point(MethodHelper.IntXDimension, MethodHelper.IntYDimension);
