@@ -40,7 +40,7 @@ namespace BralaNor
             base.OnBeginPrint(e);
             // Created on the first print job only and reused by later jobs of this document.
             if (_fntDataGridPrint == null)
-                _fntDataGridPrint = new Font("Microsoft Sans Serif", 12);
+                _fntDataGridPrint = new Font("Microsoft Sans Serif", DRAVEVIO.DTM500.Library.Constants.FntGeneral);
             // Each job, e.g. a print after a preview, starts again at the first page and row.
             _intCurrPage = _intCurrRow = _intRowsPrinted = 0;
             _blnInitialized = false;
