@@ -385,8 +385,7 @@ namespace LLTHART
                 }
                 else
                 {
-                    int x = intXPos;
-                    dtgObserveParam.Location = new Point(x, intYPos);
+                    dtgObserveParam.Location = new Point(intXPos, intYPos);
                     blnIsEven = true;
                     intModRow++;
                 }
