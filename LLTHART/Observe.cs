@@ -281,7 +281,7 @@ namespace LLTHART
                     // restores nothing at all.
                     if (arrSettings.Length >= pnlParamSelect.Controls.Count)
                     {
-                        // Each entry is "checked%precision". An entry without both parts is
+                        // Each entry is "checked%comboindex". An entry without both parts is
                         // skipped, but j still advances so later entries stay aligned with their
                         // controls by position.
                         string[] chkTxt = arrSettings[j].Split(itemSeperator, StringSplitOptions.RemoveEmptyEntries);
@@ -308,7 +308,7 @@ namespace LLTHART
         private void GetCurrentSettingsValues()
         {
             // The format written here is the one SetCurrentSettingsValues parses: "#" then
-            // "flag%precision#" per control in panel order, then one extra "#". Two controls give
+            // "flag%comboindex#" per control in panel order, then one extra "#". Two controls give
             // "#1%2#0%3##".
             StringBuilder strSettings = new StringBuilder();
             // With no controls nothing is written, so the previously stored settings remain in the
@@ -317,14 +317,14 @@ namespace LLTHART
             {
                 strSettings.Append(ParamSeperatorString);
                 bool blnValue;
-                int intPrecision;
+                int intComboIndex;
                 foreach (Control ctrl in pnlParamSelect.Controls)
                 {
                     DtgObserveParam param = (DtgObserveParam)ctrl;
-                    param.GetValues(out blnValue, out intPrecision);
+                    param.GetValues(out blnValue, out intComboIndex);
                     if (blnValue) strSettings.Append(CheckedState); else strSettings.Append(UncheckedState);
                     strSettings.Append(ItemSeperatorString);
-                    strSettings.Append(intPrecision);
+                    strSettings.Append(intComboIndex);
                     strSettings.Append(ParamSeperatorString);
                 }
                 strSettings.Append(ParamSeperatorString);
