@@ -162,10 +162,10 @@ namespace LLTHART
                         Width = (intAnalogWidth * 2) + 2,
                         Height = BarDigitalHeight
                     };
-                    string temp = value.ObserveParam.DisplaySVDObject;
+                    string strCaption = value.ObserveParam.DisplaySVDObject;
                     if (_objStartAlwaysView != null)
-                        temp = _objStartAlwaysView.GetTextFromResource(value.ObserveParam.DisplaySVDObject) + DisplaySeperator + _objStartAlwaysView.GetTextFromResource(ResDigital);
-                    MethodHelper.ObjDigital.DigitalCaption = temp;
+                        strCaption = _objStartAlwaysView.GetTextFromResource(value.ObserveParam.DisplaySVDObject) + DisplaySeperator + _objStartAlwaysView.GetTextFromResource(ResDigital);
+                    MethodHelper.ObjDigital.DigitalCaption = strCaption;
                     MethodHelper.ObjDigital.ObjectNameValue = value.ObserveParam.ValueSVDObject;
                     MethodHelper.ObjDigital.ObjectNameStatus = value.ObserveParam.StatusSVDObject;
                     MethodHelper.ObjDigital.ObjectNameMin = value.ObserveParam.MinSVDObject;
@@ -174,7 +174,7 @@ namespace LLTHART
                     MethodHelper.ObjDigital.ObjectNameHiHiLim = value.ObserveParam.HiHiLimitSVDObject;
                     MethodHelper.ObjDigital.ObjectNameLoLim = value.ObserveParam.LoLimitSVDObject;
                     MethodHelper.ObjDigital.ObjectNameLoLoLim = value.ObserveParam.LoLoLimitSVDObject;
-                    MethodHelper.ObjDigital.CaptionID = temp;
+                    MethodHelper.ObjDigital.CaptionID = strCaption;
                     MethodHelper.ObjDigital.ObjectNameUnit = value.ObserveParam.UnitSVDObject;
                     MethodHelper.ObjDigital.ObjectNameDisplay = value.ObserveParam.DisplaySVDObjectValue;
                     MethodHelper.ObjDigital.Precision = value.ObserveParam.Precision;
@@ -261,23 +261,23 @@ namespace LLTHART
                 {
                     MethodHelper.ObjAnalog = new DTGAnalog();
                     MethodHelper.ObjAnalog.Width = intAnalogWidth;
-                    string temp = value.ObserveParam.DisplaySVDObject;
+                    string strCaption = value.ObserveParam.DisplaySVDObject;
                     if (_objStartAlwaysView != null)
-                        temp = _objStartAlwaysView.GetTextFromResource(value.ObserveParam.DisplaySVDObject) + DisplaySeperator + _objStartAlwaysView.GetTextFromResource(ResAnalog);
-                    MethodHelper.ObjAnalog.CaptionId = temp;
+                        strCaption = _objStartAlwaysView.GetTextFromResource(value.ObserveParam.DisplaySVDObject) + DisplaySeperator + _objStartAlwaysView.GetTextFromResource(ResAnalog);
+                    MethodHelper.ObjAnalog.CaptionId = strCaption;
                     MethodHelper.ObjAnalog.ObjectNameValue = value.ObserveParam.ValueSVDObject;
                     MethodHelper.ObjAnalog.ObjectNameStatus = value.ObserveParam.StatusSVDObject;
                     int intItemNumber;
-                    float fltmin = 0;
+                    float fltValue = 0;
                     // Min and max are read from the device once, when the gauge is created, and
                     // passed as text. The bar graph and digital readout get object names instead.
                     _objAppManager.GetItemHandle(value.ObserveParam.MinSVDObject, out intItemNumber);
-                    _objAppManager.GetFloatValue(intItemNumber, ref fltmin);
-                    MethodHelper.ObjAnalog.ObjectNameMin = Convert.ToString(fltmin);
+                    _objAppManager.GetFloatValue(intItemNumber, ref fltValue);
+                    MethodHelper.ObjAnalog.ObjectNameMin = Convert.ToString(fltValue);
                     _objAppManager.GetItemHandle(value.ObserveParam.MaxSVDObject, out intItemNumber);
-                    // fltmin is reused here, so it now holds the max value.
-                    _objAppManager.GetFloatValue(intItemNumber, ref fltmin);
-                    MethodHelper.ObjAnalog.ObjectNameMax = Convert.ToString(fltmin);
+                    // fltValue is reused here, so it now holds the max value.
+                    _objAppManager.GetFloatValue(intItemNumber, ref fltValue);
+                    MethodHelper.ObjAnalog.ObjectNameMax = Convert.ToString(fltValue);
                     MethodHelper.ObjAnalog.ObjectNameHiLim = value.ObserveParam.HiLimitSVDObject;
                     MethodHelper.ObjAnalog.ObjectNameHiHiLim = value.ObserveParam.HiHiLimitSVDObject;
                     MethodHelper.ObjAnalog.ObjectNameLoLim = value.ObserveParam.LoLimitSVDObject;
@@ -326,8 +326,8 @@ namespace LLTHART
             {
                 // The graph type after the last '_' is left out of both keys, so any chart of the
                 // same parameter is found whatever graph type it has.
-                string strTemp = strKey.Remove(strKey.LastIndexOf('_'));
-                if (strPresentKey.Remove(strPresentKey.LastIndexOf('_')) == strTemp)
+                string strKeyPrefix = strKey.Remove(strKey.LastIndexOf('_'));
+                if (strPresentKey.Remove(strPresentKey.LastIndexOf('_')) == strKeyPrefix)
                 {
                     RemoveControlFromPanel(strKey);
                     // Only one entry is removed. The loop must stop here, because changing the
@@ -481,10 +481,10 @@ namespace LLTHART
                                                  Height = BarDigitalHeight,
                                                  Width = (intBargraphWidth * 2) + 2
                                              };
-                    string temp = value.ObserveParam.DisplaySVDObject;
+                    string strCaption = value.ObserveParam.DisplaySVDObject;
                     if (_objStartAlwaysView != null)
-                        temp = _objStartAlwaysView.GetTextFromResource(value.ObserveParam.DisplaySVDObject) + DisplaySeperator + _objStartAlwaysView.GetTextFromResource(ResBargraph);
-                    MethodHelper.Graph.BarGraphCaption = temp;
+                        strCaption = _objStartAlwaysView.GetTextFromResource(value.ObserveParam.DisplaySVDObject) + DisplaySeperator + _objStartAlwaysView.GetTextFromResource(ResBargraph);
+                    MethodHelper.Graph.BarGraphCaption = strCaption;
                     MethodHelper.Graph.ObjectNameValue = value.ObserveParam.ValueSVDObject;
                     MethodHelper.Graph.ObjectNameStatus = value.ObserveParam.StatusSVDObject;
                     MethodHelper.Graph.ObjectNameMin = value.ObserveParam.MinSVDObject;
@@ -494,7 +494,7 @@ namespace LLTHART
                     MethodHelper.Graph.ObjectNameLoLim = value.ObserveParam.LoLimitSVDObject;
                     MethodHelper.Graph.ObjectNameLoLoLim = value.ObserveParam.LoLoLimitSVDObject;
                     MethodHelper.Graph.ObjectNameUnit = value.ObserveParam.UnitSVDObject;
-                    MethodHelper.Graph.CaptionID = temp;
+                    MethodHelper.Graph.CaptionID = strCaption;
                     MethodHelper.Graph.ObjectNameDisplay = value.ObserveParam.DisplaySVDObjectValue;
                     MethodHelper.Graph.Precision = value.ObserveParam.Precision;
                     MethodHelper.Graph.OutputCurrent = value.ObserveParam.IsOutputCurrent;
