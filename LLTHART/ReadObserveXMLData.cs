@@ -23,18 +23,18 @@ namespace LLTHART
         {
             _objCollection = new Dictionary<string, string>();
             
-            foreach (XmlNode objXmlFirstLevelNodeList in _objDataReader.ChildNodes)
+            foreach (XmlNode objXmlFirstLevelNode in _objDataReader.ChildNodes)
             {
                 
-                if (objXmlFirstLevelNodeList.NodeType == XmlNodeType.Element)
+                if (objXmlFirstLevelNode.NodeType == XmlNodeType.Element)
                 {
                     
-                    foreach (XmlNode objXmlSecondLevelNodeList in objXmlFirstLevelNodeList.ChildNodes)
+                    foreach (XmlNode objXmlSecondLevelNode in objXmlFirstLevelNode.ChildNodes)
                     {
                         // Every non-comment child is added, including whitespace or text nodes,
                         // and a repeated name throws, aborting the load.
-                        if (objXmlSecondLevelNodeList.NodeType != XmlNodeType.Comment)
-                            _objCollection.Add(objXmlSecondLevelNodeList.Name, objXmlSecondLevelNodeList.InnerText);
+                        if (objXmlSecondLevelNode.NodeType != XmlNodeType.Comment)
+                            _objCollection.Add(objXmlSecondLevelNode.Name, objXmlSecondLevelNode.InnerText);
                     }
                     
                 }
