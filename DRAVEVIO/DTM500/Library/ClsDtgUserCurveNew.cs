@@ -105,7 +105,7 @@ namespace DRAVEVIO.DTM500.Library
 
                 // The point count is registered first. Rows are registered only if that succeeds.
                 // Its user data identifies it in NotifyChanged.
-                GeneralCodes generalCodes = ObjAppletManager.fncRegisterViewAtAppletItem(strPointCountItemName, false, _intViewHandle, ref _intNoOfPointsHandle, (int)TableCommunicationItems.TabActNo, (short)0); 
+                GeneralCodes generalCodes = ObjAppletManager.fncRegisterViewAtAppletItem(strPointCountItemName, false, _intViewHandle, ref _intNoOfPointsHandle, (int)TableCommunicationItems.TabActNo, 0); 
                 if (generalCodes == GeneralCodes.OK)
                 {
                     // The rows are registered in order X, Y, validity. The first failure has
@@ -126,7 +126,7 @@ namespace DRAVEVIO.DTM500.Library
                 }
 #endregion
                 //Register the last operation state
-                generalCodes = ObjAppletManager.fncRegisterViewAtAppletItem("&&private&&OperationState", false, _intViewHandle, ref _intOperationStateHdl, (int)SV4EventArgs.AfterOperationStateReading, (short)0);
+                generalCodes = ObjAppletManager.fncRegisterViewAtAppletItem("&&private&&OperationState", false, _intViewHandle, ref _intOperationStateHdl, (int)SV4EventArgs.AfterOperationStateReading, 0);
             }
 
             catch (NullReferenceException ex)
@@ -145,7 +145,7 @@ namespace DRAVEVIO.DTM500.Library
             // The index is padded to two digits, so row 3 gives the name "<validity>_03".
             string strValidName = ObjUserCurve.StrObjectValidity + "_" + intIndex.ToString(ObjUserCurve.ObjCurrentCultureInfo).PadLeft(2, '0');
             _strValidityNames[intIndex] = strValidName;
-            GeneralCodes generalCodes = ObjAppletManager.fncRegisterViewAtAppletItem(strValidName, false, _intViewHandle, ref _arrintItemHandle[intIndex][2], 300000 + intIndex, (short)0);
+            GeneralCodes generalCodes = ObjAppletManager.fncRegisterViewAtAppletItem(strValidName, false, _intViewHandle, ref _arrintItemHandle[intIndex][2], 300000 + intIndex, 0);
             if (generalCodes != GeneralCodes.OK)
             {
                 BralaNor.ObjDebugger.DTGTraceMessage(ClassName, Severity.Exception, "Failed to register VALID object" + strValidName);
@@ -163,7 +163,7 @@ namespace DRAVEVIO.DTM500.Library
         {
             string strYOutputName = ObjUserCurve.StrObjectNameY + "_" + intIndex.ToString(ObjUserCurve.ObjCurrentCultureInfo).PadLeft(2, '0');
             _strYOutputNames[intIndex] = strYOutputName;
-            GeneralCodes generalCodes = ObjAppletManager.fncRegisterViewAtAppletItem(strYOutputName, false, _intViewHandle, ref _arrintItemHandle[intIndex][1], 200000 + intIndex, (short)0);
+            GeneralCodes generalCodes = ObjAppletManager.fncRegisterViewAtAppletItem(strYOutputName, false, _intViewHandle, ref _arrintItemHandle[intIndex][1], 200000 + intIndex, 0);
             if (generalCodes != GeneralCodes.OK)
             {
                 BralaNor.ObjDebugger.DTGTraceMessage(ClassName, Severity.Exception, "Failed to register Y object" + strYOutputName);
@@ -181,7 +181,7 @@ namespace DRAVEVIO.DTM500.Library
         {
             string strXInputName = ObjUserCurve.StrObjectNameX + "_" + intIndex.ToString(ObjUserCurve.ObjCurrentCultureInfo).PadLeft(2, '0');
             _strXInputNames[intIndex] = strXInputName;
-            GeneralCodes generalCodes = ObjAppletManager.fncRegisterViewAtAppletItem(strXInputName, false, _intViewHandle, ref _arrintItemHandle[intIndex][0], 100000 + intIndex, (short)0);
+            GeneralCodes generalCodes = ObjAppletManager.fncRegisterViewAtAppletItem(strXInputName, false, _intViewHandle, ref _arrintItemHandle[intIndex][0], 100000 + intIndex, 0);
             if (generalCodes != GeneralCodes.OK)
             {
                 BralaNor.ObjDebugger.DTGTraceMessage(ClassName, Severity.Exception, "Failed to register X object" + strXInputName);
@@ -252,7 +252,7 @@ namespace DRAVEVIO.DTM500.Library
         private GeneralCodes RegisterConnectState()
         {
             // Connection state changes arrive in NotifyChanged under OnConnectStatusChanged.
-            GeneralCodes generalCodes = ObjAppletManager.fncRegisterViewAtAppletItem("&&private&&Connect", false, _intViewHandle, ref _intConnectHdl, (int)SV4EventArgs.OnConnectStatusChanged, (short)0);
+            GeneralCodes generalCodes = ObjAppletManager.fncRegisterViewAtAppletItem("&&private&&Connect", false, _intViewHandle, ref _intConnectHdl, (int)SV4EventArgs.OnConnectStatusChanged, 0);
             return generalCodes;
         }
         /// <summary>
@@ -263,18 +263,18 @@ namespace DRAVEVIO.DTM500.Library
         private void RegisterQuadevexSpecicDtmParameters()
         {
             //Device specific parameter
-            ObjAppletManager.fncRegisterViewAtAppletItem("LVLMeasurement_LIN_Input_Mode", false, _intViewHandle, ref _intLinearizationTableConfigModeHdl, (int)TableCommunicationItems.UICDisplayMode, (short)0);
-            ObjAppletManager.fncRegisterViewAtAppletItem("Mapper_LIN_LowerRange", false, _intViewHandle, ref _intLinearizationTableConfigOutputminimumHdl, (int)TableCommunicationItems.UICOutputMinUIC, (short)0);
-            ObjAppletManager.fncRegisterViewAtAppletItem("Mapper_LIN_UpperRange", false, _intViewHandle, ref _intLinearizationTableConfigOutputmaximumHdl, (int)TableCommunicationItems.UICOutputMaxUIC, (short)0);
-            ObjAppletManager.fncRegisterViewAtAppletItem("Mapper_LIN_Units", false, _intViewHandle, ref _intLinearizationTableConfigOutputunitsHdl, (int)TableCommunicationItems.UICSchematicUnit, (short)0);
-            ObjAppletManager.fncRegisterViewAtAppletItem("OutputTextValue", false, _intViewHandle, ref _intLinearizationOutputTextValueHdl, (int)TableCommunicationItems.UICTextValue, (short)0);
-            ObjAppletManager.fncRegisterViewAtAppletItem("LinearizationTable_Action", false, _intViewHandle, ref _intLinearizationTableActionHdl, (int)TableCommunicationItems.UICAction, (short)0);
-            ObjAppletManager.fncRegisterViewAtAppletItem("LVLMeasurement_Lin_InputUnit_Obj_unit", false, _intViewHandle, ref _intLinearizationTableConfigInputtunitsHdl, (int)TableCommunicationItems.UICInputUnit, (short)0);
-            ObjAppletManager.fncRegisterViewAtAppletItem("LVLMeasurement_Lin_Classification", false, _intViewHandle, ref _intLinearizationTableConfigClassificationHdl, (int)TableCommunicationItems.UICClassification, (short)0);
-            ObjAppletManager.fncRegisterViewAtAppletItem("Dummy_FrontEndInterface_levelDeviceType", false, _intViewHandle, ref _intLevelDeviceType, (int)TableCommunicationItems.UICLevelDeviceType, (short)0);
-            ObjAppletManager.fncRegisterViewAtAppletItem("InputTextValue", false, _intViewHandle, ref _intLinearizationInputTextValueHdl, (int)TableCommunicationItems.UICInputTextValue, (short)0);
-            ObjAppletManager.fncRegisterViewAtAppletItem("LVLMeasurement_Level_Obj_value", false, _intViewHandle, ref _intLinearizationLevelTextValueHdl, (int)TableCommunicationItems.UICLevelTextValue, (short)0);
-            ObjAppletManager.fncRegisterViewAtAppletItem("Validitypoint", false, _intViewHandle, ref _intLinearizationValidityHdl, (int)TableCommunicationItems.UICValiditytextvalue, (short)0);
+            ObjAppletManager.fncRegisterViewAtAppletItem("LVLMeasurement_LIN_Input_Mode", false, _intViewHandle, ref _intLinearizationTableConfigModeHdl, (int)TableCommunicationItems.UICDisplayMode, 0);
+            ObjAppletManager.fncRegisterViewAtAppletItem("Mapper_LIN_LowerRange", false, _intViewHandle, ref _intLinearizationTableConfigOutputminimumHdl, (int)TableCommunicationItems.UICOutputMinUIC, 0);
+            ObjAppletManager.fncRegisterViewAtAppletItem("Mapper_LIN_UpperRange", false, _intViewHandle, ref _intLinearizationTableConfigOutputmaximumHdl, (int)TableCommunicationItems.UICOutputMaxUIC, 0);
+            ObjAppletManager.fncRegisterViewAtAppletItem("Mapper_LIN_Units", false, _intViewHandle, ref _intLinearizationTableConfigOutputunitsHdl, (int)TableCommunicationItems.UICSchematicUnit, 0);
+            ObjAppletManager.fncRegisterViewAtAppletItem("OutputTextValue", false, _intViewHandle, ref _intLinearizationOutputTextValueHdl, (int)TableCommunicationItems.UICTextValue, 0);
+            ObjAppletManager.fncRegisterViewAtAppletItem("LinearizationTable_Action", false, _intViewHandle, ref _intLinearizationTableActionHdl, (int)TableCommunicationItems.UICAction, 0);
+            ObjAppletManager.fncRegisterViewAtAppletItem("LVLMeasurement_Lin_InputUnit_Obj_unit", false, _intViewHandle, ref _intLinearizationTableConfigInputtunitsHdl, (int)TableCommunicationItems.UICInputUnit, 0);
+            ObjAppletManager.fncRegisterViewAtAppletItem("LVLMeasurement_Lin_Classification", false, _intViewHandle, ref _intLinearizationTableConfigClassificationHdl, (int)TableCommunicationItems.UICClassification, 0);
+            ObjAppletManager.fncRegisterViewAtAppletItem("Dummy_FrontEndInterface_levelDeviceType", false, _intViewHandle, ref _intLevelDeviceType, (int)TableCommunicationItems.UICLevelDeviceType, 0);
+            ObjAppletManager.fncRegisterViewAtAppletItem("InputTextValue", false, _intViewHandle, ref _intLinearizationInputTextValueHdl, (int)TableCommunicationItems.UICInputTextValue, 0);
+            ObjAppletManager.fncRegisterViewAtAppletItem("LVLMeasurement_Level_Obj_value", false, _intViewHandle, ref _intLinearizationLevelTextValueHdl, (int)TableCommunicationItems.UICLevelTextValue, 0);
+            ObjAppletManager.fncRegisterViewAtAppletItem("Validitypoint", false, _intViewHandle, ref _intLinearizationValidityHdl, (int)TableCommunicationItems.UICValiditytextvalue, 0);
 
         }
         /// <summary>
@@ -282,7 +282,7 @@ namespace DRAVEVIO.DTM500.Library
         /// </summary>
         private GeneralCodes RegisterUserLevels()
         {
-            GeneralCodes generalCodes = ObjAppletManager.fncRegisterViewAtAppletItem("&&private&&UserLevel", false, _intViewHandle, ref _intUserLevelHdl, (int)SV4EventArgs.OnUserLevelChanged, (short)0);
+            GeneralCodes generalCodes = ObjAppletManager.fncRegisterViewAtAppletItem("&&private&&UserLevel", false, _intViewHandle, ref _intUserLevelHdl, (int)SV4EventArgs.OnUserLevelChanged, 0);
             return generalCodes;
         }
 
