@@ -39,7 +39,7 @@ namespace DRAVEVIO.DTM500.Library
                 return null;
             _objManager.DefineItem(itemName, TypeOf(dataType));
             DTGSVItem item = GetItemByName(itemName);
-            if ((object)item == null)
+            if (item == null)
                 _objItems[itemName] = item = new DTGSVItem(itemName, itemHandle, itemType, shadow);
             item.Shadow = shadow;
             return item;
@@ -64,7 +64,7 @@ namespace DRAVEVIO.DTM500.Library
 
         public void UnRegister(DTGSVItem item)
         {
-            if ((object)item == null)
+            if (item == null)
                 return;
             AppletItemManager.fncUnRegisterViewAtAppletItem(ViewHandle, item.ItemHandle, item.Shadow);
             _objItems.Remove(item.ItemName);

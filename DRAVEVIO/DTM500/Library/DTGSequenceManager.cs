@@ -22,7 +22,7 @@ namespace DRAVEVIO.DTM500.Library
         public DTGSequence RegisterSequence(string sequenceName, int group)
         {
             DTGSequence sequence = GetSequenceByIdentifier(sequenceName);
-            if ((object)sequence != null)
+            if (sequence != null)
                 return sequence;
             if (_objItems.Register(DataTypeId.T_INTEGER, sequenceName, false, group, DTGSVItemType.enmSequence) == null)
                 return null;
