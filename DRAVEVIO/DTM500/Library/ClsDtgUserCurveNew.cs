@@ -252,8 +252,7 @@ namespace DRAVEVIO.DTM500.Library
         private GeneralCodes RegisterConnectState()
         {
             // Connection state changes arrive in NotifyChanged under OnConnectStatusChanged.
-            GeneralCodes generalCodes = ObjAppletManager.fncRegisterViewAtAppletItem("&&private&&Connect", false, _intViewHandle, ref _intConnectHdl, (int)SV4EventArgs.OnConnectStatusChanged, 0);
-            return generalCodes;
+            return ObjAppletManager.fncRegisterViewAtAppletItem("&&private&&Connect", false, _intViewHandle, ref _intConnectHdl, (int)SV4EventArgs.OnConnectStatusChanged, 0);
         }
         /// <summary>
         /// Registers the device parameters shown beside the table. Each one is tagged with its own
@@ -282,8 +281,7 @@ namespace DRAVEVIO.DTM500.Library
         /// </summary>
         private GeneralCodes RegisterUserLevels()
         {
-            GeneralCodes generalCodes = ObjAppletManager.fncRegisterViewAtAppletItem("&&private&&UserLevel", false, _intViewHandle, ref _intUserLevelHdl, (int)SV4EventArgs.OnUserLevelChanged, 0);
-            return generalCodes;
+            return ObjAppletManager.fncRegisterViewAtAppletItem("&&private&&UserLevel", false, _intViewHandle, ref _intUserLevelHdl, (int)SV4EventArgs.OnUserLevelChanged, 0);
         }
 
         //Interface implementation
@@ -316,8 +314,7 @@ namespace DRAVEVIO.DTM500.Library
             {
                 // The items are unregistered before the view itself.
                 UnRegisterItems();
-                GeneralCodes generalCodes = ObjAppletManager.fncUnRegisterView(this);
-                return generalCodes;
+                return ObjAppletManager.fncUnRegisterView(this);
             }
 
             catch (NullReferenceException ex)
