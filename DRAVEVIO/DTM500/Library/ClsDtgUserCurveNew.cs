@@ -721,8 +721,8 @@ namespace DRAVEVIO.DTM500.Library
         /// </summary>
         private string ValidationForOutputMin(string strValue)
         {
-            float minVal = 0;
-            // An unparsable string leaves minVal at 0.
+            float minVal;
+            // An unparsable string gives minVal 0.
             float.TryParse(strValue, NumberStyles.Any, ObjUserCurve.ObjCurrentCultureInfo, out minVal);
             
             if (minVal < ObjUserCurve.YMaxValue)  
@@ -748,7 +748,7 @@ namespace DRAVEVIO.DTM500.Library
         /// </summary>
         private string ValidationForOutputMax(string strValue1, string strValue)
         {
-            float maxVal = 0, minVal = 0;
+            float maxVal, minVal;
             float.TryParse(strValue, NumberStyles.Any, ObjUserCurve.ObjCurrentCultureInfo, out maxVal);
 
             float.TryParse(strValue1, NumberStyles.Any, ObjUserCurve.ObjCurrentCultureInfo, out minVal);
@@ -827,7 +827,7 @@ namespace DRAVEVIO.DTM500.Library
             {
                 return;
             }
-            int itemHandle = 0;
+            int itemHandle;
             // The read flag is cleared first, so the notifications raised by these writes are not
             // taken as device data in NotifyChanged.
             ObjUserCurve.BlnReadInProgress = false;
