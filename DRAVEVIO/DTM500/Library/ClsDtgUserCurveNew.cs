@@ -145,7 +145,7 @@ namespace DRAVEVIO.DTM500.Library
             // The index is padded to two digits, so row 3 gives the name "<validity>_03".
             string strValidName = ObjUserCurve.StrObjectValidity + "_" + intIndex.ToString(ObjUserCurve.ObjCurrentCultureInfo).PadLeft(2, '0');
             _strValidityNames[intIndex] = strValidName;
-            GeneralCodes generalCodes = ObjAppletManager.fncRegisterViewAtAppletItem(strValidName, false, _intViewHandle, ref _arrintItemHandle[intIndex][2], 300000 + intIndex, 0);
+            GeneralCodes generalCodes = ObjAppletManager.fncRegisterViewAtAppletItem(strValidName, false, _intViewHandle, ref _arrintItemHandle[intIndex][(int)Points.Valid], 300000 + intIndex, 0);
             if (generalCodes != GeneralCodes.OK)
             {
                 BralaNor.ObjDebugger.DTGTraceMessage(ClassName, Severity.Exception, "Failed to register VALID object" + strValidName);
@@ -163,7 +163,7 @@ namespace DRAVEVIO.DTM500.Library
         {
             string strYOutputName = ObjUserCurve.StrObjectNameY + "_" + intIndex.ToString(ObjUserCurve.ObjCurrentCultureInfo).PadLeft(2, '0');
             _strYOutputNames[intIndex] = strYOutputName;
-            GeneralCodes generalCodes = ObjAppletManager.fncRegisterViewAtAppletItem(strYOutputName, false, _intViewHandle, ref _arrintItemHandle[intIndex][1], 200000 + intIndex, 0);
+            GeneralCodes generalCodes = ObjAppletManager.fncRegisterViewAtAppletItem(strYOutputName, false, _intViewHandle, ref _arrintItemHandle[intIndex][(int)Points.Y], 200000 + intIndex, 0);
             if (generalCodes != GeneralCodes.OK)
             {
                 BralaNor.ObjDebugger.DTGTraceMessage(ClassName, Severity.Exception, "Failed to register Y object" + strYOutputName);
@@ -181,7 +181,7 @@ namespace DRAVEVIO.DTM500.Library
         {
             string strXInputName = ObjUserCurve.StrObjectNameX + "_" + intIndex.ToString(ObjUserCurve.ObjCurrentCultureInfo).PadLeft(2, '0');
             _strXInputNames[intIndex] = strXInputName;
-            GeneralCodes generalCodes = ObjAppletManager.fncRegisterViewAtAppletItem(strXInputName, false, _intViewHandle, ref _arrintItemHandle[intIndex][0], 100000 + intIndex, 0);
+            GeneralCodes generalCodes = ObjAppletManager.fncRegisterViewAtAppletItem(strXInputName, false, _intViewHandle, ref _arrintItemHandle[intIndex][(int)Points.X], 100000 + intIndex, 0);
             if (generalCodes != GeneralCodes.OK)
             {
                 BralaNor.ObjDebugger.DTGTraceMessage(ClassName, Severity.Exception, "Failed to register X object" + strXInputName);
@@ -210,9 +210,9 @@ namespace DRAVEVIO.DTM500.Library
                         // Rows after a failed or skipped registration have no handles.
                         if (_arrintItemHandle[index] == null)
                             break;
-                        generalCodes = (GeneralCodes)ObjAppletManager.fncUnRegisterViewAtAppletItem(_intViewHandle, _arrintItemHandle[index][0], false);
-                        generalCodes = (GeneralCodes)ObjAppletManager.fncUnRegisterViewAtAppletItem(_intViewHandle, _arrintItemHandle[index][1], false);
-                        generalCodes = (GeneralCodes)ObjAppletManager.fncUnRegisterViewAtAppletItem(_intViewHandle, _arrintItemHandle[index][2], false);
+                        generalCodes = (GeneralCodes)ObjAppletManager.fncUnRegisterViewAtAppletItem(_intViewHandle, _arrintItemHandle[index][(int)Points.X], false);
+                        generalCodes = (GeneralCodes)ObjAppletManager.fncUnRegisterViewAtAppletItem(_intViewHandle, _arrintItemHandle[index][(int)Points.Y], false);
+                        generalCodes = (GeneralCodes)ObjAppletManager.fncUnRegisterViewAtAppletItem(_intViewHandle, _arrintItemHandle[index][(int)Points.Valid], false);
                     }                    
                 }
                 
@@ -650,7 +650,7 @@ namespace DRAVEVIO.DTM500.Library
         {
             GeneralCodes generalCodes;
             // The strValue argument is only a buffer; the value is always re-read from the item.
-            generalCodes = ObjAppletManager.fncGetAsString(_arrintItemHandle[index][2], ref strValue, false);
+            generalCodes = ObjAppletManager.fncGetAsString(_arrintItemHandle[index][(int)Points.Valid], ref strValue, false);
             if (generalCodes == GeneralCodes.OK)
             {
                 if (ObjUserCurve.InvokeRequired)
@@ -674,7 +674,7 @@ namespace DRAVEVIO.DTM500.Library
         {
             GeneralCodes generalCodes;
             // The value is re-read from the row's Y item; the passed-in string is only a buffer.
-            generalCodes = ObjAppletManager.fncGetAsString(_arrintItemHandle[index][1], ref strValue, false);
+            generalCodes = ObjAppletManager.fncGetAsString(_arrintItemHandle[index][(int)Points.Y], ref strValue, false);
             if (generalCodes == GeneralCodes.OK)
             {
                 if (ObjUserCurve.InvokeRequired)
@@ -697,7 +697,7 @@ namespace DRAVEVIO.DTM500.Library
         {
             GeneralCodes generalCodes;
             // The value is re-read from the row's X item; the passed-in string is only a buffer.
-            generalCodes = ObjAppletManager.fncGetAsString(_arrintItemHandle[index][0], ref strValue, false);
+            generalCodes = ObjAppletManager.fncGetAsString(_arrintItemHandle[index][(int)Points.X], ref strValue, false);
             if (generalCodes == GeneralCodes.OK)
             {
                 if (ObjUserCurve.InvokeRequired)
