@@ -145,7 +145,7 @@ namespace DRAVEVIO.DTM500.Library
             // The index is padded to two digits, so row 3 gives the name "<validity>_03".
             string strValidName = ObjUserCurve.StrObjectValidity + "_" + intIndex.ToString(ObjUserCurve.ObjCurrentCultureInfo).PadLeft(2, '0');
             _strValidityNames[intIndex] = strValidName;
-            GeneralCodes generalCodes = ObjAppletManager.fncRegisterViewAtAppletItem(strValidName, false, _intViewHandle, ref _arrintItemHandle[intIndex][(int)Points.Valid], 300000 + intIndex, 0);
+            GeneralCodes generalCodes = ObjAppletManager.fncRegisterViewAtAppletItem(strValidName, false, _intViewHandle, ref _arrintItemHandle[intIndex][(int)Points.Valid], Constants.HandleValidity + intIndex, 0);
             if (generalCodes != GeneralCodes.OK)
             {
                 BralaNor.ObjDebugger.DTGTraceMessage(ClassName, Severity.Exception, "Failed to register VALID object" + strValidName);
@@ -163,7 +163,7 @@ namespace DRAVEVIO.DTM500.Library
         {
             string strYOutputName = ObjUserCurve.StrObjectNameY + "_" + intIndex.ToString(ObjUserCurve.ObjCurrentCultureInfo).PadLeft(2, '0');
             _strYOutputNames[intIndex] = strYOutputName;
-            GeneralCodes generalCodes = ObjAppletManager.fncRegisterViewAtAppletItem(strYOutputName, false, _intViewHandle, ref _arrintItemHandle[intIndex][(int)Points.Y], 200000 + intIndex, 0);
+            GeneralCodes generalCodes = ObjAppletManager.fncRegisterViewAtAppletItem(strYOutputName, false, _intViewHandle, ref _arrintItemHandle[intIndex][(int)Points.Y], Constants.HandleY + intIndex, 0);
             if (generalCodes != GeneralCodes.OK)
             {
                 BralaNor.ObjDebugger.DTGTraceMessage(ClassName, Severity.Exception, "Failed to register Y object" + strYOutputName);
@@ -181,7 +181,7 @@ namespace DRAVEVIO.DTM500.Library
         {
             string strXInputName = ObjUserCurve.StrObjectNameX + "_" + intIndex.ToString(ObjUserCurve.ObjCurrentCultureInfo).PadLeft(2, '0');
             _strXInputNames[intIndex] = strXInputName;
-            GeneralCodes generalCodes = ObjAppletManager.fncRegisterViewAtAppletItem(strXInputName, false, _intViewHandle, ref _arrintItemHandle[intIndex][(int)Points.X], 100000 + intIndex, 0);
+            GeneralCodes generalCodes = ObjAppletManager.fncRegisterViewAtAppletItem(strXInputName, false, _intViewHandle, ref _arrintItemHandle[intIndex][(int)Points.X], Constants.HandleX + intIndex, 0);
             if (generalCodes != GeneralCodes.OK)
             {
                 BralaNor.ObjDebugger.DTGTraceMessage(ClassName, Severity.Exception, "Failed to register X object" + strXInputName);
@@ -600,21 +600,21 @@ namespace DRAVEVIO.DTM500.Library
                                 // The user data ranges decode the column and row. 100000 to 199999
                                 // is X, 200000 to 299999 is Y, and 300000 and up is validity. For
                                 // example 200007 is Y of row 7.
-                                if (lUserlong >= 100000 && lUserlong < 200000)
+                                if (lUserlong >= Constants.HandleX && lUserlong < Constants.HandleY)
                                 {
-                                    x = lUserlong - 100000;
+                                    x = lUserlong - Constants.HandleX;
                                     NotifyXPoint(strValue, x);
                                 }
 
 
-                                else if (lUserlong >= 200000 && lUserlong < 300000)
+                                else if (lUserlong >= Constants.HandleY && lUserlong < Constants.HandleValidity)
                                 { 
-                                    x = lUserlong - 200000;
+                                    x = lUserlong - Constants.HandleY;
                                     NotifyYPoint(strValue, x);
                                 }
-                                else if (lUserlong >= 300000)
+                                else if (lUserlong >= Constants.HandleValidity)
                                 {
-                                    x = lUserlong - 300000;
+                                    x = lUserlong - Constants.HandleValidity;
                                     NotifyValidityPoint(strValue, x);
                                 }
                             }     
