@@ -223,7 +223,7 @@ namespace DRAVEVIO.DTM500.Library
             catch (NullReferenceException ex)
             {
                 BralaNor.ObjDebugger.DTGTraceMessage(ClassName, Severity.Exception, string.Concat(ex.Message, ex.StackTrace));
-                return unchecked((GeneralCodes)0x80004005);
+                return GeneralCodes.DTG_ERROR;
             }
         }
 
@@ -304,7 +304,7 @@ namespace DRAVEVIO.DTM500.Library
             catch (NullReferenceException ex)
             {
                 BralaNor.ObjDebugger.DTGTraceMessage(ClassName, Severity.Exception, string.Concat(ex.Message, ex.StackTrace));
-                return unchecked((GeneralCodes)0x80004005);
+                return GeneralCodes.DTG_ERROR;
             }
             return generalCodes;           
         }
@@ -320,7 +320,7 @@ namespace DRAVEVIO.DTM500.Library
             catch (NullReferenceException ex)
             {
                 BralaNor.ObjDebugger.DTGTraceMessage(ClassName, Severity.Exception,string.Concat(ex.Message, ex.StackTrace));
-                return unchecked((GeneralCodes)0x80004005);
+                return GeneralCodes.DTG_ERROR;
             }            
         }
         internal void SetItemValueX(int index, string strNewPoint)
