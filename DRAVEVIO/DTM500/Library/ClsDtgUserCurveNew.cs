@@ -498,7 +498,7 @@ namespace DRAVEVIO.DTM500.Library
             {
                 if (!bShadowValue)
                 {
-                    int x;
+                    int index;
                     GeneralCodes generalCodes;
                     switch (lUserlong)
                     {
@@ -602,20 +602,20 @@ namespace DRAVEVIO.DTM500.Library
                                 // example 200007 is Y of row 7.
                                 if (lUserlong >= Constants.HandleX && lUserlong < Constants.HandleY)
                                 {
-                                    x = lUserlong - Constants.HandleX;
-                                    NotifyXPoint(strValue, x);
+                                    index = lUserlong - Constants.HandleX;
+                                    NotifyXPoint(strValue, index);
                                 }
 
 
                                 else if (lUserlong >= Constants.HandleY && lUserlong < Constants.HandleValidity)
                                 { 
-                                    x = lUserlong - Constants.HandleY;
-                                    NotifyYPoint(strValue, x);
+                                    index = lUserlong - Constants.HandleY;
+                                    NotifyYPoint(strValue, index);
                                 }
                                 else if (lUserlong >= Constants.HandleValidity)
                                 {
-                                    x = lUserlong - Constants.HandleValidity;
-                                    NotifyValidityPoint(strValue, x);
+                                    index = lUserlong - Constants.HandleValidity;
+                                    NotifyValidityPoint(strValue, index);
                                 }
                             }     
                                 break;
