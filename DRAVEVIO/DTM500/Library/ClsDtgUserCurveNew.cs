@@ -490,7 +490,7 @@ namespace DRAVEVIO.DTM500.Library
         ViewResult IView.NotifyChanged(int lAppletItemHandle, bool bShadowValue, int lStateInfo, int lUserlong)
         {
 
-            string strValue1 = null;
+            string strMinValue = null;
 
             string strValue = null;
 
@@ -559,10 +559,10 @@ namespace DRAVEVIO.DTM500.Library
                             generalCodes = ObjAppletManager.fncGetAsString(_intLinearizationTableConfigOutputmaximumHdl, ref strValue, false);
                             // The minimum is fetched without checking its code. A failed read
                             // leaves it null, which parses as 0.
-                            ObjAppletManager.fncGetAsString(_intLinearizationTableConfigOutputminimumHdl, ref strValue1, false);
+                            ObjAppletManager.fncGetAsString(_intLinearizationTableConfigOutputminimumHdl, ref strMinValue, false);
                             if (generalCodes == GeneralCodes.OK)
                             {
-                                ValidationForOutputMax(strValue1, strValue);
+                                ValidationForOutputMax(strMinValue, strValue);
 
                                 ObjUserCurve.chartControl1.Invalidate();    // Washout functionality
 
@@ -746,12 +746,12 @@ namespace DRAVEVIO.DTM500.Library
         /// <summary>
         /// This function is to validate output maximum value. Written to fix the issue : 56436
         /// </summary>
-        private string ValidationForOutputMax(string strValue1, string strValue)
+        private string ValidationForOutputMax(string strMinValue, string strValue)
         {
             float maxVal, minVal;
             float.TryParse(strValue, NumberStyles.Any, ObjUserCurve.ObjCurrentCultureInfo, out maxVal);
 
-            float.TryParse(strValue1, NumberStyles.Any, ObjUserCurve.ObjCurrentCultureInfo, out minVal);
+            float.TryParse(strMinValue, NumberStyles.Any, ObjUserCurve.ObjCurrentCultureInfo, out minVal);
 
             if (maxVal > minVal)        
             {
