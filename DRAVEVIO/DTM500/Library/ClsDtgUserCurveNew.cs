@@ -63,7 +63,7 @@ namespace DRAVEVIO.DTM500.Library
         int _intLinearizationTableActionHdl;
         int _intLinearizationTableConfigInputtunitsHdl;
         int _intLinearizationTableConfigClassificationHdl;
-        int _intLevelDeviceType;
+        int _intLevelDeviceTypeHdl;
 
         int _intLinearizationInputTextValueHdl;
         int _intLinearizationLevelTextValueHdl;
@@ -270,7 +270,7 @@ namespace DRAVEVIO.DTM500.Library
             ObjAppletManager.fncRegisterViewAtAppletItem("LinearizationTable_Action", false, _intViewHandle, ref _intLinearizationTableActionHdl, (int)TableCommunicationItems.UICAction, 0);
             ObjAppletManager.fncRegisterViewAtAppletItem("LVLMeasurement_Lin_InputUnit_Obj_unit", false, _intViewHandle, ref _intLinearizationTableConfigInputtunitsHdl, (int)TableCommunicationItems.UICInputUnit, 0);
             ObjAppletManager.fncRegisterViewAtAppletItem("LVLMeasurement_Lin_Classification", false, _intViewHandle, ref _intLinearizationTableConfigClassificationHdl, (int)TableCommunicationItems.UICClassification, 0);
-            ObjAppletManager.fncRegisterViewAtAppletItem("Dummy_FrontEndInterface_levelDeviceType", false, _intViewHandle, ref _intLevelDeviceType, (int)TableCommunicationItems.UICLevelDeviceType, 0);
+            ObjAppletManager.fncRegisterViewAtAppletItem("Dummy_FrontEndInterface_levelDeviceType", false, _intViewHandle, ref _intLevelDeviceTypeHdl, (int)TableCommunicationItems.UICLevelDeviceType, 0);
             ObjAppletManager.fncRegisterViewAtAppletItem("InputTextValue", false, _intViewHandle, ref _intLinearizationInputTextValueHdl, (int)TableCommunicationItems.UICInputTextValue, 0);
             ObjAppletManager.fncRegisterViewAtAppletItem("LVLMeasurement_Level_Obj_value", false, _intViewHandle, ref _intLinearizationLevelTextValueHdl, (int)TableCommunicationItems.UICLevelTextValue, 0);
             ObjAppletManager.fncRegisterViewAtAppletItem("Validitypoint", false, _intViewHandle, ref _intLinearizationValidityHdl, (int)TableCommunicationItems.UICValiditytextvalue, 0);
