@@ -890,16 +890,16 @@ namespace DRAVEVIO.DTM500.Library
 
                 try
                 {
-                    double dblXtemp;
+                    double dblValue;
                     // A value that does not parse in the current culture becomes 0 rather than
                     // being skipped, which keeps X and Y aligned by row.
-                    if (double.TryParse(strValueX, NumberStyles.Any, ObjUserCurve.ObjCurrentCultureInfo, out dblXtemp))
-                        pointsarray[(int)Points.X][p] = dblXtemp;
+                    if (double.TryParse(strValueX, NumberStyles.Any, ObjUserCurve.ObjCurrentCultureInfo, out dblValue))
+                        pointsarray[(int)Points.X][p] = dblValue;
                     else
                         pointsarray[(int)Points.X][p] = 0;
 
-                    if (double.TryParse(strValueY, NumberStyles.Any, ObjUserCurve.ObjCurrentCultureInfo, out dblXtemp))
-                        pointsarray[(int)Points.Y][p] = dblXtemp;
+                    if (double.TryParse(strValueY, NumberStyles.Any, ObjUserCurve.ObjCurrentCultureInfo, out dblValue))
+                        pointsarray[(int)Points.Y][p] = dblValue;
                     else
                         pointsarray[(int)Points.Y][p] = 0;
                 }
