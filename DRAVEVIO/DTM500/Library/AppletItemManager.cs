@@ -18,7 +18,6 @@ namespace DRAVEVIO.DTM500.Library
         private const string ConfigurationFile = "DRAVEVIO DTM LLT HART Configuration.xml";
         private const string ConnectItem = "&&private&&Connect";
         private const string OperationStateItem = "&&private&&OperationState";
-        private const int OperationStateReadPage = 14;
 
         private class Registration
         {
@@ -525,7 +524,7 @@ namespace DRAVEVIO.DTM500.Library
         {
             PutValue(OperationStateItem, 0);
             GeneralCodes result = Read(ItemsOf(view));
-            PutValue(OperationStateItem, OperationStateReadPage);
+            PutValue(OperationStateItem, (int)SV4Operation.OP_STATE_FNC_READ_PAGE);
             return result;
         }
 
@@ -667,7 +666,7 @@ namespace DRAVEVIO.DTM500.Library
                         break;
                 }
                 if (read)
-                    PutValue(OperationStateItem, OperationStateReadPage);
+                    PutValue(OperationStateItem, (int)SV4Operation.OP_STATE_FNC_READ_PAGE);
                 SetState(sequenceName, (int)Sequence.Inactive);
             }
             finally
