@@ -47,9 +47,7 @@ namespace DRAVEVIO.DTM500.Library
             }
             set
             {
-                // The value is already a double, so the conversion returns it unchanged and never
-                // throws here.
-                _inPoint = Convert.ToDouble(value);
+                _inPoint = value;
             }
         }
 
@@ -67,8 +65,7 @@ namespace DRAVEVIO.DTM500.Library
             }
             set
             {
-                // The same conversion as InPoint, which also leaves the value as it is.
-                _outPoint = Convert.ToDouble(value);
+                _outPoint = value;
             }
         }
 
