@@ -662,47 +662,47 @@ namespace LLTHART
             {
                 case (int)DTMUnits.Unit15:
                 case (int)DTMUnits.Unit123:
-                    convertedTemp = value / 2118.879;
+                    convertedTemp = value / Constants.Feet3Permintom3Persec;
                     break;
                 case (int)DTMUnits.Unit16:
-                    convertedTemp = value / 15850.32;
+                    convertedTemp = value / Constants.Galpermintom3Persec;
                     break;
                 case (int)DTMUnits.Unit17:
-                    convertedTemp = value / 60000f;
+                    convertedTemp = value / Constants.Litpermintom3Persec;
                     break;
                 case (int)DTMUnits.Unit18:
-                    convertedTemp = value / 13198.16;
+                    convertedTemp = value / Constants.Impgalpermintom3Persec;
                     break;
                 case (int)DTMUnits.Unit19:
                 case (int)DTMUnits.Unit121:
-                    convertedTemp = value / 3600f;
+                    convertedTemp = value / Constants.Meter3Perhourtom3Persec;
                     break;
                 case (int)DTMUnits.Unit22:
-                    convertedTemp = value / 264.172;
+                    convertedTemp = value / Constants.Galpersectom3Persec;
                     break;
                 case (int)DTMUnits.Unit23:
-                    convertedTemp = value / 22.82446;
+                    convertedTemp = value / Constants.Mgalperdaytom3Persec;
                     break;
                 case (int)DTMUnits.Unit24:
-                    convertedTemp = value / 1000f;
+                    convertedTemp = value / Constants.Litpersectom3Persec;
                     break;
                 case (int)DTMUnits.Unit25:
-                    convertedTemp = value / 86.4;
+                    convertedTemp = value / Constants.Mlitperdaytom3Persec;
                     break;
                 case (int)DTMUnits.Unit26:
-                    convertedTemp = value / 35.31466;
+                    convertedTemp = value / Constants.Feet3Persectom3Persec;
                     break;
                 case (int)DTMUnits.Unit27:
-                    convertedTemp = value / 3051187f;
+                    convertedTemp = value / Constants.Feet3Perdaytom3Persec;
                     break;
                 case (int)DTMUnits.Unit29:
-                    convertedTemp = value / 86400f;
+                    convertedTemp = value / Constants.Meter3Perdaytom3Persec;
                     break;
                 case (int)DTMUnits.Unit30:
-                    convertedTemp = value / 791889.5;
+                    convertedTemp = value / Constants.Impgalperhourtom3Persec;
                     break;
                 case (int)DTMUnits.Unit31:
-                    convertedTemp = value / 19005350f;
+                    convertedTemp = value / Constants.Impgalperdaytom3Persec;
                     break;
                 case (int)DTMUnits.Unit32:
                     convertedTemp = value + CelciusCoefficnet;
@@ -711,32 +711,32 @@ namespace LLTHART
                     convertedTemp = (value + 459.67) / 1.8;
                     break;
                 case (int)DTMUnits.Unit130:
-                    convertedTemp = value / 127132.8;
+                    convertedTemp = value / Constants.Feet3Perhourtom3Persec;
                     break;
                 case (int)DTMUnits.Unit131:
-                    convertedTemp = value / 60f;
+                    convertedTemp = value / Constants.Meter3Permintom3Persec;
                     break;
                 case (int)DTMUnits.Unit132:
-                    convertedTemp = value / 6.289811;
+                    convertedTemp = value / Constants.Bblpersectom3Persec;
                     break;
                 case (int)DTMUnits.Unit133:
-                    convertedTemp = value / 377.3887;
+                    convertedTemp = value / Constants.Bblpermintom3Persec;
                     break;
                 case (int)DTMUnits.Unit134:
-                    convertedTemp = value / 22643.32;
+                    convertedTemp = value / Constants.Bblperhourtom3Persec;
                     break;
                 case (int)DTMUnits.Unit135:
-                    convertedTemp = value / 543439.7;
+                    convertedTemp = value / Constants.Bblperdaytom3Persec;
                     break;
                 case (int)DTMUnits.Unit136:
-                    convertedTemp = value / 951019.2;
+                    convertedTemp = value / Constants.Galperhourtom3Persec;
                     break;
                 case (int)DTMUnits.Unit137:
-                    convertedTemp = value / 219.9693;
+                    convertedTemp = value / Constants.Impgalpersectom3Persec;
                     break;
                 case (int)DTMUnits.Unit122:
                 case (int)DTMUnits.Unit138:
-                    convertedTemp = value / 3600000f;
+                    convertedTemp = value / Constants.Litperhourtom3Persec;
                     break;
                 case (int)DTMUnits.Unit41:
                     convertedTemp = value * 0.001;
@@ -769,7 +769,7 @@ namespace LLTHART
                     convertedTemp = value * 1f;
                     break;
                 case (int)DTMUnits.Unit235:
-                    convertedTemp = value / 22824460f;
+                    convertedTemp = value / Constants.Galperdaytom3Persec;
                     break;
                 case (int)DTMUnits.Unit242:
                     convertedTemp = value / 3051187f * 1000000f;
@@ -794,47 +794,47 @@ namespace LLTHART
             {
                 case (int)DTMUnits.Unit15:
                 case (int)DTMUnits.Unit123:
-                    convertedResult = convertedTemp * 2118.879;
+                    convertedResult = convertedTemp * Constants.Feet3Permintom3Persec;
                     break;
                 case (int)DTMUnits.Unit16:
-                    convertedResult = convertedTemp * 15850.32;
+                    convertedResult = convertedTemp * Constants.Galpermintom3Persec;
                     break;
                 case (int)DTMUnits.Unit17:
-                    convertedResult = convertedTemp * 60000d;
+                    convertedResult = convertedTemp * Constants.Litpermintom3Persec;
                     break;
                 case (int)DTMUnits.Unit18:
-                    convertedResult = convertedTemp * 13198.16;
+                    convertedResult = convertedTemp * Constants.Impgalpermintom3Persec;
                     break;
                 case (int)DTMUnits.Unit19:
                 case (int)DTMUnits.Unit121:
-                    convertedResult = convertedTemp * 3600d;
+                    convertedResult = convertedTemp * Constants.Meter3Perhourtom3Persec;
                     break;
                 case (int)DTMUnits.Unit22:
-                    convertedResult = convertedTemp * 264.172;
+                    convertedResult = convertedTemp * Constants.Galpersectom3Persec;
                     break;
                 case (int)DTMUnits.Unit23:
-                    convertedResult = convertedTemp * 22.82446;
+                    convertedResult = convertedTemp * Constants.Mgalperdaytom3Persec;
                     break;
                 case (int)DTMUnits.Unit24:
-                    convertedResult = convertedTemp * 1000d;
+                    convertedResult = convertedTemp * Constants.Litpersectom3Persec;
                     break;
                 case (int)DTMUnits.Unit25:
-                    convertedResult = convertedTemp * 86.4;
+                    convertedResult = convertedTemp * Constants.Mlitperdaytom3Persec;
                     break;
                 case (int)DTMUnits.Unit26:
-                    convertedResult = convertedTemp * 35.31466;
+                    convertedResult = convertedTemp * Constants.Feet3Persectom3Persec;
                     break;
                 case (int)DTMUnits.Unit27:
-                    convertedResult = convertedTemp * 3051187d;
+                    convertedResult = convertedTemp * Constants.Feet3Perdaytom3Persec;
                     break;
                 case (int)DTMUnits.Unit29:
-                    convertedResult = convertedTemp * 86400d;
+                    convertedResult = convertedTemp * Constants.Meter3Perdaytom3Persec;
                     break;
                 case (int)DTMUnits.Unit30:
-                    convertedResult = convertedTemp * 791889.5;
+                    convertedResult = convertedTemp * Constants.Impgalperhourtom3Persec;
                     break;
                 case (int)DTMUnits.Unit31:
-                    convertedResult = convertedTemp * 19005350d;
+                    convertedResult = convertedTemp * Constants.Impgalperdaytom3Persec;
                     break;
                 case (int)DTMUnits.Unit32:
                     convertedResult = convertedTemp - CelciusCoefficnet;
@@ -843,32 +843,32 @@ namespace LLTHART
                     convertedResult = (convertedTemp * 1.8) - 459.67;
                     break;
                 case (int)DTMUnits.Unit130:
-                    convertedResult = convertedTemp * 127132.8;
+                    convertedResult = convertedTemp * Constants.Feet3Perhourtom3Persec;
                     break;
                 case (int)DTMUnits.Unit131:
-                    convertedResult = convertedTemp * 60d;
+                    convertedResult = convertedTemp * Constants.Meter3Permintom3Persec;
                     break;
                 case (int)DTMUnits.Unit132:
-                    convertedResult = convertedTemp * 6.289811;
+                    convertedResult = convertedTemp * Constants.Bblpersectom3Persec;
                     break;
                 case (int)DTMUnits.Unit133:
-                    convertedResult = convertedTemp * 377.3887;
+                    convertedResult = convertedTemp * Constants.Bblpermintom3Persec;
                     break;
                 case (int)DTMUnits.Unit134:
-                    convertedResult = convertedTemp * 22643.32;
+                    convertedResult = convertedTemp * Constants.Bblperhourtom3Persec;
                     break;
                 case (int)DTMUnits.Unit135:
-                    convertedResult = convertedTemp * 543439.7;
+                    convertedResult = convertedTemp * Constants.Bblperdaytom3Persec;
                     break;
                 case (int)DTMUnits.Unit136:
-                    convertedResult = convertedTemp * 951019.2;
+                    convertedResult = convertedTemp * Constants.Galperhourtom3Persec;
                     break;
                 case (int)DTMUnits.Unit137:
-                    convertedResult = convertedTemp * 219.9693;
+                    convertedResult = convertedTemp * Constants.Impgalpersectom3Persec;
                     break;
                 case (int)DTMUnits.Unit122:
                 case (int)DTMUnits.Unit138:
-                    convertedResult = convertedTemp * 3600000d;
+                    convertedResult = convertedTemp * Constants.Litperhourtom3Persec;
                     break;
                 case (int)DTMUnits.Unit41:
                     convertedResult = convertedTemp / 0.001;
@@ -901,7 +901,7 @@ namespace LLTHART
                     convertedResult = convertedTemp / 1d;
                     break;
                 case (int)DTMUnits.Unit235:
-                    convertedResult = convertedTemp * 22824460d;
+                    convertedResult = convertedTemp * Constants.Galperdaytom3Persec;
                     break;
                 case (int)DTMUnits.Unit242:
                     convertedResult = convertedTemp * 3051187d / 1000000d;
