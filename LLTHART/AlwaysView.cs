@@ -1579,8 +1579,8 @@ namespace LLTHART
         /// <summary>
         /// Every sequence the view drives is registered and hooked here. Read and write sequences
         /// share the OnReadSequenceStateChanged and OnWriteSequenceStateChanged handlers, which
-        /// tell them apart by identifier. When the Connect menu is activated again, this runs again
-        /// and adds the handlers once more.
+        /// tell them apart by identifier. It runs at the first activation of the Connect menu only,
+        /// so the handlers are added once.
         /// </summary>
         private void RegisterSequences()
         {

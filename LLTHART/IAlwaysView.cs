@@ -12,12 +12,12 @@ namespace LLTHART
     public interface IAlwaysView
     {
         /// <summary>
-        /// Starts a sequence using the sequence queue.
+        /// Starts a sequence using the sequence queue. Unlike StartSequence, this one has no force
+        /// flag and returns the start result as GeneralCodes.
         /// </summary>
         DRAVEVIO.DTM500.Library.GeneralCodes StartSequenceUsingQueue(string sequenceName);
         /// <summary>
-        /// Unlike StartSequence, this one has no force flag and returns the start result as
-        /// GeneralCodes.
+        /// Tells the frame that the item list changed, if a change is pending.
         /// </summary>
         void CallFDTItemListChanged();
         /// <summary>

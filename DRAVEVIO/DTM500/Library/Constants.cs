@@ -111,8 +111,7 @@ namespace DRAVEVIO.DTM500.Library
         internal const string ToolbarWrite = "WriteCurve";
         internal const string ToolbarReset = "Reset";
         /// <summary>
-        /// Font point sizes. The value 12 matches the size that PrintGridDocument hardcodes for its
-        /// print font.
+        /// Font point sizes. FntGeneral is also the size of PrintGridDocument's print font.
         /// </summary>
         internal const int FntDocname = 20;
         internal const int FntGeneral = 12;
